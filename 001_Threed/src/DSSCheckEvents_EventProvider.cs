@@ -129,7 +129,7 @@ namespace Threed
                                 {
                                     // Drops the runtime wrapper's reference now instead of waiting
                                     // for garbage collection.
-                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                 }
@@ -196,7 +196,7 @@ namespace Threed
 
                                 if(cnt <= 1)
                                 {
-                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                 }
@@ -261,7 +261,7 @@ namespace Threed
 
                                 if(cnt <= 1)
                                 {
-                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                 }
@@ -326,7 +326,7 @@ namespace Threed
 
                                 if(cnt <= 1)
                                 {
-                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                 }
@@ -391,7 +391,7 @@ namespace Threed
 
                                 if(cnt <= 1)
                                 {
-                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                 }
@@ -455,7 +455,7 @@ namespace Threed
 
                                 if(cnt <= 1)
                                 {
-                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                 }
@@ -520,7 +520,7 @@ namespace Threed
 
                                 if(cnt <= 1)
                                 {
-                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                 }
@@ -584,7 +584,7 @@ namespace Threed
 
                                 if(cnt <= 1)
                                 {
-                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                 }
@@ -648,7 +648,7 @@ namespace Threed
 
                                 if(cnt <= 1)
                                 {
-                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                 }
@@ -713,7 +713,7 @@ namespace Threed
 
                                 if(cnt <= 1)
                                 {
-                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                 }
@@ -777,7 +777,7 @@ namespace Threed
 
                                 if(cnt <= 1)
                                 {
-                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                 }
@@ -841,7 +841,7 @@ namespace Threed
 
                                 if(cnt <= 1)
                                 {
-                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                 }
@@ -905,7 +905,7 @@ namespace Threed
 
                                 if(cnt <= 1)
                                 {
-                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                 }
@@ -969,7 +969,7 @@ namespace Threed
 
                                 if(cnt <= 1)
                                 {
-                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                 }
@@ -1033,7 +1033,7 @@ namespace Threed
 
                                 if(cnt <= 1)
                                 {
-                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                 }
@@ -1097,7 +1097,7 @@ namespace Threed
 
                                 if(cnt <= 1)
                                 {
-                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                 }
@@ -1161,7 +1161,7 @@ namespace Threed
 
                                 if(cnt <= 1)
                                 {
-                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                 }
@@ -1226,7 +1226,7 @@ namespace Threed
 
                                 if(cnt <= 1)
                                 {
-                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                 }
@@ -1256,7 +1256,7 @@ namespace Threed
 
         public void Dispose()
         {
-            Finalize();
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
             // Keeps the runtime from finalizing this instance again after Dispose.
             System.GC.SuppressFinalize(this);
         }

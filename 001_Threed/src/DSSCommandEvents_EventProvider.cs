@@ -95,7 +95,7 @@ internal sealed partial class DSSCommandEvents_EventProvider : DSSCommandEvents_
 						// Releasing the connection point drops the runtime's reference to it.
 						// Nulling both fields makes the next add go through Init again instead of
 						// using the released object.
-						Marshal.ReleaseComObject(m_ConnectionPoint);
+						if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 						m_ConnectionPoint = null;
 						m_aEventSinkHelpers = null;
 					}
@@ -140,7 +140,7 @@ internal sealed partial class DSSCommandEvents_EventProvider : DSSCommandEvents_
 					m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
 					if (cnt <= 1)				
 					{
-						Marshal.ReleaseComObject(m_ConnectionPoint);
+						if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 						m_ConnectionPoint = null;
 						m_aEventSinkHelpers = null;
 					}
@@ -185,7 +185,7 @@ internal sealed partial class DSSCommandEvents_EventProvider : DSSCommandEvents_
 					m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
 					if (cnt <= 1)				
 					{
-						Marshal.ReleaseComObject(m_ConnectionPoint);
+						if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 						m_ConnectionPoint = null;
 						m_aEventSinkHelpers = null;
 					}
@@ -230,7 +230,7 @@ internal sealed partial class DSSCommandEvents_EventProvider : DSSCommandEvents_
 					m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
 					if (cnt <= 1)				
 					{
-						Marshal.ReleaseComObject(m_ConnectionPoint);
+						if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 						m_ConnectionPoint = null;
 						m_aEventSinkHelpers = null;
 					}
@@ -275,7 +275,7 @@ internal sealed partial class DSSCommandEvents_EventProvider : DSSCommandEvents_
 					m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
 					if (cnt <= 1)				
 					{
-						Marshal.ReleaseComObject(m_ConnectionPoint);
+						if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 						m_ConnectionPoint = null;
 						m_aEventSinkHelpers = null;
 					}
@@ -320,7 +320,7 @@ internal sealed partial class DSSCommandEvents_EventProvider : DSSCommandEvents_
 					m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
 					if (cnt <= 1)				
 					{
-						Marshal.ReleaseComObject(m_ConnectionPoint);
+						if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 						m_ConnectionPoint = null;
 						m_aEventSinkHelpers = null;
 					}
@@ -365,7 +365,7 @@ internal sealed partial class DSSCommandEvents_EventProvider : DSSCommandEvents_
 					m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
 					if (cnt <= 1)				
 					{
-						Marshal.ReleaseComObject(m_ConnectionPoint);
+						if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 						m_ConnectionPoint = null;
 						m_aEventSinkHelpers = null;
 					}
@@ -410,7 +410,7 @@ internal sealed partial class DSSCommandEvents_EventProvider : DSSCommandEvents_
 					m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
 					if (cnt <= 1)				
 					{
-						Marshal.ReleaseComObject(m_ConnectionPoint);
+						if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 						m_ConnectionPoint = null;
 						m_aEventSinkHelpers = null;
 					}
@@ -455,7 +455,7 @@ internal sealed partial class DSSCommandEvents_EventProvider : DSSCommandEvents_
 					m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
 					if (cnt <= 1)				
 					{
-						Marshal.ReleaseComObject(m_ConnectionPoint);
+						if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 						m_ConnectionPoint = null;
 						m_aEventSinkHelpers = null;
 					}
@@ -500,7 +500,7 @@ internal sealed partial class DSSCommandEvents_EventProvider : DSSCommandEvents_
 					m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
 					if (cnt <= 1)				
 					{
-						Marshal.ReleaseComObject(m_ConnectionPoint);
+						if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 						m_ConnectionPoint = null;
 						m_aEventSinkHelpers = null;
 					}
@@ -545,7 +545,7 @@ internal sealed partial class DSSCommandEvents_EventProvider : DSSCommandEvents_
 					m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
 					if (cnt <= 1)				
 					{
-						Marshal.ReleaseComObject(m_ConnectionPoint);
+						if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 						m_ConnectionPoint = null;
 						m_aEventSinkHelpers = null;
 					}
@@ -590,7 +590,7 @@ internal sealed partial class DSSCommandEvents_EventProvider : DSSCommandEvents_
 					m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
 					if (cnt <= 1)				
 					{
-						Marshal.ReleaseComObject(m_ConnectionPoint);
+						if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 						m_ConnectionPoint = null;
 						m_aEventSinkHelpers = null;
 					}
@@ -635,7 +635,7 @@ internal sealed partial class DSSCommandEvents_EventProvider : DSSCommandEvents_
 					m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
 					if (cnt <= 1)				
 					{
-						Marshal.ReleaseComObject(m_ConnectionPoint);
+						if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 						m_ConnectionPoint = null;
 						m_aEventSinkHelpers = null;
 					}
@@ -680,7 +680,7 @@ internal sealed partial class DSSCommandEvents_EventProvider : DSSCommandEvents_
 					m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
 					if (cnt <= 1)				
 					{
-						Marshal.ReleaseComObject(m_ConnectionPoint);
+						if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 						m_ConnectionPoint = null;
 						m_aEventSinkHelpers = null;
 					}
@@ -725,7 +725,7 @@ internal sealed partial class DSSCommandEvents_EventProvider : DSSCommandEvents_
 					m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
 					if (cnt <= 1)				
 					{
-						Marshal.ReleaseComObject(m_ConnectionPoint);
+						if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 						m_ConnectionPoint = null;
 						m_aEventSinkHelpers = null;
 					}
@@ -770,7 +770,7 @@ internal sealed partial class DSSCommandEvents_EventProvider : DSSCommandEvents_
 					m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
 					if (cnt <= 1)				
 					{
-						Marshal.ReleaseComObject(m_ConnectionPoint);
+						if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 						m_ConnectionPoint = null;
 						m_aEventSinkHelpers = null;
 					}
@@ -815,7 +815,7 @@ internal sealed partial class DSSCommandEvents_EventProvider : DSSCommandEvents_
 					m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
 					if (cnt <= 1)				
 					{
-						Marshal.ReleaseComObject(m_ConnectionPoint);
+						if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 						m_ConnectionPoint = null;
 						m_aEventSinkHelpers = null;
 					}
@@ -860,7 +860,7 @@ internal sealed partial class DSSCommandEvents_EventProvider : DSSCommandEvents_
 					m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
 					if (cnt <= 1)				
 					{
-						Marshal.ReleaseComObject(m_ConnectionPoint);
+						if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 						m_ConnectionPoint = null;
 						m_aEventSinkHelpers = null;
 					}
@@ -884,9 +884,9 @@ internal sealed partial class DSSCommandEvents_EventProvider : DSSCommandEvents_
 	
 	public void Dispose()
 	{
-	// Finalize is called directly here. The following SuppressFinalize then keeps the runtime from
+	// Finalize is called through reflection here. The following SuppressFinalize then keeps the runtime from
 	// running it a second time during collection.
-	Finalize();
+	typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
 	GC.SuppressFinalize(this);
 	}
 }

@@ -120,7 +120,7 @@ namespace Threed
                                 // point at once instead of waiting for the garbage collector. The
                                 // container reference is kept, so a later add runs Init and asks
                                 // the container for the connection point again.
-                                Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
+                                if (Marshal.IsComObject((object)this.m_ConnectionPoint)) Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = (IConnectionPoint)null;
                                 // Clearing both fields returns the provider to its starting state.
                                 // The next add runs Init, and any remove before then returns at
@@ -182,7 +182,7 @@ namespace Threed
                             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
+                                if (Marshal.IsComObject((object)this.m_ConnectionPoint)) Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = (IConnectionPoint)null;
                                 this.m_aEventSinkHelpers = (ArrayList)null;
                             }
@@ -239,7 +239,7 @@ namespace Threed
                             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
+                                if (Marshal.IsComObject((object)this.m_ConnectionPoint)) Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = (IConnectionPoint)null;
                                 this.m_aEventSinkHelpers = (ArrayList)null;
                             }
@@ -296,7 +296,7 @@ namespace Threed
                             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
+                                if (Marshal.IsComObject((object)this.m_ConnectionPoint)) Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = (IConnectionPoint)null;
                                 this.m_aEventSinkHelpers = (ArrayList)null;
                             }
@@ -353,7 +353,7 @@ namespace Threed
                             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
+                                if (Marshal.IsComObject((object)this.m_ConnectionPoint)) Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = (IConnectionPoint)null;
                                 this.m_aEventSinkHelpers = (ArrayList)null;
                             }
@@ -410,7 +410,7 @@ namespace Threed
                             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
+                                if (Marshal.IsComObject((object)this.m_ConnectionPoint)) Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = (IConnectionPoint)null;
                                 this.m_aEventSinkHelpers = (ArrayList)null;
                             }
@@ -467,7 +467,7 @@ namespace Threed
                             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
+                                if (Marshal.IsComObject((object)this.m_ConnectionPoint)) Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = (IConnectionPoint)null;
                                 this.m_aEventSinkHelpers = (ArrayList)null;
                             }
@@ -524,7 +524,7 @@ namespace Threed
                             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
+                                if (Marshal.IsComObject((object)this.m_ConnectionPoint)) Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = (IConnectionPoint)null;
                                 this.m_aEventSinkHelpers = (ArrayList)null;
                             }
@@ -581,7 +581,7 @@ namespace Threed
                             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
+                                if (Marshal.IsComObject((object)this.m_ConnectionPoint)) Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = (IConnectionPoint)null;
                                 this.m_aEventSinkHelpers = (ArrayList)null;
                             }
@@ -638,7 +638,7 @@ namespace Threed
                             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
+                                if (Marshal.IsComObject((object)this.m_ConnectionPoint)) Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = (IConnectionPoint)null;
                                 this.m_aEventSinkHelpers = (ArrayList)null;
                             }
@@ -695,7 +695,7 @@ namespace Threed
                             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
+                                if (Marshal.IsComObject((object)this.m_ConnectionPoint)) Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = (IConnectionPoint)null;
                                 this.m_aEventSinkHelpers = (ArrayList)null;
                             }
@@ -752,7 +752,7 @@ namespace Threed
                             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
+                                if (Marshal.IsComObject((object)this.m_ConnectionPoint)) Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = (IConnectionPoint)null;
                                 this.m_aEventSinkHelpers = (ArrayList)null;
                             }
@@ -809,7 +809,7 @@ namespace Threed
                             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
+                                if (Marshal.IsComObject((object)this.m_ConnectionPoint)) Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = (IConnectionPoint)null;
                                 this.m_aEventSinkHelpers = (ArrayList)null;
                             }
@@ -866,7 +866,7 @@ namespace Threed
                             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
+                                if (Marshal.IsComObject((object)this.m_ConnectionPoint)) Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = (IConnectionPoint)null;
                                 this.m_aEventSinkHelpers = (ArrayList)null;
                             }
@@ -922,7 +922,7 @@ namespace Threed
                             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
+                                if (Marshal.IsComObject((object)this.m_ConnectionPoint)) Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = (IConnectionPoint)null;
                                 this.m_aEventSinkHelpers = (ArrayList)null;
                             }
@@ -979,7 +979,7 @@ namespace Threed
                             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
+                                if (Marshal.IsComObject((object)this.m_ConnectionPoint)) Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = (IConnectionPoint)null;
                                 this.m_aEventSinkHelpers = (ArrayList)null;
                             }
@@ -1036,7 +1036,7 @@ namespace Threed
                             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
+                                if (Marshal.IsComObject((object)this.m_ConnectionPoint)) Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = (IConnectionPoint)null;
                                 this.m_aEventSinkHelpers = (ArrayList)null;
                             }

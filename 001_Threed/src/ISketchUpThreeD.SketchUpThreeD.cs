@@ -124,7 +124,7 @@ namespace Threed
                                     // connection point. The container reference from the
                                     // constructor is kept, so a later add can look the point up
                                     // again through Init.
-                                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                    if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     // Clearing both fields returns the provider to its initial
                                     // state. The next add of any event sees a null connection
                                     // point, calls Init and gets a fresh empty list.
@@ -190,7 +190,7 @@ namespace Threed
                                 this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 if (count <= 1)
                                 {
-                                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                    if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -253,7 +253,7 @@ namespace Threed
                                 this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 if (count <= 1)
                                 {
-                                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                    if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -316,7 +316,7 @@ namespace Threed
                                 this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 if (count <= 1)
                                 {
-                                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                    if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -379,7 +379,7 @@ namespace Threed
                                 this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 if (count <= 1)
                                 {
-                                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                    if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -442,7 +442,7 @@ namespace Threed
                                 this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 if (count <= 1)
                                 {
-                                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                    if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -504,7 +504,7 @@ namespace Threed
                                 this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 if (count <= 1)
                                 {
-                                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                    if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -567,7 +567,7 @@ namespace Threed
                                 this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 if (count <= 1)
                                 {
-                                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                    if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -629,7 +629,7 @@ namespace Threed
                                 this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 if (count <= 1)
                                 {
-                                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                    if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -692,7 +692,7 @@ namespace Threed
                                 this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 if (count <= 1)
                                 {
-                                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                    if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -754,7 +754,7 @@ namespace Threed
                                 this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 if (count <= 1)
                                 {
-                                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                    if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -816,7 +816,7 @@ namespace Threed
                                 this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 if (count <= 1)
                                 {
-                                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                    if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -878,7 +878,7 @@ namespace Threed
                                 this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 if (count <= 1)
                                 {
-                                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                    if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -940,7 +940,7 @@ namespace Threed
                                 this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 if (count <= 1)
                                 {
-                                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                    if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -1002,7 +1002,7 @@ namespace Threed
                                 this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 if (count <= 1)
                                 {
-                                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                    if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -1064,7 +1064,7 @@ namespace Threed
                                 this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 if (count <= 1)
                                 {
-                                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                    if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -1126,7 +1126,7 @@ namespace Threed
                                 this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 if (count <= 1)
                                 {
-                                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                    if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -1188,7 +1188,7 @@ namespace Threed
                                 this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 if (count <= 1)
                                 {
-                                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                    if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;
@@ -1250,7 +1250,7 @@ namespace Threed
                                 this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 if (count <= 1)
                                 {
-                                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                    if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                     this.m_ConnectionPoint = null;
                                     this.m_aEventSinkHelpers = null;
                                     break;

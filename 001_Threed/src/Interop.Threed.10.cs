@@ -11,7 +11,7 @@ namespace Threed
     /// </summary>
     [ComImport(), ComSourceInterfaces("Threed.DSSFrameEvents\0\0"), ClassInterface(((short)(0))), Guid("2CF28E8B-8764-4240-A881-E4CEF1889253"), TypeLibType(((short)(38))), DefaultMember("_Caption")]
     
-    public class SSFrameClass : object, ISSFrame, SSFrame, DSSFrameEvents_Event
+    public partial class SSFrameClass : object, ISSFrame, SSFrame, DSSFrameEvents_Event
     {
         /// <summary>
         /// The negative DispIds are standard stock-property IDs: -512 for Font, -522 for MouseIcon,
@@ -83,7 +83,7 @@ namespace Threed
     /// property rather than to a method.
     /// </summary>
     [ComImport(), ComSourceInterfaces("Threed.DSSCommandEvents\0\0"), ClassInterface(((short)(0))), Guid("41B59E47-D95F-4D2D-837C-CDF232C8C61D"), TypeLibType(((short)(38))), DefaultMember("_Value")]
-    public class SSCommandClass : object, ISSCommand, SSCommand, DSSCommandEvents_Event
+    public partial class SSCommandClass : object, ISSCommand, SSCommand, DSSCommandEvents_Event
     {
         [MethodImpl(MethodImplOptions.InternalCall), SpecialName()]
         [DispId(-512)]

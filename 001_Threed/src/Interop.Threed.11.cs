@@ -13,7 +13,7 @@ namespace Threed {
     [Guid("A2976EE4-400E-4E8C-9C57-192F3EF72001")]
     [ClassInterface(ClassInterfaceType.None)]
     [TypeLibType(TypeLibTypeFlags.FControl | TypeLibTypeFlags.FLicensed | TypeLibTypeFlags.FCanCreate)]
-    public class SSRibbonClass : ISSRibbon, SSRibbon, DSSRibbonEvents_Event {
+    public partial class SSRibbonClass : ISSRibbon, SSRibbon, DSSRibbonEvents_Event {
         
         /// <summary>
         /// Negative DispIds such as -512, -522 and -523 are the standard OLE stock property ids for

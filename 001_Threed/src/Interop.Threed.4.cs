@@ -100,7 +100,7 @@ namespace Threed
                             // This was the last sink. The runtime wrapper is released and both
                             // fields are cleared, so the next add of any event goes through Init
                             // again.
-                            Marshal.ReleaseComObject(m_ConnectionPoint);
+                            if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                             m_ConnectionPoint = null;
                             m_aEventSinkHelpers = null;
                             break;
@@ -145,7 +145,7 @@ namespace Threed
                             m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                             if (cNbrSinks > 1)
                                 break;
-                            Marshal.ReleaseComObject(m_ConnectionPoint);
+                            if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                             m_ConnectionPoint = null;
                             m_aEventSinkHelpers = null;
                             break;
@@ -189,7 +189,7 @@ namespace Threed
                             m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                             if (cNbrSinks > 1)
                                 break;
-                            Marshal.ReleaseComObject(m_ConnectionPoint);
+                            if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                             m_ConnectionPoint = null;
                             m_aEventSinkHelpers = null;
                             break;
@@ -233,7 +233,7 @@ namespace Threed
                             m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                             if (cNbrSinks > 1)
                                 break;
-                            Marshal.ReleaseComObject(m_ConnectionPoint);
+                            if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                             m_ConnectionPoint = null;
                             m_aEventSinkHelpers = null;
                             break;
@@ -277,7 +277,7 @@ namespace Threed
                             m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                             if (cNbrSinks > 1)
                                 break;
-                            Marshal.ReleaseComObject(m_ConnectionPoint);
+                            if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                             m_ConnectionPoint = null;
                             m_aEventSinkHelpers = null;
                             break;
@@ -321,7 +321,7 @@ namespace Threed
                             m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                             if (cNbrSinks > 1)
                                 break;
-                            Marshal.ReleaseComObject(m_ConnectionPoint);
+                            if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                             m_ConnectionPoint = null;
                             m_aEventSinkHelpers = null;
                             break;
@@ -365,7 +365,7 @@ namespace Threed
                             m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                             if (cNbrSinks > 1)
                                 break;
-                            Marshal.ReleaseComObject(m_ConnectionPoint);
+                            if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                             m_ConnectionPoint = null;
                             m_aEventSinkHelpers = null;
                             break;
@@ -409,7 +409,7 @@ namespace Threed
                             m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                             if (cNbrSinks > 1)
                                 break;
-                            Marshal.ReleaseComObject(m_ConnectionPoint);
+                            if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                             m_ConnectionPoint = null;
                             m_aEventSinkHelpers = null;
                             break;
@@ -453,7 +453,7 @@ namespace Threed
                             m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                             if (cNbrSinks > 1)
                                 break;
-                            Marshal.ReleaseComObject(m_ConnectionPoint);
+                            if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                             m_ConnectionPoint = null;
                             m_aEventSinkHelpers = null;
                             break;
@@ -497,7 +497,7 @@ namespace Threed
                             m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                             if (cNbrSinks > 1)
                                 break;
-                            Marshal.ReleaseComObject(m_ConnectionPoint);
+                            if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                             m_ConnectionPoint = null;
                             m_aEventSinkHelpers = null;
                             break;
@@ -541,7 +541,7 @@ namespace Threed
                             m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                             if (cNbrSinks > 1)
                                 break;
-                            Marshal.ReleaseComObject(m_ConnectionPoint);
+                            if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                             m_ConnectionPoint = null;
                             m_aEventSinkHelpers = null;
                             break;
@@ -585,7 +585,7 @@ namespace Threed
                             m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                             if (cNbrSinks > 1)
                                 break;
-                            Marshal.ReleaseComObject(m_ConnectionPoint);
+                            if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                             m_ConnectionPoint = null;
                             m_aEventSinkHelpers = null;
                             break;
@@ -629,7 +629,7 @@ namespace Threed
                             m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                             if (cNbrSinks > 1)
                                 break;
-                            Marshal.ReleaseComObject(m_ConnectionPoint);
+                            if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                             m_ConnectionPoint = null;
                             m_aEventSinkHelpers = null;
                             break;
@@ -673,7 +673,7 @@ namespace Threed
                             m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                             if (cNbrSinks > 1)
                                 break;
-                            Marshal.ReleaseComObject(m_ConnectionPoint);
+                            if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                             m_ConnectionPoint = null;
                             m_aEventSinkHelpers = null;
                             break;
@@ -717,7 +717,7 @@ namespace Threed
                             m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                             if (cNbrSinks > 1)
                                 break;
-                            Marshal.ReleaseComObject(m_ConnectionPoint);
+                            if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                             m_ConnectionPoint = null;
                             m_aEventSinkHelpers = null;
                             break;
@@ -761,7 +761,7 @@ namespace Threed
                             m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                             if (cNbrSinks > 1)
                                 break;
-                            Marshal.ReleaseComObject(m_ConnectionPoint);
+                            if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                             m_ConnectionPoint = null;
                             m_aEventSinkHelpers = null;
                             break;

@@ -38,7 +38,7 @@ namespace ValteMex.NetFlowConfigurator
             Assembly currentAssembly = Assembly.GetAssembly(typeof(INetFlowConfigurator));
             // The executable is looked for in the same folder as the assembly that defines the
             // interface.
-            string starterLocation = Path.Combine(Path.GetDirectoryName(currentAssembly.CodeBase), APPLICATION_EXE);
+            string starterLocation = Path.Combine(Path.GetDirectoryName(currentAssembly.Location), APPLICATION_EXE);
             Process.Start(starterLocation, parameters);
         }
 

@@ -73,7 +73,7 @@ namespace ValteMex.NetFlowRealtime
         {
             Assembly assembly = Assembly.GetAssembly(typeof(INetFlowRealtime));
             // The tool must sit in the same directory as the assembly that defines the interface.
-            string path = Path.Combine(Path.GetDirectoryName(assembly.CodeBase), APPLICATION_EXE);
+            string path = Path.Combine(Path.GetDirectoryName(assembly.Location), APPLICATION_EXE);
 
             Process.Start(path, parameters);
         }
