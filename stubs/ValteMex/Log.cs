@@ -23,6 +23,34 @@ namespace ValteMex.Logging
 
         public bool IsDebugEnabled => _log.IsDebugEnabled;
 
+        /// <summary>Logs the entry into the calling method at debug level; disposing the result logs the exit.</summary>
+        public IDisposable Block()
+        {
+            string name = new StackFrame(1, false).GetMethod()?.Name ?? "?";
+            _log.Debug("Enter " + name);
+            return new BlockScope(_log, name);
+        }
+
+        public IDisposable Block(string name)
+        {
+            _log.Debug("Enter " + name);
+            return new BlockScope(_log, name);
+        }
+
+        private sealed class BlockScope : IDisposable
+        {
+            private readonly ILog _log;
+            private readonly string _name;
+
+            public BlockScope(ILog log, string name)
+            {
+                _log = log;
+                _name = name;
+            }
+
+            public void Dispose() => _log.Debug("Leave " + _name);
+        }
+
         public void Debug(object message) => _log.Debug(message);
         public void Debug(object message, Exception ex) => _log.Debug(message, ex);
         public void DebugFormat(string format, params object[] args) => _log.DebugFormat(format, args);

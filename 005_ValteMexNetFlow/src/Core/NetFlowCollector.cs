@@ -257,11 +257,10 @@ namespace ValteMex.NetFlow.Core
 
             lock (_processors)
             {
-                // Every processor for this data store is stopped, not only the one for the given
-                // interface.
+                // Only the processor for this data store and the given interface is stopped.
                 new List<PacketStorageProcessor>(_processors).ForEach(delegate(PacketStorageProcessor processor)
                 {
-                    if (processor.DataStore.Equals(dataStore))
+                    if (processor.DataStore.Equals(dataStore) && processor.IntefaceIndex == networkInterface.SNMPIndex)
                         StopProcessor(processor);
                 });
             }

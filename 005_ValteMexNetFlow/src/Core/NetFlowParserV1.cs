@@ -16,8 +16,8 @@ namespace ValteMex.NetFlow.Core
 	    /// </summary>
 	    const int HeaderSize = 16;
         /// <summary>
-        /// Each version 1 flow record is 48 bytes; GetRecords reads 40 of them and skips the last
-        /// 8.
+        /// Each version 1 flow record is 48 bytes; GetRecords reads 41 of them and skips the last
+        /// 7.
         /// </summary>
         const int PDUSize = 48;
 
@@ -67,9 +67,8 @@ namespace ValteMex.NetFlow.Core
 
                 packet.SysUpTime = EndianHelper.NetworkToHostOrder(reader.ReadUInt32());
                 long epocSeconds = EndianHelper.NetworkToHostOrder(reader.ReadUInt32());
-                // The sub-second field is passed on as .NET ticks of 100 ns each, with no unit
-                // conversion.
-                long ticks = EndianHelper.NetworkToHostOrder(reader.ReadUInt32());
+                // The sub-second field is in nanoseconds; .NET ticks are 100 ns each.
+                long ticks = EndianHelper.NetworkToHostOrder(reader.ReadUInt32()) / 100;
 
                 packet.TimeStamp = PacketHelper.GetTimeStamp(epocSeconds, ticks);
 
@@ -115,8 +114,8 @@ namespace ValteMex.NetFlow.Core
                 PDU.TypeOfService = reader.ReadByte();
                 PDU.TCPFlags = reader.ReadByte();
 
-                // advance to the next pdu record. Skipping the reset of thelast 8 bytes of the PDU record
-                reader.BaseStream.Position += 8;
+                // advance to the next pdu record. Skipping the reset of thelast 7 bytes of the PDU record
+                reader.BaseStream.Position += 7;
 
                 // The stream is now at the start of the next record, 48 bytes after this one
                 // began.

@@ -40,6 +40,10 @@ namespace ValteMex.NetFlow.Core
                 {
                     throw new ArgumentException("Received NetFlow v5 packet with invalid number of NetFlow flow records");
                 }
+                if (HeaderSize + recordCount * PDUSize > rawPacket.Length)
+                {
+                    throw new ArgumentException("Received NetFlow v5 packet that is shorter than its number of NetFlow flow records requires");
+                }
 
                 NetFlowPacketV5 packet = new NetFlowPacketV5();
 
@@ -48,7 +52,7 @@ namespace ValteMex.NetFlow.Core
                 packet.SysUpTime = EndianHelper.NetworkToHostOrder(reader.ReadUInt32());
                 long unixTime = EndianHelper.NetworkToHostOrder(reader.ReadUInt32());
                 long unixNanoSeconds = EndianHelper.NetworkToHostOrder(reader.ReadUInt32());
-                packet.TimeStamp = PacketHelper.GetTimeStamp(unixTime,unixNanoSeconds);
+                packet.TimeStamp = PacketHelper.GetTimeStamp(unixTime,unixNanoSeconds / 100);
                 packet.FlowSequence = EndianHelper.NetworkToHostOrder(reader.ReadUInt32());
                 packet.EngineType = reader.ReadByte();
                 packet.EngineID = reader.ReadByte();
@@ -100,9 +104,9 @@ namespace ValteMex.NetFlow.Core
 			if( rawPacket == null )
 				throw new ArgumentNullException( "rawPacket" );
 
-			// Only the 2-byte version is checked here; a packet shorter than the header plus its
-			// records fails later with an end-of-stream exception.
-			if( rawPacket.Length < 16 )
+			// Only the header length and the 2-byte version are checked here; Parse checks the
+			// length of the records.
+			if( rawPacket.Length < HeaderSize )
 				return false;
 
 			int version = (Convert.ToInt32(rawPacket[0]) << 8) + Convert.ToInt32( rawPacket[ 1 ] );

@@ -65,12 +65,11 @@ namespace ValteMex.NetFlow.Processing
 			context.CacheExpirationDaysNotResolved = Settings.CacheExpirationDaysNotResolved;
 			this.nameResolver = new NameResolver(context);
 
-			// RefreshKeepAliveTimer is passed as is, while the other three intervals are
-			// millisecond settings converted here.
+			// The intervals are millisecond settings converted here.
 			this.taskScheduler.Add(new ScheduledTask("RefreshFlowStatsIPCache",
 				RefreshFlowStatsIPCache,
 				null,
-				Settings.RefreshKeepAliveTimer));
+				TimeSpan.FromMilliseconds(Settings.RefreshFlowStatsIPCacheTimer)));
 			this.taskScheduler.Add(new ScheduledTask("CheckFlowCorrelationDeleteExpired",
 				CheckFlowCorrelationDeleteExpired,
 				null,
@@ -101,7 +100,7 @@ namespace ValteMex.NetFlow.Processing
 			this.shuttingDownEvent.Set();
 			// Waits at most five seconds. If the thread has not ended by then, _thread stays set
 			// and a later Start does nothing.
-			if (_thread.Join(5000)) {
+			if (_thread != null && _thread.Join(5000)) {
 				_thread = null;
 			}
 		}

@@ -16,13 +16,12 @@ namespace ValteMex.NetFlow.Processing
     internal class PacketListener
     {
         /// <summary>
-        /// The parser list is static, so parsers registered on one listener are shared by every
-        /// listener in the process.
+        /// Each listener has its own parser list, so a restarted listener starts with none.
         /// </summary>
         private static readonly Log log = new Log();
         private IPAddress ipAddress;
         private ushort port;
-        private static List<INetFlowPacketParser> _packetParsers = new List<INetFlowPacketParser>();
+        private List<INetFlowPacketParser> _packetParsers = new List<INetFlowPacketParser>();
 
         public event EventHandler<PacketReceivedEventArgs> PacketReceived;
         /// <summary>
@@ -116,7 +115,7 @@ namespace ValteMex.NetFlow.Processing
             }
             catch (Exception e)
             {
-                string detailedInfo = string.Format(Core.Resources.Messages.PacketListenerError, e.Message);
+                string detailedInfo = string.Format(Core.Resources.Messages.PacketListenerError, port);
                 RaiseCriticalError(this, new ReceiverExceptionEventArgs(detailedInfo));
             }
             finally
@@ -207,7 +206,7 @@ namespace ValteMex.NetFlow.Processing
                Array.Copy(socketState.Buffer, 0, data, 0, cbRead);
 
                NetFlowPacket packet;
-               if (PacketListener.ParseData(data, sender, out packet) == true)
+               if (ParseData(data, sender, out packet) == true)
                {
                    RaisePacketReceived(packet);
                }
@@ -230,7 +229,7 @@ namespace ValteMex.NetFlow.Processing
         /// If a parser throws ArgumentException, the next one is tried. Any other exception
         /// propagates to the caller.
         /// </summary>
-        private static bool ParseData(byte[] data, System.Net.IPEndPoint sender, out NetFlowPacket packet)
+        private bool ParseData(byte[] data, System.Net.IPEndPoint sender, out NetFlowPacket packet)
         {
             packet = null;
 

@@ -172,7 +172,7 @@ namespace ValteMex.NetFlow.Core.Access
 				command.Parameters.Add("@IPAddressSort", OleDbType.Double).Value = dnsObject.IPAddressSort;
 				command.CommandTimeout = Settings.DBTimeOut;
 				string result = string.Empty;
-				this._dataStore.ExecuteQuery(query, reader =>
+				this._dataStore.ExecuteQuery(command, reader =>
 					{
 						result = reader.GetString(0);
 						exists = true;
@@ -190,6 +190,8 @@ namespace ValteMex.NetFlow.Core.Access
 		/// </summary>
 		public List<double> ExistingIPAddresses(System.Collections.Generic.ICollection<double> allIPAddress)
 		{
+			if (allIPAddress.Count == 0)
+				return new List<double>();
 			StringBuilder allAddresses = new StringBuilder();
 			// Join all addresses together for query
 			bool first = false;

@@ -62,14 +62,13 @@ namespace ValteMex.NetFlow.Core.Access
 
             _dataStore.ExecuteQuery(sql, delegate(DbDataReader reader)
                                              {
-                                                 // Each callback call overwrites these values, so
-                                                 // what is kept comes from the last row it was given.
+                                                 // Returning false stops after the first row.
                                                  id = reader.GetInt32(0);
                                                  // The columns must be stored as Double and Byte; any
                                                  // other type throws InvalidCastException.
                                                  tempAddress = reader.GetDouble(1);
                                                  tempFunction = reader.GetByte(2);
-                                                 return true;
+                                                 return false;
                                              });
             // Only a positive ID counts as a row read. The row is deleted before its values are
             // handed back.

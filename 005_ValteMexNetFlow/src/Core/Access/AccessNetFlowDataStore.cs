@@ -339,7 +339,7 @@ namespace ValteMex.NetFlow.Core.Access
         public AccessNetFlowDataStore(string mdbFilePath)
         {
             if (mdbFilePath == null)
-                throw new ArgumentNullException(mdbFilePath);
+                throw new ArgumentNullException("mdbFilePath");
 
             if (File.Exists(mdbFilePath) == false)
             {

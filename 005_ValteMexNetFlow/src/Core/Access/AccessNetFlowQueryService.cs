@@ -3,7 +3,6 @@ using System.Data.OleDb;
 using ValteMex.Logging;
 using System.Data;
 using System.Data.Common;
-using ValteMex.NetFlow.Core.Access.SqlCommandBuilderForNetflow;
 
 namespace ValteMex.NetFlow.Core.Access
 {
@@ -1032,10 +1031,10 @@ namespace ValteMex.NetFlow.Core.Access
 				throw new ArgumentException("domainName");
 
             #region sql
-            string queryString = string.Format(@"SELECT {0} S1.IPAddress AS IPAddress, FlowCorrelation.Hostname AS Hostname, SUM(S1.TotalBytes) As TotalBytes, SUM(S1.TotalPackets) As TotalPackets
+            string queryString = string.Format(@"SELECT {0} S1.IPAddress AS IPAddress, S1.Hostname AS Hostname, SUM(S1.TotalBytes) As TotalBytes, SUM(S1.TotalPackets) As TotalPackets
                                 FROM
                                 (
-                                    SELECT {1} IPAddress, SUM(TopSrcEndpoints.TotalBytes) As TotalBytes, SUM(TopSrcEndpoints.TotalPackets) As TotalPackets, FlowCorrelation.Hostname
+                                    SELECT {1} IPAddress, SUM(TopSrcEndpoints.TotalBytes) As TotalBytes, SUM(TopSrcEndpoints.TotalPackets) As TotalPackets, TopSrcEndpoints.Hostname
                                     FROM
                                     (
                                         SELECT FlowCorrelation.IPAddress AS IPAddress, Sum(FlowStats.TotalBytes) AS TotalBytes, SUM(FlowStats.TotalPackets) As TotalPackets, FlowCorrelation.Hostname
@@ -1045,10 +1044,10 @@ namespace ValteMex.NetFlow.Core.Access
                                         GROUP BY FlowStats.SourceIPSort, FlowCorrelation.IPAddress, FlowCorrelation.Hostname
                                         ORDER BY 2 DESC
                                     ) AS TopSrcEndpoints
-                                    GROUP BY IPAddress, FlowCorrelation.Hostname
+                                    GROUP BY IPAddress, TopSrcEndpoints.Hostname
                                     ORDER BY 2 DESC
                                     UNION ALL
-                                    Select {1} IPAddress, SUM(TopDestEndpoints.TotalBytes) As TotalBytes, SUM(TopDestEndpoints.TotalPackets) As TotalPackets, FlowCorrelation.Hostname
+                                    Select {1} IPAddress, SUM(TopDestEndpoints.TotalBytes) As TotalBytes, SUM(TopDestEndpoints.TotalPackets) As TotalPackets, TopDestEndpoints.Hostname
                                     FROM
                                     (
                                         SELECT FlowCorrelation.IPAddress AS IPAddress, Sum(FlowStats.TotalBytes) AS TotalBytes, SUM(FlowStats.TotalPackets) As TotalPackets, FlowCorrelation.Hostname
@@ -1058,7 +1057,7 @@ namespace ValteMex.NetFlow.Core.Access
                                         GROUP BY FlowStats.DestIPSort, FlowCorrelation.IPAddress, FlowCorrelation.Hostname
                                         ORDER BY 2 DESC
                                     ) AS TopDestEndpoints
-                                    GROUP BY IPAddress, FlowCorrelation.Hostname
+                                    GROUP BY IPAddress, TopDestEndpoints.Hostname
                                     ORDER BY 2 DESC
                                 ) AS S1
                                 GROUP BY IPAddress, Hostname
@@ -1131,10 +1130,10 @@ namespace ValteMex.NetFlow.Core.Access
             string queryString = string.Format(@"Select {0} S1.Application, SUM(S1.TotalBytes) AS TotalBytes, SUM(S1.TotalPackets) AS TotalPackets
                                 FROM
                                 (
-                                    Select {1} TopSourcePorts.SourcePort AS Application, SUM(TopSourcePorts.TotalBytes) As TotalBytes
+                                    Select {1} TopSourcePorts.SourcePort AS Application, SUM(TopSourcePorts.TotalBytes) As TotalBytes, SUM(TopSourcePorts.TotalPackets) As TotalPackets
                                     FROM
                                     (
-                                        SELECT FlowStats.SourcePort, Sum(FlowStats.TotalBytes) AS TotalBytes
+                                        SELECT FlowStats.SourcePort, Sum(FlowStats.TotalBytes) AS TotalBytes, SUM(FlowStats.TotalPackets) As TotalPackets
                                         FROM FlowStats
                                         WHERE FlowStats.SourcePort > 0 AND ((FlowStats.SourceIPSort = {3}) OR (FlowStats.DestIPSort = {3})) AND {2} AND {4}
                                         GROUP BY FlowStats.SourcePort
@@ -1143,10 +1142,10 @@ namespace ValteMex.NetFlow.Core.Access
                                     GROUP BY TopSourcePorts.SourcePort
                                     ORDER BY 2 DESC
                                     UNION ALL
-                                    Select {1} TopDestPorts.DestPort AS Application, SUM(TopDestPorts.TotalBytes) As TotalBytes
+                                    Select {1} TopDestPorts.DestPort AS Application, SUM(TopDestPorts.TotalBytes) As TotalBytes, SUM(TopDestPorts.TotalPackets) As TotalPackets
                                     FROM
                                     (
-                                        SELECT FlowStats.DestPort, Sum(FlowStats.TotalBytes) AS TotalBytes
+                                        SELECT FlowStats.DestPort, Sum(FlowStats.TotalBytes) AS TotalBytes, SUM(FlowStats.TotalPackets) As TotalPackets
                                         FROM FlowStats
                                         WHERE (FlowStats.DestPort > 0) AND ((FlowStats.SourceIPSort = {3}) OR (FlowStats.DestIPSort = {3})) AND {2} AND {4}
                                         GROUP BY FlowStats.DestPort

@@ -107,7 +107,7 @@ namespace ValteMex.NetFlow.Core.Access
             return string.Format("#{0}#", startTime.ToString("G", CultureInfo.InvariantCulture));
         }
 
-        public static T Get<T>(DbDataReader reader, string fieldName)
+        public static T Get<T>(this DbDataReader reader, string fieldName)
         {
             int ordinal = reader.GetOrdinal(fieldName);
             Object value = reader.GetValue(ordinal);

@@ -1,0 +1,7 @@
+namespace ValteMex.NetFlow.Processing
+{
+    internal interface IDNSObjectHelper
+    {
+        string ParseDomain(string hostName);
+    }
+}

@@ -1,0 +1,9 @@
+namespace ValteMex.NetFlow.Processing
+{
+    public interface IIPAddressGroupCollection
+    {
+        int FindGroup(double ipAddress);
+        void Load();
+        void Refresh();
+    }
+}

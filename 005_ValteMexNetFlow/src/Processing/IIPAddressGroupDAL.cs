@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace ValteMex.NetFlow.Processing
+{
+    public interface IIPAddressGroupDAL
+    {
+        Dictionary<double, IPAddressGroup> EnumerateEnabled();
+    }
+}

@@ -1,0 +1,6 @@
+namespace ValteMex.NetFlow.Processing
+{
+    public interface INameResolverCache
+    {
+    }
+}

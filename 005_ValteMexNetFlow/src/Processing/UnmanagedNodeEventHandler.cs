@@ -1,0 +1,4 @@
+namespace ValteMex.NetFlow.Processing
+{
+    internal delegate void UnmanagedNodeEventHandler(object sender, UnmanagedNodeEventArgs e);
+}
