@@ -227,7 +227,10 @@ namespace ControlTraffic
 
         public void RemoveDisplayFilter(string columnName)
         {
-            _columnFilters.Remove(columnName);
+            // The column's editor goes with the filter, as in ClearDisplayFilters.
+            int index = TrafficGrid.DisplayLayout.Bands[0].Columns.IndexOf(columnName);
+            if (_columnFilters.Remove(columnName) && index >= 0)
+                TrafficGrid.DisplayLayout.Bands[0].Columns[index].Editor = null;
         }
 
         /// <summary>
@@ -318,7 +321,7 @@ namespace ControlTraffic
 
         private void SetGridData(DataTable table)
         {
-            TrafficGrid.SuspendSummaryUpdates();
+            TrafficGrid.SuspendRowSynchronization();
             bool forceColumnResize = false;
             try
             {
@@ -400,7 +403,7 @@ namespace ControlTraffic
             {
                 Clipboard.SetText(TrafficGrid.ActiveCell.Text);
             }
-            else if (TrafficChart.Focused)
+            else
             {
                 // The scroll scales are hidden so they are not part of the copied picture, then
                 // shown again.

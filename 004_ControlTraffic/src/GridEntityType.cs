@@ -6,6 +6,8 @@ namespace ControlTraffic
     public enum GridEntityType
     {
         Column,
-        Data
+        Data,
+        // Header rows carry Column; this name is the one export callers test for.
+        Header = Column
     }
 }
