@@ -159,7 +159,7 @@ namespace NetFlowConfigurator
             {
                 Log.Fatal(ex);
                 MessageBox.Show(Application.Instance.MainForm,
-                    Properties.Resources.ERR_SYS,
+                    string.Format(Properties.Resources.ERR_SYS, ex.Message),
                     Application.Instance.Info.Title,
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Error);
@@ -244,7 +244,7 @@ namespace NetFlowConfigurator
 
         private void Application_UnhandledException(object sender, Microsoft.VisualBasic.ApplicationServices.UnhandledExceptionEventArgs e)
         {
-            m_LogObjectProvider.ErrorFormat("Unhandled Exception thrown!", e.Exception);
+            m_LogObjectProvider.ErrorFormat("Unhandled Exception thrown! {0}", e.Exception);
             // The application closes only when ProcessException did not handle the exception.
             e.ExitApplication = !ProcessException(e.Exception);
         }

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 
 using NetFlowConfigurator.Data;
 using NetFlowConfigurator.Properties;
+using ValteMex.NetFlow.Processing;
 
 namespace NetFlowConfigurator
 {

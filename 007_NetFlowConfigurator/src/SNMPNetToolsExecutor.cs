@@ -83,7 +83,7 @@ namespace NetFlowConfigurator
                     if (result.Variables.Count > 0)
                     {
                         request.MibObject.Value = result.Variables[0].Value.ToString();
-                        request.MibObject.Type = result.Variables[0].Type;
+                        request.MibObject.Type = (MibObjectType)result.Variables[0].Type;
                     }
                     else
                     {
@@ -96,7 +96,7 @@ namespace NetFlowConfigurator
                         // The request's OID is replaced by the one returned, so calling Query
                         // again with the same request continues the walk from there.
                         request.MibObject.OID  = result.Variables[0].ObjectIdentifier;
-                        request.MibObject.Type = result.Variables[0].Type;
+                        request.MibObject.Type = (MibObjectType)result.Variables[0].Type;
                         request.MibObject.Value= result.Variables[0].Value.ToString();
                     }
                     else
@@ -154,7 +154,7 @@ namespace NetFlowConfigurator
                             default:
                                 throw new ArgumentOutOfRangeException();
                         }
-                        result.Variables.Add(new SnmpVariable(variable.OID, tmp, variable.Type));
+                        result.Variables.Add(new SnmpVariable(variable.OID, tmp, (SnmpType)variable.Type));
                     }
                     break;
                 case QueryType.GetNext:

@@ -29,14 +29,15 @@ namespace NetFlowConfigurator
                 {
                     snmp3.EncryptionAlgorithm =
                         (SnmpEncryptionAlgorithm)credentials.EncryptionMethod - 1;
-                    snmp3.MessageFlags = SnmpMessageFlags.Report | SnmpMessageFlags.Auth;
+                    snmp3.MessageFlags = SnmpMessageFlags.Report | SnmpMessageFlags.Auth | SnmpMessageFlags.Priv;
                 }
                 else
-                    snmp3.MessageFlags = SnmpMessageFlags.Report;
+                    snmp3.MessageFlags = SnmpMessageFlags.Report | SnmpMessageFlags.Auth;
             }
             else
                 snmp3.MessageFlags = SnmpMessageFlags.None;
 
+            request.ErrorCode = 0;
             // Discovery has to succeed before the user and engine details below can be filled in.
             try
             {

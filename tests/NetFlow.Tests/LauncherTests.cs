@@ -2,36 +2,67 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Threading;
-using ValteMex.NetFlowConfigurator;
-using ValteMex.NetFlowRealtime;
 using Xunit;
 
 namespace NetFlow.Tests
 {
     /// <summary>
-    /// The launchers 002 and 003 start the exe beside their own assembly. Here a copy of the tool
-    /// stand-in, named as that exe, sits beside them in the test folder and records its command line.
+    /// The launchers 002 and 003 start the exe beside their own assembly. The test's own folder holds
+    /// the real exes, so the launchers run in a second domain whose folder holds copies of them and of
+    /// the tool stand-in, named as the exes, which records its command line.
     /// </summary>
     public class LauncherTests : IDisposable
     {
+        public sealed class Runner : MarshalByRefObject
+        {
+            public void Invoke(string assembly, string type, string method, object[] args)
+            {
+                object launcher = Activator.CreateInstance(Assembly.Load(assembly).GetType(type, true));
+                launcher.GetType().GetMethod(method).Invoke(launcher, args);
+            }
+        }
+
         private static readonly object Gate = new object();
-        private readonly string _log = Path.GetTempFileName();
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "launcher-" + Guid.NewGuid().ToString("N"));
+        private readonly string _log;
+        private readonly AppDomain _domain;
 
         public LauncherTests()
         {
             Monitor.Enter(Gate);
-            string folder = Path.GetDirectoryName(typeof(LauncherTests).Assembly.Location);
+            string tests = Path.GetDirectoryName(typeof(LauncherTests).Assembly.Location);
+            Directory.CreateDirectory(_folder);
+            foreach (string file in new[] { "ValteMex.NetFlowConfigurator.dll", "ValteMex.NetFlowRealtime.dll", "NetFlow.Tests.dll" })
+                File.Copy(Path.Combine(tests, file), Path.Combine(_folder, file));
             foreach (string exe in new[] { "NetFlowConfigurator.exe", "NetFlowRealtime.exe" })
-                File.Copy(Path.Combine(folder, "ToolStandIn.exe"), Path.Combine(folder, exe), true);
-            File.Delete(_log);
+                File.Copy(Path.Combine(tests, "ToolStandIn.exe"), Path.Combine(_folder, exe));
+            _log = Path.Combine(_folder, "received.txt");
             Environment.SetEnvironmentVariable("TOOL_STANDIN_LOG", _log);
+            _domain = AppDomain.CreateDomain("launchers", null, new AppDomainSetup { ApplicationBase = _folder });
         }
 
         public void Dispose()
         {
+            AppDomain.Unload(_domain);
             Environment.SetEnvironmentVariable("TOOL_STANDIN_LOG", null);
-            File.Delete(_log);
+            Directory.Delete(_folder, true);
             Monitor.Exit(Gate);
+        }
+
+        private void Configurator(string method, params object[] args)
+        {
+            Run("ValteMex.NetFlowConfigurator", "ValteMex.NetFlowConfigurator.NetFlowConfiguratorEx", method, args);
+        }
+
+        private void Realtime(string method, params object[] args)
+        {
+            Run("ValteMex.NetFlowRealtime", "ValteMex.NetFlowRealtime.NetFlowRealtimeEx", method, args);
+        }
+
+        private void Run(string assembly, string type, string method, object[] args)
+        {
+            var runner = (Runner)_domain.CreateInstanceAndUnwrap(typeof(Runner).Assembly.FullName, typeof(Runner).FullName);
+            runner.Invoke(assembly, type, method, args);
         }
 
         private string[] Received()
@@ -45,28 +76,28 @@ namespace NetFlow.Tests
         [Fact]
         public void ConfiguratorOpenStartsWithoutArguments()
         {
-            new NetFlowConfiguratorEx().Open();
+            Configurator("Open");
             Assert.Equal(new[] { "NetFlowConfigurator.exe" }, Received());
         }
 
         [Fact]
         public void ConfiguratorConfigurePassesTheDevice()
         {
-            new NetFlowConfiguratorEx().Configure("10.1.2.3");
+            Configurator("Configure", "10.1.2.3");
             Assert.Equal(new[] { "NetFlowConfigurator.exe", "/d", "10.1.2.3" }, Received());
         }
 
         [Fact]
         public void ConfiguratorSnmp2PassesCommunityWithSpacesAndQuotes()
         {
-            new NetFlowConfiguratorEx().ConfigureWithSnmp2("router", "pub \"lic\"");
+            Configurator("ConfigureWithSnmp2", "router", "pub \"lic\"");
             Assert.Equal(new[] { "NetFlowConfigurator.exe", "/d", "router", "/v2", "pub \"lic\"" }, Received());
         }
 
         [Fact]
         public void ConfiguratorSnmp3PassesEveryFieldInOrder()
         {
-            new NetFlowConfiguratorEx().ConfigureWithSnmp3("router", "user", "auth pw", "2", "", "priv", "1");
+            Configurator("ConfigureWithSnmp3", "router", "user", "auth pw", "2", "", "priv", "1");
             Assert.Equal(new[] { "NetFlowConfigurator.exe", "/d", "router", "/v3", "user", "auth pw", "2", "", "priv", "1" },
                 Received());
         }
@@ -74,28 +105,28 @@ namespace NetFlow.Tests
         [Fact]
         public void RealtimeOpenStartsWithoutArguments()
         {
-            new NetFlowRealtimeEx().Open();
+            Realtime("Open");
             Assert.Equal(new[] { "NetFlowRealtime.exe" }, Received());
         }
 
         [Fact]
         public void RealtimeCapturePassesDeviceInterfaceAndCommunity()
         {
-            new NetFlowRealtimeEx().Capture("10.0.0.1", 3, "public");
+            Realtime("Capture", "10.0.0.1", 3, "public");
             Assert.Equal(new[] { "NetFlowRealtime.exe", "/d", "10.0.0.1", "/i", "3", "/v2", "public" }, Received());
         }
 
         [Fact]
         public void RealtimeSnmp1QuotesACommunityWithASpace()
         {
-            new NetFlowRealtimeEx().CaptureWithSnmp1("10.0.0.1", 7, "my community");
+            Realtime("CaptureWithSnmp1", "10.0.0.1", 7, "my community");
             Assert.Equal(new[] { "NetFlowRealtime.exe", "/d", "10.0.0.1", "/i", "7", "/v1", "my community" }, Received());
         }
 
         [Fact]
         public void RealtimeSnmp3KeepsEmptyFieldsInPlace()
         {
-            new NetFlowRealtimeEx().CaptureWithSnmp3("10.0.0.1", 4, "user", "", "apw", "1", "", "p\"pw", "2", @"c:\dir\");
+            Realtime("CaptureWithSnmp3", "10.0.0.1", 4, "user", "", "apw", "1", "", "p\"pw", "2", @"c:\dir\");
             Assert.Equal(new[] { "NetFlowRealtime.exe", "/d", "10.0.0.1", "/i", "4", "/v3",
                 "user", "", "apw", "1", "", "p\"pw", "2", @"c:\dir\" }, Received());
         }

@@ -11,6 +11,7 @@ namespace NetFlowConfigurator.UserInterface.Views
 	{
 		public CredentialView()
 		{
+			Utils.MonoBindingSupport.Register(typeof(NetworkDevice), typeof(Snmp2Credentials), typeof(Snmp3Credentials));
 			InitializeComponent();
 		}
 

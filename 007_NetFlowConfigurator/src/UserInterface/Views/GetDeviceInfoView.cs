@@ -185,7 +185,7 @@ namespace NetFlowConfigurator.UserInterface.Views
             }
 
             if (!IOSUtility.IsCompatible(Application.Configurator.Device.IOSVersion)) {
-                MessageBox.Show(this, Resources.IOSVersionWarning, "IOS Version Warning", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(this, string.Format(Resources.IOSVersionWarning, Application.Configurator.Device.Name, Application.Configurator.Device.IPAddress), "IOS Version Warning", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
 
             OnNavigate(new NavigationEventArgs(NavigationDirection.Next));
