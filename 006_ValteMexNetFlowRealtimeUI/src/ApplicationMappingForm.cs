@@ -12,7 +12,7 @@ using Infragistics.Win.UltraWinToolTip;
 
 using ValteMex.Logging;
 using ValteMex.NetFlowRealtime.UI.Resources;
-using ValteMex.NetFlow.Core.NetFlowProcessing.NetFlowDS;
+using static ValteMex.NetFlow.Core.NetFlowProcessing.NetFlowDS;
 using ValteMex.NetFlow.Processing;
 
 namespace ValteMex.NetFlowRealtime.UI
@@ -71,7 +71,7 @@ namespace ValteMex.NetFlowRealtime.UI
             band.Columns[ProtocolColumn].Header.Appearance.TextHAlign = Infragistics.Win.HAlign.Left;
             band.Columns[ApplicationColumn].Header.Appearance.TextHAlign = Infragistics.Win.HAlign.Left;
             band.Columns[ProtocolColumn].ValueList = mProtocolValueList;
-            band.Columns[ProtocolColumn].Style = ColumnStyle.DropDownList;
+            band.Columns[ProtocolColumn].Style = Infragistics.Win.UltraWinGrid.ColumnStyle.DropDownList;
         }
 
         private void CreateValueList()

@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using System.Data;
 using System.Net;
 using System.Threading;
-using CredentialSetManager;
+using ValteMex.CredentialSetManager;
 using ValteMex.Common.Utility;
 using ValteMex.Logging;
 using ValteMex.NetFlowRealtime.UI.TrafficMonitorCore;
-using TrafficMonitor = ValteMex.NetFlowRealtime.UI.TrafficMonitorCore.TrafficMonitor;
+using ValteMex.NetFlowRealtime.UI.TrafficMonitorCore.TrafficMonitor;
 
 namespace ValteMex.NetFlowRealtime.UI
 {
@@ -32,7 +32,7 @@ namespace ValteMex.NetFlowRealtime.UI
         TrafficMonitor.SNMPAssistant _snmpAssistant;
 
         public event EventHandler<DnsFailedEventArgs> DnsFailed;
-        public event EventHandler<DeviceLookupEventArgs<TrafficMonitor.NetworkDevice>> LookupComplete;
+        public event EventHandler<DeviceLookupEventArgs<NetworkDevice>> LookupComplete;
         public event EventHandler<CredentialHintEventArgs<string>> CredentialHint;
         public event EventHandler<NewCredentialsEventArgs> NewCredentialsFound;
 
@@ -149,7 +149,7 @@ namespace ValteMex.NetFlowRealtime.UI
         /// row. The first credential for which the device reports a non-empty device type wins.
         /// Returns null when none works or on quit.
         /// </summary>
-        private TrafficMonitor.ISNMPCredentials FindCredentialsForDevice(string device, string deviceIP)
+        private ISNMPCredentials FindCredentialsForDevice(string device, string deviceIP)
         {
             // First try if user know a credential hint to specify the device
             var credential = RaiseCredentialHint(deviceIP);
@@ -234,19 +234,19 @@ namespace ValteMex.NetFlowRealtime.UI
         /// SNMP1 and SNMP2 rows both become SNMPCredentialsV2. Returns null for a v3 row missing
         /// one of these columns, because the DataRow indexer throws ArgumentException.
         /// </summary>
-        private static TrafficMonitor.ISNMPCredentials GetCredentials( TrafficMonitor.SNMPVersion version, DataRow row )
+        private static ISNMPCredentials GetCredentials( TrafficMonitor.SNMPVersion version, DataRow row )
         {
             switch ( version )
             {
                 case TrafficMonitor.SNMPVersion.SNMP1:
                 case TrafficMonitor.SNMPVersion.SNMP2:
-                    return new TrafficMonitor.SNMPCredentialsV2( row[ "CommunityString" ].ToString() );
+                    return new SNMPCredentialsV2( row[ "CommunityString" ].ToString() );
                 case TrafficMonitor.SNMPVersion.SNMP3:
                 {
-                    TrafficMonitor.ISNMPCredentials credentials;
+                    ISNMPCredentials credentials;
                     try
                     {
-                        credentials = new TrafficMonitor.SNMPCredentialsV3
+                        credentials = new SNMPCredentialsV3
                             {
                                 UserName = GetCellValue<string>(row, "UserName", null),
                                 ContextName = GetCellValue<string>(row, "ContextName", null),
@@ -398,16 +398,16 @@ namespace ValteMex.NetFlowRealtime.UI
             }
         }
 
-        private static TrafficMonitor.NetworkDevice CreateDevice(string deviceName, string deviceIPAddress, VendorInfo vendor, TrafficMonitor.ISNMPCredentials credentials)
+        private static NetworkDevice CreateDevice(string deviceName, string deviceIPAddress, VendorInfo vendor, ISNMPCredentials credentials)
         {
-            return new TrafficMonitor.NetworkDevice(deviceName, deviceIPAddress, vendor) { Credentials = credentials };
+            return new NetworkDevice(deviceName, deviceIPAddress, vendor) { Credentials = credentials };
         }
 
         /// <summary>
         /// Null when no discovery database was given. Otherwise the device type is requested from
         /// the device a second time.
         /// </summary>
-        private VendorInfo GetVendor(string ip, TrafficMonitor.ISNMPCredentials credentials)
+        private VendorInfo GetVendor(string ip, ISNMPCredentials credentials)
         {
             if (_discoveryDB == null)
                 return null;
@@ -424,17 +424,17 @@ namespace ValteMex.NetFlowRealtime.UI
                 DnsFailed(this, new DnsFailedEventArgs(ipAddress));
         }
 
-        private void RaiseDeviceLookupComplete(TrafficMonitor.NetworkDevice device)
+        private void RaiseDeviceLookupComplete(NetworkDevice device)
         {
             if (LookupComplete != null)
-                LookupComplete(this, new DeviceLookupEventArgs<TrafficMonitor.NetworkDevice>(device));
+                LookupComplete(this, new DeviceLookupEventArgs<NetworkDevice>(device));
         }
 
         /// <summary>
         /// Handlers run one at a time and stop at the first that sets Credentials, so later
         /// handlers are not called. Returns null if no handler supplies one.
         /// </summary>
-        private TrafficMonitor.ISNMPCredentials RaiseCredentialHint(string device)
+        private ISNMPCredentials RaiseCredentialHint(string device)
         {
             if (CredentialHint != null)
             {

@@ -1,6 +1,5 @@
 using System.IO;
 using System.Windows.Forms;
-using ValteMex.IO;
 using ValteMex.NetFlow.Core.Access;
 using ValteMex.NetFlowRealtime.UI.Forms;
 using ValteMex.NetFlowRealtime.UI.Resources;

@@ -1,7 +1,7 @@
 using System.Xml.Serialization;
 using ValteMex.NetFlow.Core;
 using ValteMex.Common.IO;
-using ValteMex.NetFlow.Core.NetFlowProcessing.NetFlowDS;
+using static ValteMex.NetFlow.Core.NetFlowProcessing.NetFlowDS;
 
 namespace ValteMex.NetFlowRealtime.UI
 {

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using ValteMex.Logging;
 using ValteMex.NetFlow.Core;
-using ValteMex.NetFlow.Core.NetFlowProcessing.NetFlowDS;
+using static ValteMex.NetFlow.Core.NetFlowProcessing.NetFlowDS;
 
 namespace ValteMex.NetFlowRealtime.UI
 {

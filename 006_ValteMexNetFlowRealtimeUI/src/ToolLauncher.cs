@@ -132,8 +132,7 @@ namespace ValteMex.NetFlowRealtime.UI
                     ISNMPCredentials credentials = device.Credentials;
                     if (credentials != null)
                     {
-                        // Credentials that are not v3 must be SNMPCredentialsV2, or the cast below
-                        // throws.
+                        // Credentials that are not v3 carry a community string (v1 or v2).
                         if (credentials.Version == SNMPVersion.SNMP3)
                         {
                             SNMPCredentialsV3 snmp3Creds = (SNMPCredentialsV3)credentials;
@@ -154,7 +153,7 @@ namespace ValteMex.NetFlowRealtime.UI
                         {
                             configurator.ConfigureWithSnmp2(
                                   device.IPAddress
-                                , ((SNMPCredentialsV2)credentials).CommunityString
+                                , credentials is SNMPCredentialsV1 ? ((SNMPCredentialsV1)credentials).CommunityString : ((SNMPCredentialsV2)credentials).CommunityString
                                 );
                         }
                     }

@@ -9,7 +9,6 @@ using ValteMex.NetFlow.Core;
 using TrafficMonitor;
 using ValteMex.NetFlowRealtime.UI.Forms.DisplayFilters;
 using ValteMex.Common;
-using ValteMex.Common.Utility.Threading;
 using ValteMex.NetFlowRealtime.UI.Resources;
 using ValteMex.Common.Utility;
 

@@ -229,7 +229,7 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
             }
             else
             {
-                ToolLauncher.Execute( typeof( ToolLauncher.NetflowConfigurator ), "", ( TrafficMonitor.NetworkDevice ) null );
+                ToolLauncher.Execute( typeof( ToolLauncher.NetflowConfigurator ), "", ( TrafficMonitorCore.TrafficMonitor.NetworkDevice ) null );
             }
         }
         #endregion

@@ -10,9 +10,7 @@ using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinToolTip;
 using ValteMex.Common.ApplicationServices;
-using ValteMex.Common.Controls;
 using ValteMex.Common.IO;
-using ValteMex.Common.Logging;
 using ValteMex.Common.Utility;
 using ValteMex.CredentialSetManager;
 using ValteMex.Logging;
@@ -22,10 +20,8 @@ using ValteMex.NetFlow.Processing;
 using ValteMex.NetFlowRealtime.UI.Properties;
 using ValteMex.NetFlowRealtime.UI.Resources;
 using ValteMex.NetFlowRealtime.UI.TrafficMonitorCore.TrafficMonitor;
-using ToolLauncher;
-using ApplicationMappingForm = ValteMex.NetFlowRealtime.UI.Forms.ApplicationMappingForm;
-using FileHelper = ValteMex.NetFlowRealtime.UI.Helpers.FileHelper;
-using PortScanner = ToolLauncher.PortScanner;
+using TrafficMonitor;
+using static ValteMex.NetFlowRealtime.UI.ToolLauncher;
 
 namespace ValteMex.NetFlowRealtime.UI.Forms
 {
@@ -63,7 +59,8 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
         /// field must stay after those two.
         /// </summary>
         private static readonly ConfigurationForm __instance = new ConfigurationForm();
-        private static DiscoveryDB __discoveryDB = null;
+        // No initializer: it would run after __instance's constructor and drop the database it opened.
+        private static DiscoveryDB __discoveryDB;
         /// <summary>
         /// Shared by every row that shows NetFlow; it is disposed once in Dispose.
         /// </summary>
@@ -72,7 +69,7 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
         public static ConfigurationForm Instance => __instance;
 
         private readonly Log _log = new Log();
-        private TrafficMonitor _monitor;
+        private TrafficPoller _monitor;
         private DeviceStorage _storage;
         private DeviceLookupQueue _deviceLookup;
         private ReceiverService _receiverService;
@@ -101,7 +98,7 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
             _storage = new DeviceStorage();
             _items = new BindingList<NetworkInterfaceInfo>();
 
-            _monitor = new TrafficMonitor();
+            _monitor = new TrafficPoller();
             MonitorUltraGrid.InitializeGroupByRow += MonitorUltraGrid_InitializeGroupByRow;
             MonitorUltraGrid.DataSource = _items;
             MonitorUltraGrid.DataBind();
@@ -261,10 +258,10 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
                         continue;
                     }
 
-                    // Rows are matched by device address, then by looking the row's SNMP index up
-                    // in the runtime device's interface collection.
+                    // Rows are matched by device address, then by the row's SNMP index being in the
+                    // runtime device's interface collection.
                     if (nic.DeviceIPAddress == NetFlowApplication.RuntimeData.Device.IPAddress &&
-                        NetFlowApplication.RuntimeData.Device.Interfaces[nic.SnmpIndex] != null)
+                        NetFlowApplication.RuntimeData.Device.Interfaces.Contains(nic.SnmpIndex))
                     {
                         row.Selected = true;
                         row.ExpandAncestors();
@@ -573,25 +570,25 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
                 case "Traceroute":
                     if (ValidateToolData())
                     {
-                        ToolLauncher.ToolLauncher.Execute(e.Tool.Key, GetSelectedDevice().IPAddress);
+                        ToolLauncher.Execute(e.Tool.Key, GetSelectedDevice().IPAddress);
                     }
                     break;
                 case "Port Scanner":
                     if (ValidateToolData())
                     {
-                        ToolLauncher.ToolLauncher.Execute(typeof(PortScanner), e.Tool.Key, GetSelectedDevice());
+                        ToolLauncher.Execute(typeof(PortScanner), e.Tool.Key, GetSelectedDevice());
                     }
                     break;
                 case "Cisco Config Viewer":
                     if (ValidateToolData())
                     {
-                        ToolLauncher.ToolLauncher.Execute(typeof(ConfigViewer), e.Tool.Key, GetSelectedDevice());
+                        ToolLauncher.Execute(typeof(ConfigViewer), e.Tool.Key, GetSelectedDevice());
                     }
                     break;
                 case "NetFlow Configurator":
                     if (ValidateToolData())
                     {
-                        ToolLauncher.ToolLauncher.Execute(typeof(NetflowConfigurator), e.Tool.Key, GetSelectedDevice());
+                        ToolLauncher.Execute(typeof(NetflowConfigurator), e.Tool.Key, GetSelectedDevice());
                     }
                     break;
             }
@@ -1413,6 +1410,7 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
                     }
 
                     _storage.RemoveDevice(ipAddress);
+                    _monitor.RemoveDevice(device);
                     device.Dispose();
 
                     MonitorUltraGrid.ResumeRowSynchronization();
@@ -1518,7 +1516,7 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
             }
             else
             {
-                int credIndex = Convert.ToInt32(ValteMex.NetFlowRealtime.UI.TrafficMonitorCore.TrafficMonitor.Constants.SNMP3CredentialsIndexes.CredentialSetName);
+                int credIndex = Convert.ToInt32(TrafficMonitor.Constants.SNMP3CredentialsIndexes.CredentialSetName);
                 _storage.AddDevice(cred[0], SNMPVersion.SNMP3,
                     cred[credIndex]);
             }
@@ -2012,7 +2010,7 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
             openFile.SharedProps.DisplayStyle = ToolDisplayStyle.ImageAndText;
             openFile.SharedProps.Shortcut = System.Windows.Forms.Shortcut.CtrlO;
             exitMenu.SharedProps.Caption = "&Exit";
-            exitMenu.SharedProps.Shortcut = System.Windows.Forms.Shortcut.Alt4;
+            exitMenu.SharedProps.Shortcut = System.Windows.Forms.Shortcut.AltF4;
             appearance17.Image = resources.GetObject("appearance17.Image");
             cutMenu.SharedProps.AppearancesSmall.Appearance = appearance17;
             cutMenu.SharedProps.Caption = "Cu&t";

@@ -23,7 +23,8 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
         {
             get
             {
-                return (null != this[_formSizeSetting]);
+                // Mono gives an unsaved Size setting as Size.Empty, not null.
+                return (null != this[_formSizeSetting]) && !FormSize.IsEmpty;
             }
         }
 

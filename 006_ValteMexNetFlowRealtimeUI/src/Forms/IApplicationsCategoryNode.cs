@@ -1,6 +1,4 @@
-using ValteMex.Common.Net;
 using ValteMex.NetFlow.Core;
-using ValteMex.NetFlow.Core.NetFlowProcessing.QueryArgumentTypes;
 
 namespace ValteMex.NetFlowRealtime.UI.Forms
 {

@@ -1,7 +1,6 @@
 using Infragistics.Win;
 using Infragistics.Win.UltraWinTree;
 using ValteMex.NetFlow.Core;
-using ValteMex.NetFlow.Core.NetFlowProcessing.QueryArgumentTypes;
 using ValteMex.NetFlowRealtime.UI.Properties;
 
 namespace ValteMex.NetFlowRealtime.UI.Forms

@@ -8,7 +8,7 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
     using System.Drawing.Imaging;
     using System.IO;
     using System.Windows.Forms;
-    using CredentialSetManager;
+    using ValteMex.CredentialSetManager;
     using Infragistics.Shared;
     using Infragistics.Win.UltraWinToolbars;
     using Infragistics.Win.UltraWinTree;
@@ -17,7 +17,6 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
     using ValteMex.NetFlow.Core;
     using ValteMex.NetFlow.Core.NetFlowProcessing;
     using ValteMex.NetFlow.Processing;
-    using ValteMex.NetFlowConfiguratorEx.Core;
     using ValteMex.NetFlowRealtime.UI.Reports;
     using ValteMex.NetFlowRealtime.UI.Properties;
     using ValteMex.NetFlowRealtime.UI.Resources;
@@ -278,6 +277,14 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
         {
             if (disposing)
             {
+                // The strategy goes first: stopping a capture reports back to the controls and
+                // the store.
+                if (_strategy != null)
+                {
+                    _strategy.Dispose();
+                    _strategy = null;
+                }
+
                 if (components != null)
                 {
                     components.Dispose();
@@ -287,12 +294,6 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
                 {
                     ((IDisposable)mNetFlowStore).Dispose();
                     mNetFlowStore = null;
-                }
-
-                if (_strategy != null)
-                {
-                    _strategy.Dispose();
-                    _strategy = null;
                 }
                 // mControllers is set in the strategy constructor; a form built with the
                 // parameterless constructor would have it null here.
@@ -890,7 +891,7 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
 
         private void DisplayHelp()
         {
-            Help.DisplayTopic("ToolsetPHCiscoSpecificToolsNetFlowRealtime");
+            ValteMex.Help.DisplayTopic("ToolsetPHCiscoSpecificToolsNetFlowRealtime");
         }
 
         private void DoCut()

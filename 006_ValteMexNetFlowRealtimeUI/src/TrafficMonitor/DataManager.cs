@@ -1,5 +1,4 @@
 using System.Data.SqlClient;
-using ClassicLicense;
 
 namespace TrafficMonitor
 {

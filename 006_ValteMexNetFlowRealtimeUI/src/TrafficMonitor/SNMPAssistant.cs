@@ -43,9 +43,11 @@ namespace TrafficMonitor
         {
             if (disposing)
             {
-                Marshal.ReleaseComObject(_snmpObject);
+                if (Marshal.IsComObject(_snmpObject))
+                    Marshal.ReleaseComObject(_snmpObject);
                 _snmpObject = null;
-                Marshal.ReleaseComObject(_snmpRequest);
+                if (Marshal.IsComObject(_snmpRequest))
+                    Marshal.ReleaseComObject(_snmpRequest);
                 _snmpRequest = null;
             }
             base.Dispose(disposing);
@@ -127,11 +129,12 @@ namespace TrafficMonitor
             NetworkInterfaceInfoCollection nics = GetInterfaceSNMPList(credentials, ip);
             foreach (NetworkInterfaceInfo nic in nics)
             {
-                // Appends to the OID list, so the list must be empty here; the clear at the end of
-                // each successful pass keeps it to one OID.
+                // Appends to the OID list, so the list must be empty here; it is cleared after each
+                // pass, failed or not, which keeps it to one OID.
                 _snmpRequest.OIDs.Add(IfDescrIndexPath + nic.SnmpIndex.ToString(), string.Empty, _VAL_TYPES.ASN_OCTET_STR);
                 if (!(_snmpObject.Query(_snmpRequest.Clone, false)) || _snmpObject.Response.ErrorNumber != 0)
                 {
+                    _snmpRequest.OIDs.Clear();
                     continue;
                 }
                 OID oid = _snmpObject.Response.OIDs.get_Item(0);
@@ -200,6 +203,33 @@ namespace TrafficMonitor
             _snmpRequest.OIDs.Clear();
             _snmpRequest.QueryType = SWQueryTypeEnum.SWQTGET;
             return nicCollection;
+        }
+
+        /// <summary>
+        /// Reads the ifInOctets and ifOutOctets counters of one interface in a single get. Returns
+        /// false, with both counters 0, when the query fails or the device reports an error.
+        /// </summary>
+        public bool GetInterfaceOctets(string ip, ISNMPCredentials credentials, int snmpIndex, out long inOctets, out long outOctets)
+        {
+            inOctets = 0;
+            outOctets = 0;
+            _snmpRequest.OIDs.Clear();
+            _snmpRequest.IPAddress = ip;
+            credentials.ApplyTo(_snmpRequest);
+
+            _snmpRequest.Multithreaded = false;
+            _snmpRequest.QueryType = SWQueryTypeEnum.SWQTGET;
+            _snmpRequest.OIDs.Add(IfInOctetsIndexPath + snmpIndex, string.Empty, _VAL_TYPES.ASN_INTEGER);
+            _snmpRequest.OIDs.Add(IfOutOctetsIndexPath + snmpIndex, string.Empty, _VAL_TYPES.ASN_INTEGER);
+            bool ok = _snmpObject.Query(_snmpRequest.Clone, false) && _snmpObject.Response.ErrorNumber == 0;
+            _snmpRequest.OIDs.Clear();
+            if (!ok)
+            {
+                return false;
+            }
+
+            return long.TryParse(_snmpObject.Response.OIDs.get_Item(0).Value, out inOctets) &
+                   long.TryParse(_snmpObject.Response.OIDs.get_Item(1).Value, out outOctets);
         }
 
         /// <summary>

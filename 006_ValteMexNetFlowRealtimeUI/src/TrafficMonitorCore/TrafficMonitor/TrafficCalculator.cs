@@ -6,7 +6,7 @@ using TrafficMonitor;
 namespace ValteMex.NetFlowRealtime.UI.TrafficMonitorCore.TrafficMonitor
 {
     /// <summary>
-    /// Turns successive octet counter readings per interface into bit rates, and writes them to the
+    /// Turns successive octet counter readings per interface into byte rates, and writes them to the
     /// interface's InTraffic and OutTraffic.
     /// </summary>
     class TrafficCalculator
@@ -83,13 +83,13 @@ namespace ValteMex.NetFlowRealtime.UI.TrafficMonitorCore.TrafficMonitor
                     // A counter that did not grow leaves the previous rate in place, whether it
                     // stayed the same or wrapped or was reset. Only positive deltas count.
                     if (diff > 0)
-                        info.InTraffic = CalculateBps(diff * 8, tdiff);
+                        info.InTraffic = CalculateBps(diff, tdiff);
                 }
                 else if ((direction == TrafficDirection.Out) && (tdata.LastOutPoll != DateTime.MinValue))
                 {
                     TimeSpan tdiff = now - tdata.LastOutPoll;
                     long diff = octects - tdata.OutTrafficPrevious;
-                    if (diff > 0) info.OutTraffic = CalculateBps(diff * 8, tdiff);
+                    if (diff > 0) info.OutTraffic = CalculateBps(diff, tdiff);
                 }
             }
             else

@@ -1,0 +1,375 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.VisualBasic.ApplicationServices;
+using TrafficMonitor;
+using ValteMex.NetFlow.Core;
+using ValteMex.NetFlow.Core.Access;
+using ValteMex.NetFlow.Processing;
+using ValteMex.NetFlowRealtime.UI;
+using ValteMex.NetFlowRealtime.UI.Forms;
+using ValteMex.NetFlowRealtime.UI.Properties;
+using ValteMex.NetFlowRealtime.UI.TrafficMonitorCore.TrafficMonitor;
+using Xunit;
+
+namespace NetFlow.Tests
+{
+    /// <summary>
+    /// 006, NetFlow Realtime: the start command, and behind the licence check its two windows
+    /// (ConfigurationForm, a TrafficForm over a capture file) and its command line. The windows
+    /// share one UI thread, as in the program (ConfigurationForm is a singleton).
+    /// </summary>
+    public class RealtimeTests
+    {
+        /// <summary>The receiver of the (one) ConfigurationForm listens on a free port, whichever test opens it first.</summary>
+        static RealtimeTests()
+        {
+            Settings.Default.NetFlowPort = (ushort)FreeUdpPort();
+        }
+
+        [Fact]
+        public void StartCommandLogsTheRefusedLicenceAndEnds()
+        {
+            var info = new ProcessStartInfo("mono", "\"" + ExePath() + "\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true
+            };
+            using (var process = Process.Start(info))
+            {
+                var error = process.StandardError.ReadToEndAsync();
+                var output = process.StandardOutput.ReadToEnd();
+                Assert.True(process.WaitForExit(60000), "the program did not end");
+                Assert.Contains("The license check failed", output + error.Result);
+            }
+        }
+
+        [Fact]
+        public void ConfigurationFormShowsMenuBarGridAndPortAndListsADeviceThatSendsNetFlow()
+        {
+            int port = Settings.Default.NetFlowPort;
+            Ui(() =>
+            {
+                var form = ConfigurationForm.Instance;
+                form.Show();
+                Assert.True(Pump(() => form.Visible, 10000));
+
+                var menu = Find<MenuStrip>(form).Single();
+                Assert.Equal(new[] { "File", "Edit", "Tools", "Help" }, menu.Items.Cast<ToolStripItem>().Where(i => i.Visible).Select(i => i.Text.Replace("&", "")));
+                Assert.All(menu.Items.Cast<ToolStripMenuItem>(), m => Assert.NotEmpty(m.DropDownItems));
+                Assert.Equal(port, (int)Find<NumericUpDown>(form).Single().Value);
+                var grid = Find<DataGridView>(form).Single();
+                Assert.True(grid.Visible);
+
+                // The receiver listens on the port of the box: a v5 datagram from 127.0.0.2 (no
+                // SNMP agent there, so no lookup renames its interfaces) puts the device with the
+                // interface it came in on into the grid, and the timer ticks the interface's
+                // "sending NetFlow" mark.
+                using (var device = new UdpClient(new IPEndPoint(IPAddress.Parse("127.0.0.2"), 0)))
+                {
+                    byte[] datagram = V5(Flow("192.0.2.1", 1234, "127.0.0.1", 80, 6, 7, 3, 5000));
+                    device.Send(datagram, datagram.Length, new IPEndPoint(IPAddress.Loopback, port));
+                    Func<DataGridViewRow> row = () => grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => r.Cells.Cast<DataGridViewCell>().Any(c => Equals(c.Value, "127.0.0.2")) &&
+                                                                                                         r.Cells.Cast<DataGridViewCell>().Any(c => Equals(c.Value, "Interface 7")));
+                    Assert.True(Pump(() => row() != null, 15000), "the device is not listed");
+                    Assert.True(Pump(() => row().Cells.Cast<DataGridViewCell>().Any(c => c.Value is System.Drawing.Image), 10000), "no NetFlow mark");
+                }
+                form.Hide();
+            });
+        }
+
+        [Fact]
+        public void TrafficFormOverACaptureShowsTreeChartsStatusBarAndTheSelectedCategory()
+        {
+            string path = Capture(Flow("192.0.2.1", 1234, "127.0.0.1", 80, 6, 2, 3, 5000),
+                                  Flow("127.0.0.1", 80, "192.0.2.1", 1234, 6, 3, 2, 20000));
+            try
+            {
+                Ui(() =>
+                {
+                    FileHelper.OpenCaptureFile(path);
+                    var form = TrafficForm.TrafficForms.Last();
+                    try
+                    {
+                        Assert.True(Pump(() => form.Visible, 10000));
+                        var tree = Find<CategoryPaneView>(form).Single();
+                        Assert.Equal(5, tree.Nodes.Count);
+                        var charts = Find<ControlTraffic.ControlTraffic>(form).ToList();
+                        Assert.Equal(2, charts.Count(c => c.Visible));
+                        Assert.True(Find<StatusStrip>(form).Single().Visible);
+
+                        // The file's port 80 is in the tree; selecting the applications node
+                        // fills the inbound grid with it.
+                        var applications = tree.GetTopLevelNode(NetFlowDataCategory.Applications);
+                        Assert.True(Pump(() => applications.FindNodeByValue(v => v is ServiceInfo && ((ServiceInfo)v).Port == 80) != null, 5000));
+                        ((TreeView)tree).SelectedNode = applications;
+                        var inbound = Find<DataGridView>(charts.Single(c => c.Name == "controlTrafficIn")).Single();
+                        Assert.True(Pump(() => inbound.Rows.Cast<DataGridViewRow>().Any(r => r.Cells.Cast<DataGridViewCell>().Any(c => Convert.ToString(c.Value) == "80")), 10000), "no port 80 in the inbound grid");
+                    }
+                    finally
+                    {
+                        form.Close();
+                        form.Dispose();
+                    }
+                });
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void CommandLineGivesDeviceInterfaceAndCredentialsAndHelpSwitchRaisesHelp()
+        {
+            var data = Parse("/d", "127.0.0.1:2056", "/i", "3", "/v2", "public");
+            Assert.Equal("127.0.0.1", data.Device.IPAddress);
+            Assert.Equal((ushort)2056, data.Port);
+            Assert.True(data.Device.Interfaces.Contains(3));
+            Assert.Equal("public", ((SNMPCredentialsV2)data.Device.Credentials).CommunityString);
+
+            Assert.Equal(SNMPVersion.SNMP1, Parse("/d", "127.0.0.1", "/v1", "private").Device.Credentials.Version);
+
+            var v3 = (SNMPCredentialsV3)Parse("/v3", "user", "ctx", "authpw", "SHA1", "authkey", "privpw", "AES", "privkey", "/d", "127.0.0.1").Device.Credentials;
+            Assert.Equal(new[] { "user", "ctx", "authpw", "authkey", "privpw", "privkey" },
+                         new[] { v3.UserName, v3.ContextName, v3.AuthenticationPassword, v3.AuthenticationKey, v3.PrivacyPassword, v3.PrivacyKey });
+            Assert.Equal(AuthenticationTypes.SHA1, v3.AuthenticationType);
+            Assert.Equal(PrivacyTypes.AES, v3.PrivacyType);
+            Assert.Null(Parse("/v2"));
+
+            // "/?" from a further start raises HelpRequested; the program's own handler (a
+            // message box with the command-line help) is swapped for a recorder.
+            var app = NetFlowApplication.Instance;
+            var own = (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), app, "Application_HelpRequested");
+            bool helped = false;
+            EventHandler recorder = (s, e) => helped = true;
+            app.HelpRequested -= own;
+            app.HelpRequested += recorder;
+            try
+            {
+                typeof(NetFlowApplication).GetMethod("OnStartupNextInstance", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(app, new object[] { new StartupNextInstanceEventArgs(new[] { "/?" }.ToList().AsReadOnly(), false) });
+            }
+            finally
+            {
+                app.HelpRequested -= recorder;
+                app.HelpRequested += own;
+            }
+            Assert.True(helped);
+            Assert.Contains("/v3", Resources.ComandLineHelp);
+        }
+
+        // Helpers
+
+        private static NetFlowApplicationData Parse(params string[] args)
+        {
+            return NetFlowApplicationData.Parse(args);
+        }
+
+        /// <summary>bin/NetFlowRealtime.exe of the repository (the start command), else the one beside the tests.</summary>
+        private static string ExePath()
+        {
+            string location = typeof(ConfigurationForm).Assembly.Location;
+            for (var dir = new DirectoryInfo(Path.GetDirectoryName(location)); dir != null; dir = dir.Parent)
+            {
+                string exe = Path.Combine(dir.FullName, "bin", "NetFlowRealtime.exe");
+                if (File.Exists(Path.Combine(dir.FullName, "Directory.Build.props")) && File.Exists(exe))
+                    return exe;
+            }
+            return location;
+        }
+
+        /// <summary>A capture file made as 006 makes it (a copy of netflow.mdb), holding the flows of interface 2.</summary>
+        private static string Capture(params byte[][] flows)
+        {
+            string path = Path.Combine(Path.GetTempPath(), "realtime-" + Guid.NewGuid().ToString("N") + ".mdb");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "netflow.mdb"), path);
+            var store = new AccessNetFlowDataStore(path);
+            var receiver = new ReceiverService { Port = (ushort)FreeUdpPort() };
+            NetFlowCollector collector = null;
+            receiver.CollectorDetected += (s, e) => collector = e.Collector;
+            receiver.Start();
+            try
+            {
+                using (var device = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+                {
+                    var to = new IPEndPoint(IPAddress.Loopback, receiver.Port);
+                    byte[] hello = V5(flows[0]);
+                    Assert.True(Pump(() => { device.Send(hello, hello.Length, to); return collector != null && collector.HasInterface(2); }, 10000));
+                    collector.StartCapture(store, 2);
+                    byte[] datagram = V5(flows);
+                    device.Send(datagram, datagram.Length, to);
+                    Assert.True(Pump(() => store.ExecuteScalar<int>("SELECT COUNT(*) FROM FlowStats") > 0, 10000), "no flows stored");
+                    collector.StopCapture(store);
+                }
+            }
+            finally
+            {
+                receiver.Stop();
+                ((IDisposable)store).Dispose();
+            }
+            return path;
+        }
+
+        private static byte[] Flow(string source, int sourcePort, string destination, int destinationPort, byte protocol, short input, short output, int bytes)
+        {
+            var record = new byte[48];
+            IPAddress.Parse(source).GetAddressBytes().CopyTo(record, 0);
+            IPAddress.Parse(destination).GetAddressBytes().CopyTo(record, 4);
+            Put(record, 12, input, 2);
+            Put(record, 14, output, 2);
+            Put(record, 16, 1, 4);
+            Put(record, 20, bytes, 4);
+            Put(record, 24, Environment.TickCount, 4);
+            Put(record, 28, Environment.TickCount, 4);
+            Put(record, 32, sourcePort, 2);
+            Put(record, 34, destinationPort, 2);
+            record[38] = protocol;
+            return record;
+        }
+
+        private static byte[] V5(params byte[][] flows)
+        {
+            var datagram = new byte[24 + 48 * flows.Length];
+            Put(datagram, 0, 5, 2);
+            Put(datagram, 2, flows.Length, 2);
+            Put(datagram, 4, Environment.TickCount, 4);
+            Put(datagram, 8, (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds, 4);
+            for (int i = 0; i < flows.Length; i++)
+                flows[i].CopyTo(datagram, 24 + 48 * i);
+            return datagram;
+        }
+
+        private static void Put(byte[] buffer, int offset, long value, int length)
+        {
+            for (int i = length - 1; i >= 0; i--, value >>= 8)
+                buffer[offset + i] = (byte)value;
+        }
+
+        private static int FreeUdpPort()
+        {
+            using (var probe = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+                return ((IPEndPoint)probe.Client.LocalEndPoint).Port;
+        }
+
+        private static IEnumerable<T> Find<T>(Control parent) where T : Control
+        {
+            foreach (Control child in parent.Controls)
+            {
+                if (child is T)
+                    yield return (T)child;
+                foreach (var found in Find<T>(child))
+                    yield return found;
+            }
+        }
+
+        private static bool Pump(Func<bool> until, int milliseconds)
+        {
+            var watch = Stopwatch.StartNew();
+            while (!until())
+            {
+                if (watch.ElapsedMilliseconds > milliseconds)
+                    return false;
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return true;
+        }
+
+        private static readonly Lazy<SynchronizationContext> UiContext = new Lazy<SynchronizationContext>(() =>
+        {
+            SynchronizationContext context = null;
+            var ready = new ManualResetEventSlim();
+            var thread = new Thread(() =>
+            {
+                context = new WindowsFormsSynchronizationContext();
+                SynchronizationContext.SetSynchronizationContext(context);
+                ready.Set();
+                Application.Run();
+            }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            ready.Wait();
+            return context;
+        });
+
+        /// <summary>Runs the body on the one UI thread of these tests.</summary>
+        private static void Ui(Action body)
+        {
+            Exception failure = null;
+            using (var done = new ManualResetEventSlim())
+            {
+                UiContext.Value.Post(_ =>
+                {
+                    try
+                    {
+                        body();
+                    }
+                    catch (Exception e)
+                    {
+                        failure = e;
+                    }
+                    finally
+                    {
+                        done.Set();
+                    }
+                }, null);
+                Assert.True(done.Wait(TimeSpan.FromMinutes(2)), "the window hangs");
+            }
+            if (failure != null)
+                ExceptionDispatchInfo.Capture(failure).Throw();
+        }
+    }
+
+    /// <summary>
+    /// The traffic figures of the device grid: TrafficPoller reads the octet counters of the
+    /// device stand-in (snmpd; ifIndex 1 is lo) and turns them into byte rates.
+    /// </summary>
+    [Collection(DeviceCollection.Name)]
+    public class RealtimeMonitorTests
+    {
+        public RealtimeMonitorTests(DeviceFixture device)
+        {
+        }
+
+        [Fact]
+        public void TrafficPollerFillsTheInterfaceRatesFromTheDeviceCounters()
+        {
+            var device = new NetworkDevice("device", DeviceFixture.Address, new VendorInfo()) { Credentials = new SNMPCredentialsV2(DeviceFixture.ReadCommunity) };
+            var lo = new NetworkInterfaceInfo(device, 1, "lo");
+            device.Interfaces.Add(lo);
+            var poller = new TrafficPoller();
+            try
+            {
+                poller.AddDevice(device);
+                using (var sink = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+                using (var source = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+                {
+                    var payload = new byte[8000];
+                    var watch = Stopwatch.StartNew();
+                    while (lo.InTraffic == 0 || lo.OutTraffic == 0)
+                    {
+                        Assert.True(watch.ElapsedMilliseconds < 20000, "no traffic figures");
+                        for (int i = 0; i < 20; i++)
+                            source.Send(payload, payload.Length, (IPEndPoint)sink.Client.LocalEndPoint);
+                        poller.UpdateMonitoringInfo();
+                        Thread.Sleep(500);
+                    }
+                }
+            }
+            finally
+            {
+                poller.Terminate();
+            }
+        }
+    }
+}
