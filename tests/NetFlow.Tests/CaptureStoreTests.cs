@@ -40,7 +40,7 @@ namespace NetFlow.Tests
             var receiver = new ReceiverService();
             NetFlowCollector collector = null;
             receiver.CollectorDetected += (s, e) => { if (e.Collector.Address.Equals(IPAddress.Loopback)) collector = e.Collector; };
-            receiver.Port = (ushort)FreeUdpPort();
+            receiver.Port = (ushort)NetFlowDatagrams.FreeUdpPort();
             receiver.Start();
             try
             {
@@ -49,17 +49,17 @@ namespace NetFlow.Tests
                 using (var otherDevice = new UdpClient(new IPEndPoint(IPAddress.Parse("127.0.0.2"), 0)))
                 {
                     // Before the capture: makes the device and its interface known, is not stored.
-                    byte[] hello = V5(Flow("192.0.2.7", 7000, "127.0.0.1", 7001, 6, 2, 3, 9999));
+                    byte[] hello = NetFlowDatagrams.V5(NetFlowDatagrams.Flow("192.0.2.7", 7000, "127.0.0.1", 7001, 6, 2, 3, 9999));
                     WaitFor(() => { sender.Send(hello, hello.Length, device); return collector != null && collector.HasInterface(Interface); }, 10);
 
                     Start = Second(DateTime.Now);
                     collector.StartCapture(Store, Interface);
-                    Send(sender, device, V5(Flow("192.0.2.1", 1234, "127.0.0.1", 80, 6, 2, 3, 5000),
-                                            Flow("127.0.0.1", 80, "192.0.2.1", 1235, 6, 3, 2, 20000),
-                                            Flow("192.0.2.9", 22, "192.0.2.8", 2222, 6, 4, 5, 7777)));
-                    Send(sender, device, V5(Flow("192.0.2.1", 5353, "192.0.2.3", 53, 17, 2, 3, 300)));
-                    Send(sender, device, V5(Flow("192.0.2.9", 23, "192.0.2.8", 2223, 6, 5, 4, 8888)));
-                    Send(otherDevice, device, V5(Flow("192.0.2.5", 443, "192.0.2.6", 4443, 6, 2, 3, 6666)));
+                    Send(sender, device, NetFlowDatagrams.V5(NetFlowDatagrams.Flow("192.0.2.1", 1234, "127.0.0.1", 80, 6, 2, 3, 5000),
+                                            NetFlowDatagrams.Flow("127.0.0.1", 80, "192.0.2.1", 1235, 6, 3, 2, 20000),
+                                            NetFlowDatagrams.Flow("192.0.2.9", 22, "192.0.2.8", 2222, 6, 4, 5, 7777)));
+                    Send(sender, device, NetFlowDatagrams.V5(NetFlowDatagrams.Flow("192.0.2.1", 5353, "192.0.2.3", 53, 17, 2, 3, 300)));
+                    Send(sender, device, NetFlowDatagrams.V5(NetFlowDatagrams.Flow("192.0.2.9", 23, "192.0.2.8", 2223, 6, 5, 4, 8888)));
+                    Send(otherDevice, device, NetFlowDatagrams.V5(NetFlowDatagrams.Flow("192.0.2.5", 443, "192.0.2.6", 4443, 6, 2, 3, 6666)));
                     WaitFor(() => Count("SELECT COUNT(*) FROM FlowStats") >= 3, 10);
                     WaitFor(() => Count("SELECT COUNT(*) FROM FlowCorrelation WHERE Hostname = 'localhost'") == 1, 150);
                     collector.StopCapture(Store);
@@ -117,60 +117,9 @@ namespace NetFlow.Tests
             }
         }
 
-        private static int FreeUdpPort()
-        {
-            using (var probe = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
-                return ((IPEndPoint)probe.Client.LocalEndPoint).Port;
-        }
-
         private static void Send(UdpClient client, IPEndPoint target, byte[] datagram)
         {
             client.Send(datagram, datagram.Length, target);
-        }
-
-        /// <summary>A NetFlow v5 record (48 bytes, network order).</summary>
-        private static byte[] Flow(string source, int sourcePort, string destination, int destinationPort, byte protocol, int input, int output, uint bytes)
-        {
-            var record = new List<byte>();
-            record.AddRange(IPAddress.Parse(source).GetAddressBytes());
-            record.AddRange(IPAddress.Parse(destination).GetAddressBytes());
-            record.AddRange(new byte[4]);
-            record.AddRange(Be((ushort)input));
-            record.AddRange(Be((ushort)output));
-            record.AddRange(Be(10u));
-            record.AddRange(Be(bytes));
-            record.AddRange(Be(1000u));
-            record.AddRange(Be(2000u));
-            record.AddRange(Be((ushort)sourcePort));
-            record.AddRange(Be((ushort)destinationPort));
-            record.AddRange(new byte[] { 0, 0x18, protocol, 0 });
-            record.AddRange(new byte[8]);
-            return record.ToArray();
-        }
-
-        private static byte[] V5(params byte[][] records)
-        {
-            var packet = new List<byte>();
-            packet.AddRange(Be((ushort)5));
-            packet.AddRange(Be((ushort)records.Length));
-            packet.AddRange(Be(3000u));
-            packet.AddRange(Be((uint)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds));
-            packet.AddRange(Be(0u));
-            packet.AddRange(Be(1u));
-            packet.AddRange(new byte[4]);
-            foreach (byte[] record in records)
-                packet.AddRange(record);
-            return packet.ToArray();
-        }
-
-        private static byte[] Be(ushort value)
-        {
-            return new[] { (byte)(value >> 8), (byte)value };
-        }
-
-        private static byte[] Be(uint value)
-        {
-            return new[] { (byte)(value >> 24), (byte)(value >> 16), (byte)(value >> 8), (byte)value };
         }
     }
 

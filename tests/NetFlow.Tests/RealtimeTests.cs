@@ -20,6 +20,8 @@ using ValteMex.NetFlowRealtime.UI.Properties;
 using ValteMex.NetFlowRealtime.UI.TrafficMonitorCore.TrafficMonitor;
 using Xunit;
 
+using static NetFlow.Tests.UiTest;
+
 namespace NetFlow.Tests
 {
     /// <summary>
@@ -32,7 +34,7 @@ namespace NetFlow.Tests
         /// <summary>The receiver of the (one) ConfigurationForm listens on a free port, whichever test opens it first.</summary>
         static RealtimeTests()
         {
-            Settings.Default.NetFlowPort = (ushort)FreeUdpPort();
+            Settings.Default.NetFlowPort = (ushort)NetFlowDatagrams.FreeUdpPort();
         }
 
         [Fact]
@@ -76,7 +78,7 @@ namespace NetFlow.Tests
                 // "sending NetFlow" mark.
                 using (var device = new UdpClient(new IPEndPoint(IPAddress.Parse("127.0.0.2"), 0)))
                 {
-                    byte[] datagram = V5(Flow("192.0.2.1", 1234, "127.0.0.1", 80, 6, 7, 3, 5000));
+                    byte[] datagram = NetFlowDatagrams.V5(NetFlowDatagrams.Flow("192.0.2.1", 1234, "127.0.0.1", 80, 6, 7, 3, 5000));
                     device.Send(datagram, datagram.Length, new IPEndPoint(IPAddress.Loopback, port));
                     Func<DataGridViewRow> row = () => grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => r.Cells.Cast<DataGridViewCell>().Any(c => Equals(c.Value, "127.0.0.2")) &&
                                                                                                          r.Cells.Cast<DataGridViewCell>().Any(c => Equals(c.Value, "Interface 7")));
@@ -90,8 +92,8 @@ namespace NetFlow.Tests
         [Fact]
         public void TrafficFormOverACaptureShowsTreeChartsStatusBarAndTheSelectedCategory()
         {
-            string path = Capture(Flow("192.0.2.1", 1234, "127.0.0.1", 80, 6, 2, 3, 5000),
-                                  Flow("127.0.0.1", 80, "192.0.2.1", 1234, 6, 3, 2, 20000));
+            string path = Capture(NetFlowDatagrams.Flow("192.0.2.1", 1234, "127.0.0.1", 80, 6, 2, 3, 5000),
+                                  NetFlowDatagrams.Flow("127.0.0.1", 80, "192.0.2.1", 1234, 6, 3, 2, 20000));
             try
             {
                 Ui(() =>
@@ -194,7 +196,7 @@ namespace NetFlow.Tests
             string path = Path.Combine(Path.GetTempPath(), "realtime-" + Guid.NewGuid().ToString("N") + ".mdb");
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "netflow.mdb"), path);
             var store = new AccessNetFlowDataStore(path);
-            var receiver = new ReceiverService { Port = (ushort)FreeUdpPort() };
+            var receiver = new ReceiverService { Port = (ushort)NetFlowDatagrams.FreeUdpPort() };
             NetFlowCollector collector = null;
             receiver.CollectorDetected += (s, e) => collector = e.Collector;
             receiver.Start();
@@ -203,10 +205,10 @@ namespace NetFlow.Tests
                 using (var device = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
                 {
                     var to = new IPEndPoint(IPAddress.Loopback, receiver.Port);
-                    byte[] hello = V5(flows[0]);
+                    byte[] hello = NetFlowDatagrams.V5(flows[0]);
                     Assert.True(Pump(() => { device.Send(hello, hello.Length, to); return collector != null && collector.HasInterface(2); }, 10000));
                     collector.StartCapture(store, 2);
-                    byte[] datagram = V5(flows);
+                    byte[] datagram = NetFlowDatagrams.V5(flows);
                     device.Send(datagram, datagram.Length, to);
                     Assert.True(Pump(() => store.ExecuteScalar<int>("SELECT COUNT(*) FROM FlowStats") > 0, 10000), "no flows stored");
                     collector.StopCapture(store);
@@ -218,71 +220,6 @@ namespace NetFlow.Tests
                 ((IDisposable)store).Dispose();
             }
             return path;
-        }
-
-        private static byte[] Flow(string source, int sourcePort, string destination, int destinationPort, byte protocol, short input, short output, int bytes)
-        {
-            var record = new byte[48];
-            IPAddress.Parse(source).GetAddressBytes().CopyTo(record, 0);
-            IPAddress.Parse(destination).GetAddressBytes().CopyTo(record, 4);
-            Put(record, 12, input, 2);
-            Put(record, 14, output, 2);
-            Put(record, 16, 1, 4);
-            Put(record, 20, bytes, 4);
-            Put(record, 24, Environment.TickCount, 4);
-            Put(record, 28, Environment.TickCount, 4);
-            Put(record, 32, sourcePort, 2);
-            Put(record, 34, destinationPort, 2);
-            record[38] = protocol;
-            return record;
-        }
-
-        private static byte[] V5(params byte[][] flows)
-        {
-            var datagram = new byte[24 + 48 * flows.Length];
-            Put(datagram, 0, 5, 2);
-            Put(datagram, 2, flows.Length, 2);
-            Put(datagram, 4, Environment.TickCount, 4);
-            Put(datagram, 8, (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds, 4);
-            for (int i = 0; i < flows.Length; i++)
-                flows[i].CopyTo(datagram, 24 + 48 * i);
-            return datagram;
-        }
-
-        private static void Put(byte[] buffer, int offset, long value, int length)
-        {
-            for (int i = length - 1; i >= 0; i--, value >>= 8)
-                buffer[offset + i] = (byte)value;
-        }
-
-        private static int FreeUdpPort()
-        {
-            using (var probe = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
-                return ((IPEndPoint)probe.Client.LocalEndPoint).Port;
-        }
-
-        private static IEnumerable<T> Find<T>(Control parent) where T : Control
-        {
-            foreach (Control child in parent.Controls)
-            {
-                if (child is T)
-                    yield return (T)child;
-                foreach (var found in Find<T>(child))
-                    yield return found;
-            }
-        }
-
-        private static bool Pump(Func<bool> until, int milliseconds)
-        {
-            var watch = Stopwatch.StartNew();
-            while (!until())
-            {
-                if (watch.ElapsedMilliseconds > milliseconds)
-                    return false;
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            return true;
         }
 
         private static readonly Lazy<SynchronizationContext> UiContext = new Lazy<SynchronizationContext>(() =>
