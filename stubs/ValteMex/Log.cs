@@ -74,8 +74,9 @@ namespace ValteMex.Logging
         {
             if (LogManager.GetRepository().Configured)
                 return;
-            XmlConfigurator.Configure();
-            if (!LogManager.GetRepository().Configured)
+            if (System.Configuration.ConfigurationManager.GetSection("log4net") != null)
+                XmlConfigurator.Configure();
+            else
                 BasicConfigurator.Configure();
         }
     }
