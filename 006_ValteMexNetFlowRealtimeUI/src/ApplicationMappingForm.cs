@@ -98,7 +98,7 @@ namespace ValteMex.NetFlowRealtime.UI
                 mDataTable.Merge(table, true);
                 int imported = mDataTable.Rows.Count - rowCount;
                 string message = string.Format(Messages.ImportedNumItems , imported, table.Rows.Count);
-                MessageBox.Show(this, message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(this, message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }
 
@@ -305,11 +305,12 @@ namespace ValteMex.NetFlowRealtime.UI
             EditButton.Enabled = (ApplicationGrid.Selected.Rows.Count==1);
         }    
 
-        private void Cancel_Button_Click(object sender, EventArgs e)
+        private void ApplicationMappingForm_FormClosed(object sender, FormClosedEventArgs e)
         {
-            // The table is the registry's own instance. Rejecting changes undoes every add, edit,
-            // delete and import since its last AcceptChanges.
-            this.mDataTable.RejectChanges();
+            // The table is the registry's own instance. Closing other than by OK (Cancel, Esc, the
+            // title bar) undoes every add, edit, delete and import since its last AcceptChanges.
+            if (DialogResult != DialogResult.OK)
+                this.mDataTable.RejectChanges();
         }
 
         private void Grid_DoubleClickRow(object sender, DoubleClickRowEventArgs e)
@@ -406,7 +407,6 @@ namespace ValteMex.NetFlowRealtime.UI
             this.Cancel_Button.TabIndex = 2;
             this.Cancel_Button.Text = "Cancel";
             this.Cancel_Button.UseVisualStyleBackColor = true;
-            this.Cancel_Button.Click += new EventHandler(this.Cancel_Button_Click);
             // 
             // AddNewMappingButton
             // 
@@ -511,6 +511,7 @@ namespace ValteMex.NetFlowRealtime.UI
             this.Name = "ApplicationMappingForm";
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "Application Mapping Window";
+            this.FormClosed += new FormClosedEventHandler(this.ApplicationMappingForm_FormClosed);
             ((System.ComponentModel.ISupportInitialize)(this.ApplicationGrid)).EndInit();
             this.ResumeLayout(false);
         }

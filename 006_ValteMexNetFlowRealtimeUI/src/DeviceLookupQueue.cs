@@ -106,7 +106,8 @@ namespace ValteMex.NetFlowRealtime.UI
                 _log.Info("Asking Device info lookup to exit");
                 _quit = true;
                 _devices.Clear();
-                _snmpAssistant.CancelCurrentRequest();
+                if (_snmpAssistant != null)
+                    _snmpAssistant.CancelCurrentRequest();
                 Monitor.Pulse(_handle);
             }
         }
@@ -151,8 +152,9 @@ namespace ValteMex.NetFlowRealtime.UI
         /// </summary>
         private ISNMPCredentials FindCredentialsForDevice(string device, string deviceIP)
         {
-            // First try if user know a credential hint to specify the device
-            var credential = RaiseCredentialHint(deviceIP);
+            // First try if user know a credential hint to specify the device, asked by the name it
+            // was queued with (the name its new credentials are reported under)
+            var credential = RaiseCredentialHint(device);
             if (credential != null)
             {
                 return credential;

@@ -217,7 +217,7 @@ namespace ValteMex.NetFlowRealtime.UI
 
         void Application_UnhandledException(object sender, UnhandledExceptionEventArgs e)
         {
-            Log.ErrorFormat("Unhandled Exception thrown!", e.Exception);
+            Log.Error("Unhandled Exception thrown!", e.Exception);
             // ProcessException always returns false, so ExitApplication is always true.
             e.ExitApplication = !ProcessException(e.Exception);
         }

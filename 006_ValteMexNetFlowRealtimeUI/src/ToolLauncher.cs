@@ -121,7 +121,7 @@ namespace ValteMex.NetFlowRealtime.UI
         internal class NetflowConfigurator : Tool
         {
             /// <summary>
-            /// A null device opens the configurator with an empty address, and a device without
+            /// A null device opens the configurator without a device, and a device without
             /// credentials is configured by address only.
             /// </summary>
             public override void Exceute(string toolName, NetworkDevice device)
@@ -137,8 +137,9 @@ namespace ValteMex.NetFlowRealtime.UI
                         {
                             SNMPCredentialsV3 snmp3Creds = (SNMPCredentialsV3)credentials;
 
-                            // Authentication and privacy types are passed as their numeric enum
-                            // values in text form.
+                            // Authentication and privacy types are passed as numbers in text form.
+                            // The configurator numbers privacy as None 0, DES 1, AES 2, so AES and
+                            // DES are swapped from PrivacyTypes' numbering.
                             configurator.ConfigureWithSnmp3(
                                           device.IPAddress
                                         , snmp3Creds.UserName
@@ -146,7 +147,7 @@ namespace ValteMex.NetFlowRealtime.UI
                                         , ((int)snmp3Creds.AuthenticationType).ToString()
                                         , snmp3Creds.ContextName
                                         , snmp3Creds.PrivacyPassword
-                                        , ((int)snmp3Creds.PrivacyType).ToString()
+                                        , (snmp3Creds.PrivacyType == PrivacyTypes.AES ? 2 : snmp3Creds.PrivacyType == PrivacyTypes.DES ? 1 : 0).ToString()
                                         );
                         }
                         else
@@ -164,7 +165,7 @@ namespace ValteMex.NetFlowRealtime.UI
                 }
                 else
                 {
-                    configurator.Configure(string.Empty);
+                    configurator.Open();
                 }
             }
         }

@@ -20,6 +20,7 @@ using ValteMex.NetFlowRealtime.UI.Properties;
 using ValteMex.NetFlowRealtime.UI.TrafficMonitorCore.TrafficMonitor;
 using Xunit;
 
+using static NetFlow.Tests.CaptureFiles;
 using static NetFlow.Tests.UiTest;
 
 namespace NetFlow.Tests
@@ -31,12 +32,6 @@ namespace NetFlow.Tests
     /// </summary>
     public class RealtimeTests
     {
-        /// <summary>The receiver of the (one) ConfigurationForm listens on a free port, whichever test opens it first.</summary>
-        static RealtimeTests()
-        {
-            Settings.Default.NetFlowPort = (ushort)NetFlowDatagrams.FreeUdpPort();
-        }
-
         [Fact]
         public void StartCommandLogsTheRefusedLicenceAndEnds()
         {
@@ -58,9 +53,9 @@ namespace NetFlow.Tests
         [Fact]
         public void ConfigurationFormShowsMenuBarGridAndPortAndListsADeviceThatSendsNetFlow()
         {
-            int port = Settings.Default.NetFlowPort;
             Ui(() =>
             {
+                int port = Settings.Default.NetFlowPort;
                 var form = ConfigurationForm.Instance;
                 form.Show();
                 Assert.True(Pump(() => form.Visible, 10000));
@@ -188,82 +183,6 @@ namespace NetFlow.Tests
                     return exe;
             }
             return location;
-        }
-
-        /// <summary>A capture file made as 006 makes it (a copy of netflow.mdb), holding the flows of interface 2.</summary>
-        private static string Capture(params byte[][] flows)
-        {
-            string path = Path.Combine(Path.GetTempPath(), "realtime-" + Guid.NewGuid().ToString("N") + ".mdb");
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "netflow.mdb"), path);
-            var store = new AccessNetFlowDataStore(path);
-            var receiver = new ReceiverService { Port = (ushort)NetFlowDatagrams.FreeUdpPort() };
-            NetFlowCollector collector = null;
-            receiver.CollectorDetected += (s, e) => collector = e.Collector;
-            receiver.Start();
-            try
-            {
-                using (var device = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
-                {
-                    var to = new IPEndPoint(IPAddress.Loopback, receiver.Port);
-                    byte[] hello = NetFlowDatagrams.V5(flows[0]);
-                    Assert.True(Pump(() => { device.Send(hello, hello.Length, to); return collector != null && collector.HasInterface(2); }, 10000));
-                    collector.StartCapture(store, 2);
-                    byte[] datagram = NetFlowDatagrams.V5(flows);
-                    device.Send(datagram, datagram.Length, to);
-                    Assert.True(Pump(() => store.ExecuteScalar<int>("SELECT COUNT(*) FROM FlowStats") > 0, 10000), "no flows stored");
-                    collector.StopCapture(store);
-                }
-            }
-            finally
-            {
-                receiver.Stop();
-                ((IDisposable)store).Dispose();
-            }
-            return path;
-        }
-
-        private static readonly Lazy<SynchronizationContext> UiContext = new Lazy<SynchronizationContext>(() =>
-        {
-            SynchronizationContext context = null;
-            var ready = new ManualResetEventSlim();
-            var thread = new Thread(() =>
-            {
-                context = new WindowsFormsSynchronizationContext();
-                SynchronizationContext.SetSynchronizationContext(context);
-                ready.Set();
-                Application.Run();
-            }) { IsBackground = true };
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            ready.Wait();
-            return context;
-        });
-
-        /// <summary>Runs the body on the one UI thread of these tests.</summary>
-        private static void Ui(Action body)
-        {
-            Exception failure = null;
-            using (var done = new ManualResetEventSlim())
-            {
-                UiContext.Value.Post(_ =>
-                {
-                    try
-                    {
-                        body();
-                    }
-                    catch (Exception e)
-                    {
-                        failure = e;
-                    }
-                    finally
-                    {
-                        done.Set();
-                    }
-                }, null);
-                Assert.True(done.Wait(TimeSpan.FromMinutes(2)), "the window hangs");
-            }
-            if (failure != null)
-                ExceptionDispatchInfo.Capture(failure).Throw();
         }
     }
 

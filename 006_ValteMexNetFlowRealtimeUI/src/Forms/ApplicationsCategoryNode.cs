@@ -23,7 +23,7 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
         }
 
         /// <summary>
-        /// Starts hidden and AddPort never shows it.
+        /// Starts hidden; AddPort shows it with its first port.
         /// </summary>
         private void CreateUnknownNode()
         {
@@ -79,7 +79,10 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
             if (_serviceInfo.ContainsPort(port, protocol))
                 Nodes.Add(node);
             else
+            {
                 _unknownCategoryNode.Nodes.Add(node);
+                _unknownCategoryNode.Visible = true;
+            }
 
             return node;
         }
@@ -134,6 +137,7 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
                 {
                     node.Text = info.Port.ToString();
                     node.Reposition(_unknownCategoryNode.Nodes);
+                    _unknownCategoryNode.Visible = true;
                 }
             }
         }

@@ -72,7 +72,8 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing)
+            // A view that was never attached (the window never loaded) has no timers to stop.
+            if (disposing && this._netFlowView != null)
             {
                 // Only asks the collector to stop. The state itself is reset when CaptureStopped
                 // arrives.

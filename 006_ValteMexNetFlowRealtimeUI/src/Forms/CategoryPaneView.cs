@@ -140,15 +140,12 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
             }
         }
 
-        /// <summary>
-        /// The result of topNode.FindNode is discarded, so this always returns null.
-        /// </summary>
         public ICategoryNode FindNode(NetFlowDataCategory category, object value)
         {
             ICategoryNode foundNode = null;
             CategoryNode topNode = GetTopLevelNode(category);
             if (null != topNode)
-                topNode.FindNode(value);
+                foundNode = topNode.FindNode(value);
 
             return foundNode;
         }

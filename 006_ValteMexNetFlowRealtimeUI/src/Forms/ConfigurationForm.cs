@@ -79,6 +79,8 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
         private BindingList<NetworkInterfaceInfo> _items;
         private Dictionary<string, NetworkDevice> _devices;
         private Dictionary<string, NetFlowCollector> _collectors;
+        /// <summary>Collectors of removed devices, with the time each was last seen when its device was removed.</summary>
+        private readonly Dictionary<NetFlowCollector, DateTime> _removedCollectors = new Dictionary<NetFlowCollector, DateTime>();
         private NetworkInterface _currentCapture;
 
         /// <summary>
@@ -99,7 +101,6 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
             _items = new BindingList<NetworkInterfaceInfo>();
 
             _monitor = new TrafficPoller();
-            MonitorUltraGrid.InitializeGroupByRow += MonitorUltraGrid_InitializeGroupByRow;
             MonitorUltraGrid.DataSource = _items;
             MonitorUltraGrid.DataBind();
             // The discovery database may be null here when the file is missing; the lookup queue
@@ -263,6 +264,8 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
                     if (nic.DeviceIPAddress == NetFlowApplication.RuntimeData.Device.IPAddress &&
                         NetFlowApplication.RuntimeData.Device.Interfaces.Contains(nic.SnmpIndex))
                     {
+                        // The wait and the capture take the first selected row, so it must be the only one.
+                        MonitorUltraGrid.Selected.Rows.Clear();
                         row.Selected = true;
                         row.ExpandAncestors();
                         // ShowDialog inside this call is modal, so the loop is left only after
@@ -312,9 +315,6 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
 
             lock (_collectors)
             {
-                netFlowCollector.CaptureStarted += CaptureStarted;
-                netFlowCollector.CaptureStopped += CaptureStopped;
-
                 // A collector already registered for this address is not added again, and no
                 // device is built for it.
                 if (_collectors.ContainsKey(collectorKey))
@@ -322,6 +322,8 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
                     return;
                 }
 
+                netFlowCollector.CaptureStarted += CaptureStarted;
+                netFlowCollector.CaptureStopped += CaptureStopped;
                 _collectors.Add(collectorKey, netFlowCollector);
             }
 
@@ -619,7 +621,11 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
         {
             if (fileInput.Focused)
             {
-                Clipboard.SetText(fileInput.SelectedText);
+                // Clipboard.SetText refuses an empty text: with nothing selected there is nothing to copy.
+                if (fileInput.SelectionLength > 0)
+                {
+                    Clipboard.SetText(fileInput.SelectedText);
+                }
             }
             else if (PortNumericUpDown.Focused)
             {
@@ -658,6 +664,10 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
         private void DisplayApplicationMappings()
         {
             var registry = NetFlowApplication.PortRegistry;
+            if (registry == null)
+            {
+                return;
+            }
             using (var f = new ApplicationMappingForm(registry))
             {
                 if (f.ShowDialog(this) != DialogResult.OK)
@@ -825,6 +835,11 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
         /// </summary>
         private static void SetupDataStore(INetFlowDataStore dataStore)
         {
+            // Without a port list (no services.xml) the capture starts with no service names.
+            if (NetFlowApplication.PortRegistry == null)
+            {
+                return;
+            }
             using (var services = new ValteMex.NetFlow.Core.NetFlowProcessing.NetFlowDS.ServicePortsTable())
             {
                 services.BeginLoadData();
@@ -1305,12 +1320,21 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
 
         /// <summary>
         /// Fires every 3000 ms. It refreshes all rows so the NetFlow state is recomputed, then
-        /// updates the traffic figures.
+        /// updates the traffic figures and detects removed devices that export again.
         /// </summary>
         private void MainTimer_Tick(object sender, EventArgs e)
         {
             MonitorUltraGrid.Rows.Refresh(Infragistics.Win.UltraWinGrid.RefreshRow.FireInitializeRow, true);
             _monitor.UpdateMonitoringInfo();
+
+            foreach (var removed in new List<KeyValuePair<NetFlowCollector, DateTime>>(_removedCollectors))
+            {
+                if (removed.Key.LastDateSeen != removed.Value)
+                {
+                    _removedCollectors.Remove(removed.Key);
+                    CollectorDetected(_receiverService, new NetFlowCollectorEventArgs(removed.Key));
+                }
+            }
         }
 
         private void AddButton_ClickEvent(object sender, EventArgs e)
@@ -1413,6 +1437,19 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
                     _monitor.RemoveDevice(device);
                     device.Dispose();
 
+                    // The receiver keeps its collector; the device comes back once it exports again (MainTimer_Tick).
+                    NetFlowCollector collector;
+                    lock (_collectors)
+                    {
+                        if (_collectors.TryGetValue(ipAddress, out collector))
+                        {
+                            _collectors.Remove(ipAddress);
+                            collector.CaptureStarted -= CaptureStarted;
+                            collector.CaptureStopped -= CaptureStopped;
+                            _removedCollectors[collector] = collector.LastDateSeen;
+                        }
+                    }
+
                     MonitorUltraGrid.ResumeRowSynchronization();
                 }
             }
@@ -1507,11 +1544,11 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
             {
                 return;
             }
-            // Here two entries are stored as SNMP v1. Anything else is treated as v3, with the set
-            // name read at the index the constants define.
+            // Two entries (a community) are stored as SNMP v2, as when adding. Anything else is
+            // treated as v3, with the set name read at the index the constants define.
             if (cred.Length == 2)
             {
-                _storage.AddDevice(cred[0], SNMPVersion.SNMP1,
+                _storage.AddDevice(cred[0], SNMPVersion.SNMP2,
                     cred[1]);
             }
             else
@@ -1775,6 +1812,11 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
                     // The eight entries are read in a fixed order: user, context, auth password,
                     // auth type, auth key, privacy password, privacy type, privacy key.
                     var credSets = credManager.GetSNMP3PrivateData(deviceInfo.CredentialSet);
+                    // A set since removed in the credentials manager gives no hint.
+                    if (credSets == null)
+                    {
+                        break;
+                    }
                     var credentialsV3 = new SNMPCredentialsV3();
                     credentialsV3.UserName = credSets[0];
                     credentialsV3.ContextName = credSets[1];

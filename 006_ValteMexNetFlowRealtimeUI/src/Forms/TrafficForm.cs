@@ -520,8 +520,17 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
                     return;
                 }
 
-                controlTrafficIn.PrintGraph(dlg.PrinterSettings);
-                controlTrafficOut.PrintGraph(dlg.PrinterSettings);
+                // A printer that is gone or none at all (the dialog may still answer OK) is told,
+                // not fatal.
+                try
+                {
+                    controlTrafficIn.PrintGraph(dlg.PrinterSettings);
+                    controlTrafficOut.PrintGraph(dlg.PrinterSettings);
+                }
+                catch (System.Drawing.Printing.InvalidPrinterException ex)
+                {
+                    DisplayError(ex.Message);
+                }
             }
         }
 

@@ -209,7 +209,7 @@ namespace ValteMex.NetFlowRealtime.UI.Reports
             writer.WriteEndElement();
 
             writer.WriteStartElement("img");
-            writer.WriteAttributeString("src", Path.Combine(FilesDirectoryName, imageName));
+            writer.WriteAttributeString("src", FilesDirectoryName + "/" + imageName);
             writer.WriteEndElement();
 
             WriteGrid(view, writer);
@@ -302,7 +302,7 @@ namespace ValteMex.NetFlowRealtime.UI.Reports
             writer.WriteAttributeString("style", style);
 
             writer.WriteStartElement("img");
-            writer.WriteAttributeString("src", Path.Combine(FilesDirectoryName, HeaderImageFilename));
+            writer.WriteAttributeString("src", FilesDirectoryName + "/" + HeaderImageFilename);
             writer.WriteEndElement();
 
             // End of header div

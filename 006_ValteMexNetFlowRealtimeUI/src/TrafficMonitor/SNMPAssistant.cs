@@ -53,9 +53,14 @@ namespace TrafficMonitor
             base.Dispose(disposing);
         }
 
+        /// <summary>
+        /// Called from another thread, which may find the assistant already disposed by its owner.
+        /// </summary>
         public void CancelCurrentRequest()
         {
-            _snmpObject.Cancel();
+            var snmpObject = _snmpObject;
+            if (snmpObject != null)
+                snmpObject.Cancel();
         }
 
         /// <summary>

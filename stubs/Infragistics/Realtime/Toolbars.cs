@@ -176,9 +176,15 @@ namespace Infragistics.Win.UltraWinToolbars
             set
             {
                 var root = (StateButtonTool)Root;
+                bool changed = root._checked != value;
                 root._checked = value;
                 _checked = value;
                 ToolbarsManager?.Refresh(Key);
+                // As in the suite, a change of the state raises ToolClick, set in code or clicked.
+                if (changed)
+                {
+                    ToolbarsManager?.RaiseCheckedChanged(root);
+                }
             }
         }
     }
@@ -772,7 +778,9 @@ namespace Infragistics.Win.UltraWinToolbars
             }
             if (root is StateButtonTool state)
             {
+                // The change of state raises ToolClick.
                 state.Checked = !state.Checked;
+                return;
             }
             var e = new ToolClickEventArgs(root);
             root.RaiseToolClick(e);
@@ -780,6 +788,18 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 tool.RaiseToolClick(e);
             }
+            ToolClick?.Invoke(this, e);
+        }
+
+        /// <summary>Raises ToolClick for a state button whose state changed, once the manager is initialized.</summary>
+        internal void RaiseCheckedChanged(StateButtonTool tool)
+        {
+            if (_initializing)
+            {
+                return;
+            }
+            var e = new ToolClickEventArgs(tool);
+            tool.RaiseToolClick(e);
             ToolClick?.Invoke(this, e);
         }
 

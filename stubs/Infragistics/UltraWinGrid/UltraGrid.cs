@@ -161,8 +161,11 @@ namespace Infragistics.Win.UltraWinGrid
 
             ApplyLayout(band);
             SetBindingList();
-            if (base.DataSource != _binding)
-                base.DataSource = _binding;
+            // Mono's grid keeps the property index each column got at its first binding, so each
+            // new list is bound afresh.
+            if (base.DataSource == _binding)
+                base.DataSource = null;
+            base.DataSource = _binding;
         }
 
         // A new list replaces the rows at once, also while row synchronization is suspended.

@@ -117,9 +117,9 @@ namespace ValteMex.NetFlowRealtime.UI.TrafficMonitorCore.TrafficMonitor
         public NetworkDevice(string name, string ipAddress, VendorInfo venderInfo)
             : this(name, ipAddress)
         {
-            // Replaces the default VendorInfo made by the chained constructor; a null argument is
-            // stored as null.
-            _venderInfo = venderInfo;
+            // Replaces the default VendorInfo made by the chained constructor; a null argument
+            // (no discovery database) keeps the default, so the grid can read its icon.
+            _venderInfo = venderInfo ?? _venderInfo;
         }
 
         /// <summary>
