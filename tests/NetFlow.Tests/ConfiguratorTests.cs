@@ -354,29 +354,29 @@ namespace NetFlow.Tests
                 ExceptionDispatchInfo.Capture(failure).Throw();
         }
 
-        /// <summary>Reads and closes each message box the program shows (Mono keeps its text in msgbox_text).</summary>
+        /// <summary>Reads and closes each message box the program shows; other windows are left alone.</summary>
         private sealed class MessageBoxes : IDisposable
         {
-            private readonly System.Windows.Forms.Timer _timer = new System.Windows.Forms.Timer { Interval = 100 };
+            private readonly Dialogs _dialogs;
 
             public MessageBoxes()
             {
-                _timer.Tick += (s, e) =>
+                _dialogs = new Dialogs(box =>
                 {
-                    foreach (var box in WinApplication.OpenForms.Cast<Form>().Where(f => f.Visible && !(f is MainForm)).ToList())
+                    string text = Dialogs.MessageText(box);
+                    if (text != null)
                     {
-                        Last = (string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(box);
+                        Last = text;
                         box.Close();
                     }
-                };
-                _timer.Start();
+                });
             }
 
             public string Last { get; private set; }
 
             public void Dispose()
             {
-                _timer.Dispose();
+                _dialogs.Dispose();
             }
         }
 
