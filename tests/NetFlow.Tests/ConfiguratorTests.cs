@@ -204,7 +204,7 @@ namespace NetFlow.Tests
                 using (var boxes = new MessageBoxes())
                 {
                     Find<Button>(wizard.Current, "btnNext").PerformClick();
-                    Assert.True(Wizard.Pump(() => boxes.Last != null && wizard.Current is CredentialView, 60000), "no error message within a minute");
+                    Assert.True(UiTest.Pump(() => boxes.Last != null && wizard.Current is CredentialView, 60000), "no error message within a minute");
                     Assert.StartsWith("Unable to complete the requested operation. An error occurred while opening a connection", boxes.Last);
                 }
             });
@@ -213,19 +213,7 @@ namespace NetFlow.Tests
         [Fact]
         public void StartCommandLogsTheRefusedLicenceAndEnds()
         {
-            var info = new ProcessStartInfo("mono", "\"" + typeof(MainForm).Assembly.Location + "\"")
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true,
-                RedirectStandardError = true
-            };
-            using (var process = Process.Start(info))
-            {
-                var error = process.StandardError.ReadToEndAsync();
-                var output = process.StandardOutput.ReadToEnd();
-                Assert.True(process.WaitForExit(60000), "the program did not end");
-                Assert.Contains("The license check failed", output + error.Result);
-            }
+            StartCommand.AssertLogsTheRefusedLicenceAndEnds(typeof(MainForm).Assembly.Location);
         }
 
         // Helpers
@@ -402,7 +390,7 @@ namespace NetFlow.Tests
             public Wizard()
             {
                 Form.Show();
-                Assert.True(Pump(() => Current is CredentialView, 10000), "the credentials page is not shown");
+                Assert.True(UiTest.Pump(() => Current is CredentialView, 10000), "the credentials page is not shown");
             }
 
             /// <summary>The page the controller shows.</summary>
@@ -415,21 +403,8 @@ namespace NetFlow.Tests
             public T Next<T>() where T : Control
             {
                 Find<Button>(Current, "btnNext").PerformClick();
-                Assert.True(Pump(() => Current is T, 60000), typeof(T).Name + " is not shown; the page is " + Current);
+                Assert.True(UiTest.Pump(() => Current is T, 60000), typeof(T).Name + " is not shown; the page is " + Current);
                 return (T)Current;
-            }
-
-            public static bool Pump(Func<bool> until, int milliseconds)
-            {
-                var watch = Stopwatch.StartNew();
-                while (!until())
-                {
-                    if (watch.ElapsedMilliseconds > milliseconds)
-                        return false;
-                    WinApplication.DoEvents();
-                    Thread.Sleep(10);
-                }
-                return true;
             }
 
             public void Dispose()

@@ -26,32 +26,23 @@ namespace NetFlow.Tests
     {
         private const byte Tcp = 6;
 
+        /// <summary>
+        /// Runs the test on the tests' one UI thread: the clipboard stays owned by a live thread, so
+        /// later windows are not kept waiting on it.
+        /// </summary>
         private static void RunOnUiThread(Action<ControlTraffic.ControlTraffic> test)
         {
-            Exception failure = null;
-            var thread = new Thread(() =>
+            UiTest.Ui(() =>
             {
-                try
+                using (var form = new Form { Size = new Size(800, 600) })
                 {
-                    using (var form = new Form { Size = new Size(800, 600) })
-                    {
-                        var control = new ControlTraffic.ControlTraffic { Dock = DockStyle.Fill };
-                        form.Controls.Add(control);
-                        form.Show();
-                        Application.DoEvents();
-                        test(control);
-                    }
-                }
-                catch (Exception e)
-                {
-                    failure = e;
+                    var control = new ControlTraffic.ControlTraffic { Dock = DockStyle.Fill };
+                    form.Controls.Add(control);
+                    form.Show();
+                    Application.DoEvents();
+                    test(control);
                 }
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert.True(thread.Join(TimeSpan.FromSeconds(60)), "the UI thread did not finish");
-            if (failure != null)
-                throw new Exception("UI thread failed", failure);
         }
 
         private static T Find<T>(Control parent) where T : Control

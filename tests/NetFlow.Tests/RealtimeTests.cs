@@ -35,19 +35,7 @@ namespace NetFlow.Tests
         [Fact]
         public void StartCommandLogsTheRefusedLicenceAndEnds()
         {
-            var info = new ProcessStartInfo("mono", "\"" + ExePath() + "\"")
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true,
-                RedirectStandardError = true
-            };
-            using (var process = Process.Start(info))
-            {
-                var error = process.StandardError.ReadToEndAsync();
-                var output = process.StandardOutput.ReadToEnd();
-                Assert.True(process.WaitForExit(60000), "the program did not end");
-                Assert.Contains("The license check failed", output + error.Result);
-            }
+            StartCommand.AssertLogsTheRefusedLicenceAndEnds(ExePath());
         }
 
         [Fact]

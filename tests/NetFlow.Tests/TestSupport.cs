@@ -226,4 +226,25 @@ namespace NetFlow.Tests
             return path;
         }
     }
+
+    /// <summary>The start command of a program: as users start it, it stops at the licence check.</summary>
+    public static class StartCommand
+    {
+        public static void AssertLogsTheRefusedLicenceAndEnds(string exe)
+        {
+            var info = new ProcessStartInfo("mono", "\"" + exe + "\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true
+            };
+            using (var process = Process.Start(info))
+            {
+                var error = process.StandardError.ReadToEndAsync();
+                var output = process.StandardOutput.ReadToEnd();
+                Assert.True(process.WaitForExit(60000), "the program did not end");
+                Assert.Contains("The license check failed", output + error.Result);
+            }
+        }
+    }
 }
