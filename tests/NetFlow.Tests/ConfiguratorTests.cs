@@ -308,16 +308,15 @@ namespace NetFlow.Tests
         }
 
         /// <summary>
-        /// Runs the body on its own STA thread, as the program's UI thread. Mono's WinForms context
-        /// posts to the first thread that ever made one, so this thread gets a context of its own,
-        /// and the background worker's completion comes back to it.
+        /// Runs the body on the tests' one UI thread (Mono's X11 back end takes one thread at a time),
+        /// with a context of its own for the body, so the background worker's completion comes back
+        /// to this thread.
         /// </summary>
         private static void Ui(Action body)
         {
-            Exception failure = null;
-            var thread = new Thread(() =>
+            UiTest.Ui(() =>
             {
-                WindowsFormsSynchronizationContext.AutoInstall = false;
+                var previous = SynchronizationContext.Current;
                 var marshal = new Control();
                 try
                 {
@@ -325,21 +324,12 @@ namespace NetFlow.Tests
                     SynchronizationContext.SetSynchronizationContext(new UiContext(marshal));
                     body();
                 }
-                catch (Exception e)
-                {
-                    failure = e;
-                }
                 finally
                 {
+                    SynchronizationContext.SetSynchronizationContext(previous);
                     marshal.Dispose();
-                    WindowsFormsSynchronizationContext.AutoInstall = true;
                 }
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert.True(thread.Join(TimeSpan.FromMinutes(2)), "the wizard hangs");
-            if (failure != null)
-                ExceptionDispatchInfo.Capture(failure).Throw();
         }
 
         /// <summary>Reads and closes each message box the program shows; other windows are left alone.</summary>
