@@ -17,6 +17,12 @@ namespace NetFlowConfigurator
         private const string RowStatusCreateAndGo = "4";
         private const string RowStatusDestroy = "6";
 
+        /// <summary>The address the requests go to: the device's, with its port when one was given.</summary>
+        private string DeviceAddress
+        {
+            get { return _device.Port.HasValue ? _device.IPAddress + ":" + _device.Port : _device.IPAddress; }
+        }
+
         /// <summary>
         /// Joins the device to this configurator and reads its description (for the IOS version)
         /// and name. Throws an ApplicationException when the device does not answer.
@@ -63,7 +69,7 @@ namespace NetFlowConfigurator
                     throw new InvalidOperationException("Device is not valid");
 
                 string prefix = MibObjects.CollectorItem.OID + ".";
-                SnmpRequest request = new SnmpRequest(_device.IPAddress, _device.Credentials);
+                SnmpRequest request = new SnmpRequest(DeviceAddress, _device.Credentials);
                 request.MibObject = MibObjects.CollectorItem.Clone();
                 request.QueryType = QueryType.GetNext;
 

@@ -50,7 +50,7 @@ namespace NetFlowConfigurator
                     return null;
 
                 if (_request == null)
-                    _request = new SnmpRequest(_device.IPAddress, _device.Credentials);
+                    _request = new SnmpRequest(DeviceAddress, _device.Credentials);
 
                 return _request;
             }
@@ -110,7 +110,7 @@ namespace NetFlowConfigurator
         private NetworkInterfaceDirection GetDirection(int index)
         {
             NetworkInterfaceDirection direction = NetworkInterfaceDirection.None;
-            SnmpRequest request = new SnmpRequest(_device.IPAddress, _device.Credentials);
+            SnmpRequest request = new SnmpRequest(DeviceAddress, _device.Credentials);
 
             request.MibObject = MibObjects.NfInterfaceDirection.Clone();
             // The instance OID is the column OID plus the index, e.g. interface 5 appends ".5".
@@ -130,7 +130,7 @@ namespace NetFlowConfigurator
         /// </summary>
         private string GetInterfaceDescription(int index)
         {
-            SnmpRequest request = new SnmpRequest(_device.IPAddress, _device.Credentials);
+            SnmpRequest request = new SnmpRequest(DeviceAddress, _device.Credentials);
 
             request.MibObject = MibObjects.InterfaceDesc.Clone();
             request.MibObject.OID += "." + index; // Append interface index on the end of the oid

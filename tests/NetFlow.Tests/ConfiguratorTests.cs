@@ -91,17 +91,22 @@ namespace NetFlow.Tests
                     Assert.False(next.Enabled);
                     community.Text = "public";
                     Assert.True(next.Enabled);
+                    Assert.Equal("", Error(community));
                     community.Text = "";
                     Assert.False(next.Enabled);
+                    Assert.Equal(NetFlowConfigurator.Properties.Resources.EmptyCommunityString, Error(community));
 
                     Find<RadioButton>(page, "snmp3RadioButton").Checked = true;
                     Find<ComboBox>(page, "ddlAuthenticationMethod").SelectedIndex = (int)AuthenticationMethod.SHA1;
                     Find<TextBox>(page, "txtAuthenticationPassword").Text = DeviceFixture.V3AuthPassword;
                     Assert.False(next.Enabled);
-                    Find<TextBox>(page, "userNameBox").Text = DeviceFixture.V3User;
+                    var user = Find<TextBox>(page, "userNameBox");
+                    user.Text = DeviceFixture.V3User;
                     Assert.True(next.Enabled);
-                    Find<TextBox>(page, "userNameBox").Text = "";
+                    Assert.Equal("", Error(user));
+                    user.Text = "";
                     Assert.False(next.Enabled);
+                    Assert.Equal(NetFlowConfigurator.Properties.Resources.EmptyUserName, Error(user));
                 }
             });
         }
@@ -174,23 +179,35 @@ namespace NetFlow.Tests
         [Fact]
         public void SecondDeviceIsReadAtItsOwnAddress()
         {
-            var configurator = new Configurator<SnmpNetToolsExecutor>();
-            int second = StartSecondDevice("127.0.0.2", out string runDirectory);
+            _device.ResetState();
+            int second = StartSecondDevice("127.0.0.2", 161, out string runDirectory);
             try
             {
-                configurator.Device = new NetworkDevice("127.0.0.2", new Snmp2Credentials(DeviceFixture.ReadCommunity));
-                Assert.Equal("second-router", configurator.Initialize().DeviceName);
-                Assert.NotEmpty(configurator.Device.Interfaces);
+                Ui(() =>
+                {
+                    Configurator.Device = new NetworkDevice(DeviceFixture.Address, new Snmp2Credentials(DeviceFixture.ReadCommunity));
+                    using (var wizard = new Wizard())
+                    {
+                        var page = wizard.Next<GeneralView>();
+                        Assert.Equal("192.0.2.10", Find<ComboBox>(page, "ddlCollector1").Text);
+                        Find<Button>(page, "btnBack").PerformClick();
+                        Assert.True(UiTest.Pump(() => wizard.Current is CredentialView, 10000), "Back does not return to the credentials page");
+                        Find<ComboBox>(wizard.Current, "ddlDevice").Text = "127.0.0.2";
+
+                        page = wizard.Next<GeneralView>();
+                        Assert.Equal("second-router", Configurator.Device.DeviceName);
+                        Assert.Equal("192.0.2.99", Find<ComboBox>(page, "ddlCollector1").Text);
+                        Assert.Equal("9996", Find<TextBox>(page, "txtPort1").Text);
+                        var lo = Find<DataGridView>(page, "gridInterfaces").Rows.Cast<DataGridViewRow>().First(r => ((NetworkInterface)r.Tag).Index == 1);
+                        Assert.False((bool)lo.Cells["colIngress"].Value);
+                        Assert.True((bool)lo.Cells["colEgress"].Value);
+                    }
+                });
             }
             finally
             {
                 Stop(second, runDirectory);
             }
-
-            configurator.Device = new NetworkDevice(DeviceFixture.Address, new Snmp2Credentials(DeviceFixture.ReadCommunity));
-            var device = configurator.Initialize();
-            Assert.Equal("netflow-router", device.DeviceName);
-            Assert.Equal(Walk(IfDescr).Values, device.Interfaces.Select(i => i.Name));
         }
 
         [Fact]
@@ -198,14 +215,25 @@ namespace NetFlow.Tests
         {
             Ui(() =>
             {
-                // Nothing answers SNMP on 127.0.0.3.
-                Configurator.Device = new NetworkDevice("127.0.0.3", new Snmp2Credentials(DeviceFixture.ReadCommunity));
+                // Nothing answers SNMP on port 1161 until a second device is started there.
+                Startup("/d", DeviceFixture.Address + ":1161", "/v2", DeviceFixture.ReadCommunity);
                 using (var wizard = new Wizard())
                 using (var boxes = new MessageBoxes())
                 {
                     Find<Button>(wizard.Current, "btnNext").PerformClick();
                     Assert.True(UiTest.Pump(() => boxes.Last != null && wizard.Current is CredentialView, 60000), "no error message within a minute");
                     Assert.StartsWith("Unable to complete the requested operation. An error occurred while opening a connection", boxes.Last);
+
+                    int second = StartSecondDevice(DeviceFixture.Address, 1161, out string runDirectory);
+                    try
+                    {
+                        wizard.Next<GeneralView>();
+                        Assert.Equal("second-router", Configurator.Device.DeviceName);
+                    }
+                    finally
+                    {
+                        Stop(second, runDirectory);
+                    }
                 }
             });
         }
@@ -238,6 +266,16 @@ namespace NetFlow.Tests
             return (T)parent.Controls.Find(name, true).Single();
         }
 
+        /// <summary>The message the page's error provider shows beside the field.</summary>
+        private static string Error(Control field)
+        {
+            Control view = field;
+            while (!(view is BaseNavigableView))
+                view = view.Parent;
+            var provider = (ErrorProvider)typeof(BaseNavigableView).GetField("errorProvider1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+            return provider.GetError(field);
+        }
+
         /// <summary>Index (the OID after the column) to value, as snmpwalk reads them.</summary>
         private Dictionary<string, string> Walk(string oid)
         {
@@ -256,16 +294,21 @@ namespace NetFlow.Tests
             return _device.NetSnmp("snmpget", "-v2c -c public -Oqv 127.0.0.1 " + oid).Trim('"');
         }
 
-        /// <summary>A second device: snmpd with the stand-in's files on address:161, named second-router.</summary>
-        private int StartSecondDevice(string address, out string runDirectory)
+        /// <summary>
+        /// A second device: snmpd with the stand-in's files on address:port, named second-router,
+        /// exporting to 192.0.2.99:9996 from lo's egress only.
+        /// </summary>
+        private int StartSecondDevice(string address, int port, out string runDirectory)
         {
             runDirectory = Path.Combine(Path.GetTempPath(), "netflow-device2-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(runDirectory, "persist"));
+            File.WriteAllText(Path.Combine(runDirectory, "netflow-state.json"), File.ReadAllText(Path.Combine(_device.DeviceDirectory, "netflow.json"))
+                .Replace("0.192.0.2.10.2055", "0.192.0.2.99.9996").Replace("\"1\": 3", "\"1\": 2"));
             var config = File.ReadAllLines(Path.Combine(_device.DeviceDirectory, "snmpd.conf"))
                 .Where(l => !l.StartsWith("agentaddress") && !l.StartsWith("sysname"))
                 .Concat(new[]
                 {
-                    "agentaddress udp:" + address + ":161",
+                    "agentaddress udp:" + address + ":" + port,
                     "sysname second-router",
                     "pass .1.3.6.1.4.1.9.9.387 /usr/bin/python3 -S " + Path.Combine(_device.DeviceDirectory, "netflow_pass.py") + " "
                         + Path.Combine(runDirectory, "netflow-state.json")
@@ -283,12 +326,12 @@ namespace NetFlow.Tests
                 pid = process.Id;
             for (int i = 0; i < 50; i++)
             {
-                if (_device.NetSnmp("snmpget", "-v2c -c public -t 0.5 -r 0 -Oqv " + address + " .1.3.6.1.2.1.1.5.0").Contains("second-router"))
+                if (_device.NetSnmp("snmpget", "-v2c -c public -t 0.5 -r 0 -Oqv " + address + ":" + port + " .1.3.6.1.2.1.1.5.0").Contains("second-router"))
                     return pid;
                 Thread.Sleep(200);
             }
             Stop(pid, runDirectory);
-            throw new InvalidOperationException("the second device does not answer on " + address);
+            throw new InvalidOperationException("the second device does not answer on " + address + ":" + port);
         }
 
         private void Stop(int pid, string runDirectory)

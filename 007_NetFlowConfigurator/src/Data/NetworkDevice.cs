@@ -197,7 +197,13 @@ namespace NetFlowConfigurator.Data
         internal IConfigurator Configurator
         {
             get { return _configurator; }
-            set { _configurator = value; }
+            set
+            {
+                // A device (re)joined to its configurator reads its interfaces and collectors afresh.
+                _configurator = value;
+                _nics = null;
+                _collectors = null;
+            }
         }
 
         #endregion

@@ -1,19 +1,30 @@
 using System;
 using System.ComponentModel;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 
 namespace NetFlowConfigurator.UserInterface.Utils
 {
     /// <summary>
     /// Host-only mend. The bound data objects validate in their getters and setters and throw a
     /// WarningException, after recording the error, for an empty value. .NET's data binding catches
-    /// that and reports it through BindingComplete; Mono's lets it escape from the control's event.
-    /// On Mono the properties of these types are therefore read and written through descriptors
-    /// that keep the WarningException out of the binding (the object has recorded the error).
+    /// that and reports it through BindingComplete, which the Binding hands on to its manager and
+    /// so to the BindingSource. Mono's Binding drops the formattingEnabled argument of its
+    /// constructor (without it a setter's exception escapes from the control's event), lets a
+    /// getter's exception escape, and raises BindingComplete only on itself. On Mono the properties
+    /// of these types are therefore read through descriptors that keep the getter's
+    /// WarningException out of the binding (the object has recorded the error), and the view's
+    /// bindings get formatting enabled, as the designer asks, and hand BindingComplete on to their
+    /// manager.
     /// </summary>
     internal static class MonoBindingSupport
     {
+        private static readonly MethodInfo ManagerBindingComplete =
+            typeof(BindingManagerBase).GetMethod("OnBindingComplete", BindingFlags.Instance | BindingFlags.NonPublic);
         private static bool _registered;
+        [ThreadStatic]
+        private static bool _handingOn;
 
         public static void Register(params Type[] types)
         {
@@ -23,6 +34,47 @@ namespace NetFlowConfigurator.UserInterface.Utils
             _registered = true;
             foreach (Type type in types)
                 TypeDescriptor.AddProvider(new Provider(TypeDescriptor.GetProvider(type)), type);
+        }
+
+        /// <summary>
+        /// Makes each binding of the parent's controls report to BindingComplete as .NET's Binding
+        /// does: with formatting enabled, handed on to its manager.
+        /// </summary>
+        public static void ReportBindingComplete(Control parent)
+        {
+            if (Type.GetType("Mono.Runtime") == null)
+                return;
+
+            foreach (Control control in parent.Controls)
+            {
+                foreach (Binding binding in control.DataBindings)
+                {
+                    binding.BindingComplete += HandOn;
+                    binding.FormattingEnabled = true;
+                }
+                ReportBindingComplete(control);
+            }
+        }
+
+        /// <summary>
+        /// Mono's ErrorProvider selects a control the first time it sets an error for it, which
+        /// validates the control left and so reports again from inside this report. That report is
+        /// dropped, or two controls would report each other without end.
+        /// </summary>
+        private static void HandOn(object sender, BindingCompleteEventArgs e)
+        {
+            if (_handingOn)
+                return;
+
+            _handingOn = true;
+            try
+            {
+                ManagerBindingComplete.Invoke(((Binding)sender).BindingManagerBase, new object[] { e });
+            }
+            finally
+            {
+                _handingOn = false;
+            }
         }
 
         private static bool IsWarning(Exception ex)
@@ -96,13 +148,7 @@ namespace NetFlowConfigurator.UserInterface.Utils
 
             public override void SetValue(object component, object value)
             {
-                try
-                {
-                    _inner.SetValue(component, value);
-                }
-                catch (Exception ex) when (IsWarning(ex))
-                {
-                }
+                _inner.SetValue(component, value);
             }
         }
     }

@@ -13,6 +13,7 @@ namespace NetFlowConfigurator.UserInterface.Views
 		{
 			Utils.MonoBindingSupport.Register(typeof(NetworkDevice), typeof(Snmp2Credentials), typeof(Snmp3Credentials));
 			InitializeComponent();
+			Utils.MonoBindingSupport.ReportBindingComplete(this);
 		}
 
 		public bool IsSnmpVersion1Selected => (snmp1RadioButton.Checked);
