@@ -27,8 +27,8 @@ namespace NetFlow.Tests
     /// 006 traffic window, reports, application mappings and the chart tools: a TrafficForm over a
     /// capture file as File › Open opens it (FileHelper.OpenCaptureFile, BrowseNetFlowView), the
     /// file filled through the 005 receiver with real v5 datagrams of interface 2 (port 80, named
-    /// "http" in the capture, and the unknown port 1234). The dialogs the window opens are answered
-    /// by a script on a timer, as a user would answer them.
+    /// "http" in the capture, and the unknown ports 1234, 4444 and 5001). The dialogs the window
+    /// opens are answered by a script on a timer, as a user would answer them.
     /// </summary>
     public class TrafficWindowReportTests
     {
@@ -108,7 +108,7 @@ namespace NetFlow.Tests
             {
                 Ui(() =>
                 {
-                    // Both ports of the capture named: the unknown ports are hidden.
+                    // Port 1234 named in the capture, 4444 and 5001 among the unknown ports.
                     using (var window = new Window("game"))
                     {
                         window.Select(window.Applications);
@@ -133,14 +133,17 @@ namespace NetFlow.Tests
                         Assert.Equal(new[] { "4444/6 chat", "5353/17 mdns", "80/6 web", "8080/6 proxy" }, saved);
 
                         // The tree and the charts take the names; the port that lost its name is
-                        // shown among the unknown ports.
+                        // shown among the unknown ports, the one still unnamed stays as it was.
                         Assert.Equal("web", ((CategoryNode)window.Applications.FindPort(80, Protocol.TCP)).Text);
+                        Assert.Equal("chat", ((CategoryNode)window.Applications.FindPort(4444, Protocol.TCP)).Text);
+                        Assert.Equal("5001/TCP", ((CategoryNode)window.Applications.FindPort(5001, Protocol.TCP)).Text);
                         var unnamed = (CategoryNode)window.Applications.FindPort(1234, Protocol.TCP);
                         Assert.IsType<UnknownPortsNode>(unnamed.Parent);
                         Assert.Equal("1234", unnamed.Text);
                         Assert.NotNull(unnamed.TreeView);
                         window.Form.RefreshViews();
                         Assert.Contains("web (80)", window.GridTexts(window.In));
+                        Assert.Contains("chat (4444)", window.GridTexts(window.In));
                         Assert.DoesNotContain("game (1234)", window.GridTexts(window.Out));
                     }
                 });
@@ -441,7 +444,8 @@ namespace NetFlow.Tests
             public Window(string name1234 = null)
             {
                 _path = CaptureFiles.Capture(NetFlowDatagrams.Flow("192.0.2.1", 1234, "127.0.0.1", 80, 6, 2, 3, 5000),
-                                             NetFlowDatagrams.Flow("127.0.0.1", 80, "192.0.2.1", 1234, 6, 3, 2, 20000));
+                                             NetFlowDatagrams.Flow("127.0.0.1", 80, "192.0.2.1", 1234, 6, 3, 2, 20000),
+                                             NetFlowDatagrams.Flow("192.0.2.1", 4444, "192.0.2.3", 5001, 6, 2, 3, 300));
                 using (var store = new AccessNetFlowDataStore(_path))
                 {
                     var services = new NetFlowDS.ServicePortsTable();

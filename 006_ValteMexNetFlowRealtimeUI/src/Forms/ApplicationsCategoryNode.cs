@@ -133,7 +133,7 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
                 string serviceName = registry.GetName(info.Port, info.Protocol);
                 if (serviceName != null)
                     node.Text = serviceName;
-                else if (!_unknownCategoryNode.Nodes.Equals(Nodes))
+                else if (!_unknownCategoryNode.Nodes.Equals(nodes))
                 {
                     node.Text = info.Port.ToString();
                     node.Reposition(_unknownCategoryNode.Nodes);

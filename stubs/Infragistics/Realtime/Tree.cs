@@ -224,9 +224,10 @@ namespace Infragistics.Win.UltraWinTree
             }
         }
 
-        /// <summary>Moves the node to the end of another collection.</summary>
+        /// <summary>Moves the node to the end of a collection, its own one too.</summary>
         public void Reposition(TreeNodesCollection nodes)
         {
+            Owner?.Remove(this);
             nodes.Insert(nodes.Count, this);
         }
 
