@@ -235,10 +235,7 @@ namespace NetFlow.Tests
                         windows.Add(TrafficForm.TrafficForms.Last());
                         Assert.Equal(capture.Path, NetFlowApplication.RecentFileList.First());
                         // File > Recent lists it; choosing it opens one more window over it.
-                        var recent = MenuItem(windows[0], "File", "Recent");
-                        recent.ShowDropDown();
-                        recent.DropDownItems.OfType<ToolStripMenuItem>().First(i => i.Text == System.IO.Path.GetFileName(capture.Path)).PerformClick();
-                        windows.Add(TrafficForm.TrafficForms.Last());
+                        windows.Add(OpenRecent(windows[0], capture.Path));
                         Assert.Equal(3, windows.Append(capture.Form).Distinct().Count());
 
                         foreach (var form in windows)
@@ -256,10 +253,16 @@ namespace NetFlow.Tests
                             Assert.True(Pump(() => GridValues(Chart(form, "In")).Contains("8080") && GridValues(Chart(form, "Out")).Contains("80"), 10000), "the stored traffic is not shown");
                         }
 
+                        // The units of a window are saved when it closes: the next one shows its charts in them.
+                        Choose(windows[1], "Units", "Bytes");
+                        windows[1].Close();
+                        windows[1] = OpenRecent(windows[0], capture.Path);
+                        Assert.Equal(UnitType.Bytes, Chart(windows[1], "In").UnitDisplay);
+
                         // A recent file that is gone: asked, and Yes takes it off the list.
                         string gone = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "gone-" + Guid.NewGuid().ToString("N") + ".mdb");
                         NetFlowApplication.RecentFileList.Add(gone);
-                        recent = MenuItem(windows[0], "File", "Recent");
+                        var recent = MenuItem(windows[0], "File", "Recent");
                         recent.ShowDropDown();
                         using (var boxes = new Dialogs(DialogResult.Yes))
                         {
@@ -350,6 +353,15 @@ namespace NetFlow.Tests
             var top = Find<MenuStrip>(form).Single().Items.Cast<ToolStripMenuItem>().Single(i => ((ToolBase)i.Tag).Key == menu);
             top.ShowDropDown();
             return top.DropDownItems.OfType<ToolStripMenuItem>().Single(i => ((ToolBase)i.Tag).Key == key);
+        }
+
+        /// <summary>Opens the capture file from File > Recent of the window: the window it opens.</summary>
+        private static TrafficForm OpenRecent(Form form, string path)
+        {
+            var recent = MenuItem(form, "File", "Recent");
+            recent.ShowDropDown();
+            recent.DropDownItems.OfType<ToolStripMenuItem>().First(i => i.Text == System.IO.Path.GetFileName(path)).PerformClick();
+            return TrafficForm.TrafficForms.Last();
         }
 
         /// <summary>Picks the entry of a combo box on the toolbar, as the user does.</summary>

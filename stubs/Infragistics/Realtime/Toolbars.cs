@@ -5,8 +5,8 @@
 // main menu bar and a ToolStrip for each other toolbar, plus ContextMenuStrips for the popup
 // menus given to SetContextMenuUltra. Menus are filled again from their root popup each time they
 // open (after BeforeToolDropdown), so tools added or removed meanwhile show. A click raises the
-// tool's ToolClick and the manager's ToolClick; a user's choice in a combo box tool sets the tool's
-// Value and raises ToolValueChanged.
+// tool's ToolClick and the manager's ToolClick; a change of a combo box tool's Value, chosen by the
+// user or set in code, raises ToolValueChanged.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -228,7 +228,18 @@ namespace Infragistics.Win.UltraWinToolbars
         public object Value
         {
             get => ((ComboBoxTool)Root)._value;
-            set { ((ComboBoxTool)Root)._value = value; ToolbarsManager?.Refresh(Key); }
+            set
+            {
+                var root = (ComboBoxTool)Root;
+                bool changed = !Equals(root._value, value);
+                root._value = value;
+                ToolbarsManager?.Refresh(Key);
+                // As in the suite, a change of the value raises ToolValueChanged, set in code or chosen.
+                if (changed)
+                {
+                    ToolbarsManager?.RaiseValueChanged(root);
+                }
+            }
         }
     }
 
@@ -652,7 +663,6 @@ namespace Infragistics.Win.UltraWinToolbars
                         if (box.Tag is ToolBase && box.SelectedItem is ValueListItem chosen && !chosen.HasValue(combo.Value))
                         {
                             combo.Value = chosen.DataValue;
-                            ToolValueChanged?.Invoke(this, new ToolEventArgs(combo.Root));
                         }
                     };
                     item = box;
@@ -801,6 +811,16 @@ namespace Infragistics.Win.UltraWinToolbars
             var e = new ToolClickEventArgs(tool);
             tool.RaiseToolClick(e);
             ToolClick?.Invoke(this, e);
+        }
+
+        /// <summary>Raises ToolValueChanged for a combo box tool whose value changed, once the manager is initialized.</summary>
+        internal void RaiseValueChanged(ComboBoxTool tool)
+        {
+            if (_initializing)
+            {
+                return;
+            }
+            ToolValueChanged?.Invoke(this, new ToolEventArgs(tool));
         }
 
         protected override void Dispose(bool disposing)
