@@ -194,7 +194,7 @@ namespace NetFlow.Tests
     /// <summary>Capture files as 006 makes them, filled through the 005 receiver and collector.</summary>
     public static class CaptureFiles
     {
-        /// <summary>A capture file made as 006 makes it (a copy of netflow.mdb), holding the flows of interface 2.</summary>
+        /// <summary>A capture file made as 006 makes it (a copy of netflow.mdb), holding the flows of interface 2 of the device "router".</summary>
         public static string Capture(params byte[][] flows)
         {
             string path = Path.Combine(Path.GetTempPath(), "realtime-" + Guid.NewGuid().ToString("N") + ".mdb");
@@ -211,6 +211,7 @@ namespace NetFlow.Tests
                     var to = new IPEndPoint(IPAddress.Loopback, receiver.Port);
                     byte[] hello = NetFlowDatagrams.V5(flows[0]);
                     Assert.True(UiTest.Pump(() => { device.Send(hello, hello.Length, to); return collector != null && collector.HasInterface(2); }, 10000));
+                    collector.Name = "router";
                     collector.StartCapture(store, 2);
                     byte[] datagram = NetFlowDatagrams.V5(flows);
                     device.Send(datagram, datagram.Length, to);

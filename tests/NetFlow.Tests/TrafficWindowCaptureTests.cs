@@ -245,6 +245,7 @@ namespace NetFlow.Tests
                             var applications = tree.GetTopLevelNode(NetFlowDataCategory.Applications);
                             Assert.Contains("http (80/TCP)", Texts(applications));
                             Assert.Contains("example.com", Texts(tree.GetTopLevelNode(NetFlowDataCategory.Domains)));
+                            Assert.Equal("router - eth0", form.Text);
                             Assert.Equal("eth0", Status(form, "InterfaceName"));
                             Assert.False(ToolItem(form, "Stop Analysis").Visible);
                             Assert.True(Find<DateTimePicker>(form).All(p => p.Visible), "no date pickers");
@@ -401,6 +402,7 @@ namespace NetFlow.Tests
                 Assert.True(Pump(() => { Send(NetFlowDatagrams.Flow("192.0.2.7", 7000, "127.0.0.1", 7001, 6, 2, 3, 9999)); return Collector != null && Collector.HasInterface(2); }, 10000));
 
                 var nic = new NetworkInterfaceInfo(new NetworkDevice("router", "127.0.0.1", new VendorInfo()), 2, "eth0");
+                Collector.Name = nic.DeviceName;
                 View = new CaptureNetFlowView(Store, nic, Collector);
                 Form = new TrafficForm(View);
                 Form.Show();

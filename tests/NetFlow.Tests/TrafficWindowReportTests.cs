@@ -67,6 +67,7 @@ namespace NetFlow.Tests
 
                 XNamespace x = "http://www.w3.org/1999/xhtml";
                 var html = XDocument.Load(Path.Combine(folder, "capture.htm"));
+                Assert.Equal("router - Interface 2", windowText);
                 Assert.EndsWith("-" + windowText, html.Descendants(x + "title").Single().Value);
                 var info = html.Descendants(x + "table").First(t => (string)t.Attribute("class") == "capture_info").Elements(x + "tr")
                                .ToDictionary(r => r.Element(x + "th").Value, r => r.Element(x + "td").Value);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using ValteMex.Common;
 using ValteMex.NetFlow.Core;
 using ValteMex.NetFlow.Processing;
@@ -46,6 +47,8 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
             if (_interface != null)
             {
                 _netFlowView.SetStatusBarText("InterfaceName", _interface.InterfaceName);
+                string deviceName = _netflowStore.NodesDAL.GetNodes().First(n => n.Id == _interface.NodeId).Caption;
+                _netFlowView.Text = deviceName + " - " + _interface.InterfaceName;
             }
             _netFlowView.DisplayCaptureControls(false);
             _netFlowView.DisplayDateControls(true);
