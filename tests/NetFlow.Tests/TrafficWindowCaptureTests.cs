@@ -40,7 +40,7 @@ namespace NetFlow.Tests
             {
                 using (var capture = new LiveCapture())
                 {
-                    capture.SendTraffic();
+                    capture.SendTraffic(names: true);
                     var tree = capture.Tree;
                     var applications = (ApplicationsCategoryNode)tree.GetTopLevelNode(NetFlowDataCategory.Applications);
                     var unknown = applications.Nodes.Cast<CategoryNode>().OfType<UnknownPortsNode>().Single();
@@ -221,6 +221,7 @@ namespace NetFlow.Tests
             {
                 using (var capture = new LiveCapture())
                 {
+                    // No names written by the test: the capture writes its addresses' rows when it stops.
                     capture.SendTraffic();
                     DateTime old = capture.InsertOldRecord();
                     ToolItem(capture.Form, "Stop Analysis").PerformClick();
@@ -244,7 +245,8 @@ namespace NetFlow.Tests
                             var tree = Find<CategoryPaneView>(form).Single();
                             var applications = tree.GetTopLevelNode(NetFlowDataCategory.Applications);
                             Assert.Contains("http (80/TCP)", Texts(applications));
-                            Assert.Contains("example.com", Texts(tree.GetTopLevelNode(NetFlowDataCategory.Domains)));
+                            Assert.Contains("192.0.2.1", Texts(tree.GetTopLevelNode(NetFlowDataCategory.Endpoints)));
+                            Assert.Contains("127.0.0.1", Texts(tree.GetTopLevelNode(NetFlowDataCategory.Conversations)));
                             Assert.Equal("router - eth0", form.Text);
                             Assert.Equal("eth0", Status(form, "InterfaceName"));
                             Assert.False(ToolItem(form, "Stop Analysis").Visible);
@@ -429,15 +431,17 @@ namespace NetFlow.Tests
 
             /// <summary>
             /// Traffic of interface 2 in both directions, two ports over TCP and two over UDP, and
-            /// the names the resolver would write for its addresses.
+            /// (with names) the names the resolver would write for its addresses.
             /// </summary>
-            public void SendTraffic()
+            public void SendTraffic(bool names = false)
             {
                 int stored = Count("SELECT COUNT(*) FROM FlowStats");
                 Send(NetFlowDatagrams.Flow("192.0.2.1", 1234, "127.0.0.1", 80, 6, 2, 3, 5000),
                      NetFlowDatagrams.Flow("127.0.0.1", 80, "192.0.2.1", 1234, 6, 3, 2, 20000),
                      NetFlowDatagrams.Flow("192.0.2.1", 5353, "192.0.2.3", 5354, 17, 2, 3, 300));
                 Assert.True(Pump(() => Count("SELECT COUNT(*) FROM FlowStats") >= stored + 3, 10000), "no flows stored");
+                if (!names)
+                    return;
                 foreach (var host in new[] { new[] { "192.0.2.1", "www.example.com", "example.com" }, new[] { "127.0.0.1", "localhost", "" }, new[] { "192.0.2.3", "192.0.2.3", "" } })
                 {
                     double sort = host[0].Split('.').Select(double.Parse).Aggregate((a, b) => a * 1000 + b);

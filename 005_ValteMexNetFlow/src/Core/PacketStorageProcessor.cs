@@ -67,7 +67,11 @@ namespace ValteMex.NetFlow.Core
         {
             _enabled = false;
             if (_nameResolution != null)
+            {
+                // The last addresses get their rows now, not at the next minute's refresh.
+                _nameResolverCache.Refresh();
                 _nameResolution.Stop();
+            }
         }
 
         public void ProcessPacket(NetFlowPacket packet)
