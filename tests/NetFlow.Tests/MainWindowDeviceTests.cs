@@ -88,9 +88,36 @@ namespace NetFlow.Tests
             Ui(() =>
             {
                 var form = Shown();
+                // A second device lists its interface before the lookup adds the first one's others.
+                Remove(form);
+                Export(form.SelectedPort, 1);
+                Export(form.SelectedPort, 7, "127.0.0.2");
                 ExportedAndLookedUp(form);
                 var lo = Interface(form, 1);
                 Assert.Equal("lo", lo.InterfaceName);
+
+                // Each device's rows stand together under its own header, the groups in address order.
+                var devices = Field<UltraGrid>(form, "MonitorUltraGrid").Rows.Cast<UltraGridRow>()
+                    .Select(g => g.ChildBands[0].Rows.Cast<UltraGridRow>().Select(r => ((NetworkInterfaceInfo)r.ListObject).DeviceIPAddress).ToList()).ToList();
+                var rows = ((DataGridView)Field<UltraGrid>(form, "MonitorUltraGrid")).Rows.Cast<DataGridViewRow>().ToList();
+                var shown = rows.Select(r => ((NetworkInterfaceInfo)r.DataBoundItem).DeviceIPAddress).ToList();
+                Assert.Equal(devices.SelectMany(d => d), shown);
+                Assert.All(devices, d => Assert.Single(d.Distinct()));
+                Assert.Equal(devices.Select(d => d[0]).OrderBy(d => d), devices.Select(d => d[0]));
+                Assert.Contains("127.0.0.2", devices.Select(d => d[0]));
+                // Only a group's first row makes room for the header above its text.
+                Assert.Equal(shown.Select((d, i) => i == 0 || shown[i - 1] != d), rows.Select(r => r.DefaultCellStyle.Padding.Top > 0));
+
+                // A device listed above leaves the active row and the selected row (of another
+                // device, as a start with /d selects it) on their interfaces.
+                var grid = Field<UltraGrid>(form, "MonitorUltraGrid");
+                grid.ActiveRow = grid.Rows.GetAllNonGroupByRows().First(r => r.ListObject == lo);
+                grid.Selected.Rows.Clear();
+                grid.Rows.GetAllNonGroupByRows().First(r => ((NetworkInterfaceInfo)r.ListObject).DeviceIPAddress == "127.0.0.2").Selected = true;
+                Export(form.SelectedPort, 3, "127.0.0.10");
+                Assert.True(Pump(() => grid.Rows.Count == devices.Count + 1, 10000), "127.0.0.10 is not listed");
+                Assert.Equal("127.0.0.2", ((NetworkInterfaceInfo)grid.Selected.Rows.Cast<UltraGridRow>().Single().ListObject).DeviceIPAddress);
+                Assert.Same(lo, grid.ActiveRow.ListObject);
                 Assert.Equal("Net-SNMP Linux", lo.Device.VendorInfo.DeviceType);
                 Assert.Same(lo.Device.VendorInfo.VendorIcon, GroupRow(form).Appearance.Image);
 
@@ -208,12 +235,12 @@ namespace NetFlow.Tests
             return (bool)storage.GetType().GetMethod("ContainsDevice").Invoke(storage, new object[] { Device });
         }
 
-        /// <summary>The device's NetFlow v5 datagram with one flow in on the interface, sent from 127.0.0.1.</summary>
-        private static void Export(int port, int ifIndex)
+        /// <summary>The device's NetFlow v5 datagram with one flow in on the interface, sent from 127.0.0.1 (or the address given).</summary>
+        private static void Export(int port, int ifIndex, string from = Device)
         {
-            using (var device = new UdpClient(new IPEndPoint(IPAddress.Parse(Device), 0)))
+            using (var device = new UdpClient(new IPEndPoint(IPAddress.Parse(from), 0)))
             {
-                byte[] datagram = NetFlowDatagrams.V5(NetFlowDatagrams.Flow("192.0.2.1", 1234, Device, 80, 6, ifIndex, 0, 5000));
+                byte[] datagram = NetFlowDatagrams.V5(NetFlowDatagrams.Flow("192.0.2.1", 1234, from, 80, 6, ifIndex, 0, 5000));
                 device.Send(datagram, datagram.Length, new IPEndPoint(IPAddress.Loopback, port));
             }
         }

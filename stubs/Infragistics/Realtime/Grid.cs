@@ -2,9 +2,10 @@
 // beyond those in ../UltraWinGrid: row selection and the active row, deleting the selected rows,
 // the selection and double-click events, value lists on columns, image cells, and the Outlook
 // group-by view. A column added to the band's SortedColumns as a group-by column groups the rows by
-// its value: every group gets a group-by row (raising InitializeGroupByRow) whose description and
-// image are drawn as a header above the group's first row; the rows of a group are always shown
-// (expanded).
+// its value: the rows of a group are shown together (the groups in the order of their value, the
+// rows of a group in the order of the data source), every group gets a group-by row (raising
+// InitializeGroupByRow) whose description and image are drawn as a header above the group's first
+// row, and the rows of a group are always shown (expanded).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -457,6 +458,7 @@ namespace Infragistics.Win.UltraWinGrid
         private bool _cellFormattingHooked;
         private Font _groupFont;
         private bool _regroupPending;
+        private GroupedList _groupedList;
 
         public event AfterSelectChangeEventHandler AfterSelectChange;
         public event DoubleClickRowEventHandler DoubleClickRow;
@@ -529,9 +531,18 @@ namespace Infragistics.Win.UltraWinGrid
                 _binding.Sort = column.Key + (column.SortIndicator == SortIndicator.Descending ? " DESC" : " ASC");
         }
 
+        /// <summary>What the rows show: while grouped, the items of the data source in the order of their groups.</summary>
+        private object RowSource()
+        {
+            _groupedList?.Detach();
+            _groupedList = IsGrouped && ListBindingHelper.GetList(_dataSource) is IBindingList list ? new GroupedList(this, list) : null;
+            return (object)_groupedList ?? _dataSource;
+        }
+
         /// <summary>Builds the group-by rows from the current rows; new groups raise InitializeGroupByRow.</summary>
         internal void Regroup()
         {
+            _groupedList?.Arrange();
             UltraGridBand band = DisplayLayout.Bands[0];
             UltraGridColumn groupColumn = band.GroupByColumn;
             var previous = _groupRows.ToList();
@@ -567,7 +578,10 @@ namespace Infragistics.Win.UltraWinGrid
                 int height = RowTemplate.Height + (first ? GroupHeaderHeight : 0);
                 if (viewRow.Height != height)
                     viewRow.Height = height;
-                viewRow.DefaultCellStyle.Padding = first ? new Padding(0, GroupHeaderHeight, 0, 0) : Padding.Empty;
+                // A style of its own: Mono's bound rows may share one.
+                Padding padding = first ? new Padding(0, GroupHeaderHeight, 0, 0) : Padding.Empty;
+                if (viewRow.DefaultCellStyle.Padding != padding)
+                    viewRow.DefaultCellStyle = new DataGridViewCellStyle(viewRow.DefaultCellStyle) { Padding = padding };
             }
             foreach (UltraGridGroupByRow group in created)
                 RaiseInitializeGroupByRow(group, false);
@@ -719,6 +733,79 @@ namespace Infragistics.Win.UltraWinGrid
             TextRenderer.DrawText(e.Graphics, group.Description, _groupFont,
                 new Rectangle(x, bounds.Top, bounds.Right - x, GroupHeaderHeight), ForeColor,
                 TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis);
+        }
+
+        /// <summary>Puts the active row and the selection back on their items, after the rows were made afresh.</summary>
+        private void Reselect(ICollection<object> selected, object active)
+        {
+            DataGridViewRow activeRow = ViewRows.Cast<DataGridViewRow>().FirstOrDefault(r => active != null && r.DataBoundItem == active);
+            ActiveRow = activeRow == null ? null : RowOf(activeRow);
+            foreach (DataGridViewRow row in ViewRows)
+                row.Selected = selected.Contains(row.DataBoundItem);
+        }
+
+        /// <summary>
+        /// The items of a grouped grid's data source, each group's items together: the groups in
+        /// the order of their value (as the group-by column sorts), the items of a group in the
+        /// order of the source.
+        /// </summary>
+        private sealed class GroupedList : BindingList<object>, ITypedList
+        {
+            private readonly UltraGrid _grid;
+            private readonly IBindingList _source;
+
+            public GroupedList(UltraGrid grid, IBindingList source)
+            {
+                _grid = grid;
+                _source = source;
+                _source.ListChanged += SourceChanged;
+                Arrange();
+            }
+
+            public void Detach() => _source.ListChanged -= SourceChanged;
+
+            /// <summary>
+            /// Puts the items in the order of their groups (always, when afresh is set); true when
+            /// it did. Mono's grid adds the row of an added item at its end, whatever the item's
+            /// index, and moves the selection when a row goes, so the rows are made afresh and the
+            /// active row and the selection put back on their items, as the suite's grid keeps them.
+            /// </summary>
+            public bool Arrange(bool afresh = false)
+            {
+                UltraGridColumn column = _grid.DisplayLayout.Bands[0].GroupByColumn;
+                PropertyDescriptor property = ListBindingHelper.GetListItemProperties(_source)[column.Key];
+                Func<object, object> value = item => property?.GetValue(item);
+                List<object> order = column.SortIndicator == SortIndicator.Descending
+                    ? _source.Cast<object>().OrderByDescending(value, Comparer<object>.Default).ToList()
+                    : _source.Cast<object>().OrderBy(value, Comparer<object>.Default).ToList();
+                if (!afresh && order.SequenceEqual(this))
+                    return false;
+
+                bool shown = _grid._binding.DataSource == this && _grid._binding.RaiseListChangedEvents;
+                List<object> selected = shown ? _grid.ViewRows.Cast<DataGridViewRow>().Where(r => r.Selected).Select(r => r.DataBoundItem).ToList() : null;
+                object active = shown ? _grid.CurrentRow?.DataBoundItem : null;
+                RaiseListChangedEvents = false;
+                Clear();
+                foreach (object item in order)
+                    Add(item);
+                RaiseListChangedEvents = true;
+                ResetBindings();
+                if (shown)
+                    _grid.Reselect(selected, active);
+                return true;
+            }
+
+            private void SourceChanged(object sender, ListChangedEventArgs e)
+            {
+                if (!Arrange(e.ListChangedType == ListChangedType.Reset) && e.ListChangedType == ListChangedType.ItemChanged
+                    && e.NewIndex >= 0 && e.NewIndex < _source.Count)
+                    ResetItem(IndexOf(_source[e.NewIndex]));
+            }
+
+            public PropertyDescriptorCollection GetItemProperties(PropertyDescriptor[] listAccessors) =>
+                ListBindingHelper.GetListItemProperties(_source, listAccessors);
+
+            public string GetListName(PropertyDescriptor[] listAccessors) => string.Empty;
         }
     }
 }

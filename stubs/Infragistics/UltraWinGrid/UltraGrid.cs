@@ -173,7 +173,7 @@ namespace Infragistics.Win.UltraWinGrid
         {
             bool raise = _binding.RaiseListChangedEvents;
             _binding.RaiseListChangedEvents = true;
-            _binding.DataSource = _dataSource;
+            _binding.DataSource = RowSource();
             _binding.RaiseListChangedEvents = raise;
         }
 
