@@ -97,9 +97,10 @@ namespace NetFlow.Tests
                 Assert.Equal("lo", lo.InterfaceName);
 
                 // Each device's rows stand together under its own header, the groups in address order.
-                var devices = Field<UltraGrid>(form, "MonitorUltraGrid").Rows.Cast<UltraGridRow>()
+                var grid = Field<UltraGrid>(form, "MonitorUltraGrid");
+                var devices = grid.Rows.Cast<UltraGridRow>()
                     .Select(g => g.ChildBands[0].Rows.Cast<UltraGridRow>().Select(r => ((NetworkInterfaceInfo)r.ListObject).DeviceIPAddress).ToList()).ToList();
-                var rows = ((DataGridView)Field<UltraGrid>(form, "MonitorUltraGrid")).Rows.Cast<DataGridViewRow>().ToList();
+                var rows = ((DataGridView)grid).Rows.Cast<DataGridViewRow>().ToList();
                 var shown = rows.Select(r => ((NetworkInterfaceInfo)r.DataBoundItem).DeviceIPAddress).ToList();
                 Assert.Equal(devices.SelectMany(d => d), shown);
                 Assert.All(devices, d => Assert.Single(d.Distinct()));
@@ -110,7 +111,6 @@ namespace NetFlow.Tests
 
                 // A device listed above leaves the active row and the selected row (of another
                 // device, as a start with /d selects it) on their interfaces.
-                var grid = Field<UltraGrid>(form, "MonitorUltraGrid");
                 grid.ActiveRow = grid.Rows.GetAllNonGroupByRows().First(r => r.ListObject == lo);
                 grid.Selected.Rows.Clear();
                 grid.Rows.GetAllNonGroupByRows().First(r => ((NetworkInterfaceInfo)r.ListObject).DeviceIPAddress == "127.0.0.2").Selected = true;
@@ -118,6 +118,7 @@ namespace NetFlow.Tests
                 Assert.True(Pump(() => grid.Rows.Count == devices.Count + 1, 10000), "127.0.0.10 is not listed");
                 Assert.Equal("127.0.0.2", ((NetworkInterfaceInfo)grid.Selected.Rows.Cast<UltraGridRow>().Single().ListObject).DeviceIPAddress);
                 Assert.Same(lo, grid.ActiveRow.ListObject);
+
                 Assert.Equal("Net-SNMP Linux", lo.Device.VendorInfo.DeviceType);
                 Assert.Same(lo.Device.VendorInfo.VendorIcon, GroupRow(form).Appearance.Image);
 
