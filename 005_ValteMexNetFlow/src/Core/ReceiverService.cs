@@ -55,13 +55,13 @@ namespace ValteMex.NetFlow.Core
         public ushort Port
         {
             get { return _port; }
-            // Assigning the current value does nothing. Any other value restarts the listener,
-            // even when the service has not been started yet, because StartPacketListner does not
-            // check whether Start was called.
+            // Assigning the current value does nothing. Any other value restarts the listener
+            // only when it is running; otherwise the new port is used by the next Start.
             set {if (_port != value)
                     {
                         _port = value;
-                        RestartPacketListener();
+                        if (Running)
+                            RestartPacketListener();
                     }
             }
         }
