@@ -49,6 +49,8 @@ namespace ValteMex.NetFlow.Processing
                 value = value.Substring(pos + 1);
             }
 
+            y = (y * 1000) + Double.Parse(value);
+
             return y;
         }
 
