@@ -195,10 +195,10 @@ namespace ValteMex.NetFlow.Processing
                 PerformanceCounters.IncrementCounter("IP Resolved Per Second", 1);
             }
 
-            // Unresolved results are counted but never stored; the DNSObject keeps the expiration
-            // set in MakeDNSObject.
-            if (!resolved)
-                return;
+            // Unresolved results are counted and still stored, with the unresolved expiration
+            // set below.
+            if (!resolved && log.IsDebugEnabled)
+                log.DebugFormat("Name not resolved IPAddress={0}", ip);
 
             // Keeps the last 200 characters, the end that holds the domain; e.g. a 250 character
             // name drops its first 50 characters.
@@ -213,8 +213,7 @@ namespace ValteMex.NetFlow.Processing
             // The domain is parsed after truncation so it matches the stored host name.
             dnsobj.Domain = context.IDNSObjectHelper.ParseDomain(dnsobj.Hostname);
 
-            // Unresolved names returned earlier, so this branch normally takes the resolved
-            // expiration.
+            // Unresolved names (empty or echoing the IP) take the unresolved expiration here.
             if (string.IsNullOrEmpty(dnsobj.Hostname) || dnsobj.Hostname == ip)
             {
                 // Duration() makes a negative configured span positive, so expiration always lies
