@@ -68,7 +68,17 @@ namespace ValteMex.NetFlow.Processing
 
             #endregion
             NodeData cachedObject;
-            if (this.cache.TryGetValue(ipAddress, out cachedObject))
+            bool found;
+            readerWriterLock.AcquireReaderLock(10000 /* 10s*/);
+            try
+            {
+                found = this.cache.TryGetValue(ipAddress, out cachedObject);
+            }
+            finally
+            {
+                readerWriterLock.ReleaseReaderLock();
+            }
+            if (found)
             {
                 // A hit refreshes LastUsed only, so it does not postpone expiry.
                 cachedObject.LastUsed = DateTime.Now;
@@ -107,7 +117,17 @@ namespace ValteMex.NetFlow.Processing
                 AddToCache(node);
                 // The indexer needs AddToCache to have recorded this address, which it does for
                 // unmanaged nodes. The event gets the re-add count, 0 on first sighting.
-                RaiseUnmanagedNode(ipAddress, expiredUnmanagedNodeCache[ipAddress]);
+                int reAddCount;
+                readerWriterLock.AcquireReaderLock(10000 /* 10s*/);
+                try
+                {
+                    reAddCount = expiredUnmanagedNodeCache[ipAddress];
+                }
+                finally
+                {
+                    readerWriterLock.ReleaseReaderLock();
+                }
+                RaiseUnmanagedNode(ipAddress, reAddCount);
 
                 return node;
             }
