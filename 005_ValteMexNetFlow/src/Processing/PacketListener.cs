@@ -211,6 +211,14 @@ namespace ValteMex.NetFlow.Processing
                    RaisePacketReceived(packet);
                }
            }
+           catch (SocketException e)
+           {
+               log.Warn("Exception thrown receiving packet", e);
+           }
+           catch (ObjectDisposedException e)
+           {
+               log.Warn("Exception thrown receiving packet", e);
+           }
            finally
            {   
                // Release the semaphore to make room for an additional call to BeginReceiveFrom
@@ -242,8 +250,9 @@ namespace ValteMex.NetFlow.Processing
                     try
                     {
                         packet = parser.Parse(data);
-                        // Parse can return null, which this line does not check before setting
-                        // Sender.
+                        // Parse can return null, in which case the next parser is tried.
+                        if (packet == null)
+                            continue;
                         packet.Sender = sender.Address;
 
                         return true;
