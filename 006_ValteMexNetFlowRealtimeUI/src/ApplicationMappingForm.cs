@@ -233,6 +233,10 @@ namespace ValteMex.NetFlowRealtime.UI
                 {
                     MessageBox.Show(this, Messages.InvalidMappingData, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
+                catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+                {
+                    MessageBox.Show(this, ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
             }
 
         }
