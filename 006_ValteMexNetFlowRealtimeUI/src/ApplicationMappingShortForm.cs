@@ -51,6 +51,7 @@ namespace ValteMex.NetFlowRealtime.UI
 		{
 			this._portEditor.Value = portData.Port;
 			this._portEditor.ReadOnly = !allowportChange;
+			this._portEditor.Enabled = allowportChange;
 			this._applicationNameEditor.Text = portData.ServiceName;
 			// Items carry int values, so the enum is cast to int to match one.
 			this._protocolComboEditor.Value = (int)portData.Protocol;
