@@ -138,10 +138,9 @@ namespace ValteMex.NetFlowRealtime.UI
 					offset = 8;
 				}
 
-				using (var stream = new MemoryStream(buffer, offset, buffer.Length - offset))
-				{
-					image = Image.FromStream(stream);
-				}
+				// The stream is left open because Image.FromStream needs it for the image's lifetime.
+				var stream = new MemoryStream(buffer, offset, buffer.Length - offset);
+				image = Image.FromStream(stream);
 			}
 
 			return image;
