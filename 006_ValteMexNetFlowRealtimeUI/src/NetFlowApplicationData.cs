@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Net;
+using System.Net.Sockets;
 using ValteMex.NetFlowRealtime.UI.TrafficMonitorCore.TrafficMonitor;
 
 namespace ValteMex.NetFlowRealtime.UI
@@ -189,8 +190,23 @@ namespace ValteMex.NetFlowRealtime.UI
             {
                 _port = ushort.Parse(info[1]);
             }
-            // The host is resolved through DNS, and the first returned address becomes the device
-            // IP. A failed lookup ends parsing.
+            // A plain IP address is kept as given, and its reverse lookup only supplies the name.
+            // A host name is resolved through DNS, and the first returned address becomes the
+            // device IP. A failed host name lookup ends parsing.
+            IPAddress address;
+            if (IPAddress.TryParse(ip, out address))
+            {
+                Device.IPAddress = ip;
+                try
+                {
+                    Device.Name = Dns.GetHostEntry(address).HostName;
+                }
+                catch (SocketException)
+                {
+                    Device.Name = ip;
+                }
+                return;
+            }
             var hostEntry = Dns.GetHostEntry(ip);
             Device.Name = hostEntry.HostName;
             Device.IPAddress = hostEntry.AddressList[0].ToString();
