@@ -34,7 +34,7 @@ namespace NetFlowConfigurator
         public NetworkDevice Device
         {
             get { return _device; }
-            set { _device = value; }
+            set { _device = value; _request = null; }
         }
 
         /// <summary>
