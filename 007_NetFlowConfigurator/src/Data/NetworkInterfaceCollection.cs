@@ -100,7 +100,7 @@ namespace NetFlowConfigurator.Data
         /// <param name="index">The index.</param>
         /// <param name="item">The item.</param>
         protected override void SetItem(int index, NetworkInterface item) {
-            NetworkInterface prevItem = this[index];
+            NetworkInterface prevItem = Items[index];
             if (prevItem != null) {
                 prevItem.Changed -= OnChanging;
             }
@@ -113,7 +113,7 @@ namespace NetFlowConfigurator.Data
         /// <summary>Removes the item at the specified index.</summary>
         /// <param name="index">The index of the item to be removed.</param>
         protected override void RemoveItem(int index) {
-            NetworkInterface itemToRemove = this[index];
+            NetworkInterface itemToRemove = Items[index];
             if (itemToRemove != null) {
                 itemToRemove.Changed -= OnChanging;
             }
