@@ -45,16 +45,22 @@ namespace NetFlowConfigurator.Data
             // This must exist before the assignments below, because every validating setter writes
             // to it.
             errorContainer = new Hashtable(4);
-            // Validation failures are swallowed, but assignment stops at the first one. For
-            // example, an empty user name leaves every later field at its default.
+            // Validation failures are swallowed, and each field is assigned on its own. For
+            // example, an empty user name does not keep the later fields from being set.
             // AuthenticationMethod and EncryptionMethod are set before their passwords because the
             // password checks read them.
             try {
                 UserName = userName;
-                Context = context;
-                AuthenticationMethod = authenticationMethod;
+            } catch {
+            }
+            Context = context;
+            AuthenticationMethod = authenticationMethod;
+            try {
                 AuthenticationPassword = authenticationPassword;
-                EncryptionMethod = encryptionMethod;
+            } catch {
+            }
+            EncryptionMethod = encryptionMethod;
+            try {
                 EncryptionPassword = encryptionPassword;
             } catch {
             }
