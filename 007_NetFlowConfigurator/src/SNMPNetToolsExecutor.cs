@@ -72,9 +72,9 @@ namespace NetFlowConfigurator
             switch (request.QueryType)
             {
                 case QueryType.Get:
-                    // A Get reply whose first value is null, or whose OID differs from the one
-                    // asked for, is treated as a failure.
-                    if ((result.Variables.Count > 0 && result.Variables[0].Value == null) ||
+                    // A Get reply with no variables, whose first value is null, or whose OID differs
+                    // from the one asked for, is treated as a failure.
+                    if (result.Variables.Count == 0 || result.Variables[0].Value == null ||
                         request.MibObject.OID != result.Variables[0].ObjectIdentifier)
                     {
                         request.ErrorCode = -1;
