@@ -107,6 +107,9 @@ namespace NetFlow.Tests
                     user.Text = "";
                     Assert.False(next.Enabled);
                     Assert.Equal(NetFlowConfigurator.Properties.Resources.EmptyUserName, Error(user));
+                    user.Text = DeviceFixture.V3User;
+                    Find<ComboBox>(page, "ddlAuthenticationMethod").SelectedIndex = (int)AuthenticationMethod.None;
+                    Assert.True(next.Enabled);
                 }
             });
         }

@@ -307,10 +307,9 @@ namespace NetFlowConfigurator.UserInterface.Views
 		{
 			bool enableNext = true;
 
-			// Next needs a host, a user name and an authentication password, and that box is
-			// enabled only when an authentication method past the first entry is chosen. So with
-			// the first entry ("No Authentication") selected, Next always stays disabled.
-			enableNext = ((ddlDevice.Text.Trim().Length > 0) && ((userNameBox.Text.Trim().Length > 0) && (txtAuthenticationPassword.Enabled && ((txtAuthenticationPassword.Enabled && (txtAuthenticationPassword.Text.Trim().Length > 0))))));
+			// Next needs a host, a user name and, while its box is enabled (an authentication
+			// method past the first entry is chosen), an authentication password.
+			enableNext = ((ddlDevice.Text.Trim().Length > 0) && ((userNameBox.Text.Trim().Length > 0) && (!txtAuthenticationPassword.Enabled || (txtAuthenticationPassword.Text.Trim().Length > 0))));
 
 			if (enableNext)
 			{
