@@ -124,14 +124,17 @@ namespace NetFlowConfigurator
             return device;
         }
         /// <summary>
-        /// Splits "host:port", resolves the host through DNS, and keeps the resolved host name and
-        /// the first returned address. A DNS failure, or a port that is not a number from 0 to
-        /// 65535, throws out of Parse.
+        /// Splits "host:port". A plain IP address is kept as both name and address; a host name is
+        /// resolved through DNS, keeping the resolved host name and the first returned address. A
+        /// DNS failure, or a port that is not a number from 0 to 65535, throws out of Parse.
         /// </summary>
         private static void AcquireDevice(ref NetworkDevice device, string value) {
             string[] args = value.Split(PORT_DELIMITER);
             string ip = args[0];
-            IPHostEntry hostInfo = Dns.GetHostEntry(ip);
+            IPAddress address;
+            IPHostEntry hostInfo = IPAddress.TryParse(ip, out address)
+                ? new IPHostEntry { HostName = ip, AddressList = new[] { address } }
+                : Dns.GetHostEntry(ip);
             AcquireDevice(ref device);
             device.Name = hostInfo.HostName;
             device.IPAddress = hostInfo.AddressList[0].ToString();
