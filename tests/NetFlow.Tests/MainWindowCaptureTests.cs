@@ -17,7 +17,7 @@ using static NetFlow.Tests.UiTest;
 namespace NetFlow.Tests
 {
     /// <summary>
-    /// 006 main window (ConfigurationForm), issue 8 jobs 5-7: choosing the capture file and starting
+    /// 006 main window (ConfigurationForm): choosing the capture file and starting
     /// the capture of the selected interface, the start with device/interface/credentials on the
     /// command line, and the Tools/Edit/File menus. The form is the program's singleton on the one
     /// UI thread of the 006 tests.
@@ -610,7 +610,7 @@ namespace NetFlow.Tests
     }
 
     /// <summary>
-    /// 006 started with a device, interface and credentials (issue 8 job 6), against the device
+    /// 006 started with a device, interface and credentials, against the device
     /// stand-in (snmpd on 127.0.0.1, ifIndex 1 is lo): the command line is parsed and handed to the
     /// running main window as the application does for a further start of its single instance.
     /// </summary>

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 namespace NetFlowConfigurator.UserInterface.Utils
 {
     /// <summary>
-    /// Host-only mend. The bound data objects validate in their getters and setters and throw a
+    /// Needed on Mono only. The bound data objects validate in their getters and setters and throw a
     /// WarningException, after recording the error, for an empty value. .NET's data binding catches
     /// that and reports it through BindingComplete, which the Binding hands on to its manager and
     /// so to the BindingSource. Mono's Binding drops the formattingEnabled argument of its
