@@ -98,11 +98,11 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
             {
                 for (int i = 0, count = dt.Rows.Count; i < count; i++)
                 {
-                    string hostname = dt.Rows[i][0].ToString();
-                    string ip = dt.Rows[i][1].ToString();
+                    string ip = dt.Rows[i][0].ToString();
+                    string hostname = dt.Rows[i][1].ToString();
 
-                    UpdateNode(NetFlowDataCategory.Conversations, ip, hostname);
-                    UpdateNode(NetFlowDataCategory.Endpoints, ip, hostname);
+                    UpdateNode(NetFlowDataCategory.Conversations, hostname, ip);
+                    UpdateNode(NetFlowDataCategory.Endpoints, hostname, ip);
                 }
             }
         }
