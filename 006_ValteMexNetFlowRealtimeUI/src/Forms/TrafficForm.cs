@@ -227,16 +227,16 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
             if (mControllers == null)
             {
                 mControllers = new List<DataController>();
-                INetFlowQueryService netFlowView = mNetFlowStore.GetQueryService();
-                netFlowView.InterfaceIndex = snmpIndex;
-                netFlowView.TrafficDirection = TrafficDirection.In;
-                DataController theViewController = new DataController(netFlowView, controlTrafficIn);
+                INetFlowQueryService inboundQueryService = mNetFlowStore.GetQueryService();
+                inboundQueryService.InterfaceIndex = snmpIndex;
+                inboundQueryService.TrafficDirection = TrafficDirection.In;
+                DataController theViewController = new DataController(inboundQueryService, controlTrafficIn);
                 mControllers.Add(theViewController);
 
-                INetFlowQueryService netFlowViewOut = mNetFlowStore.GetQueryService();
-                netFlowViewOut.InterfaceIndex = snmpIndex;
-                netFlowViewOut.TrafficDirection = TrafficDirection.Out;
-                DataController theViewControllerOut = new DataController(netFlowViewOut, controlTrafficOut);
+                INetFlowQueryService outboundQueryService = mNetFlowStore.GetQueryService();
+                outboundQueryService.InterfaceIndex = snmpIndex;
+                outboundQueryService.TrafficDirection = TrafficDirection.Out;
+                DataController theViewControllerOut = new DataController(outboundQueryService, controlTrafficOut);
                 mControllers.Add(theViewControllerOut);
             }
         }
@@ -446,14 +446,14 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
         private void SaveChart()
         {
             int checkedIndex = 0;
-            using (ChartSelectionForm checkBox = new ChartSelectionForm())
+            using (ChartSelectionForm chartSelectionForm = new ChartSelectionForm())
             {
-                checkBox.Caption = Strings.ChartToSave;
-                if (checkBox.ShowDialog(this) == DialogResult.Cancel)
+                chartSelectionForm.Caption = Strings.ChartToSave;
+                if (chartSelectionForm.ShowDialog(this) == DialogResult.Cancel)
                 {
                     return;
                 }
-                checkedIndex = checkBox.CheckedIndex;
+                checkedIndex = chartSelectionForm.CheckedIndex;
             }
 
             int i;
@@ -930,14 +930,14 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
             }
 
             int checkedIndex;
-            using (ChartSelectionForm checkBox = new ChartSelectionForm())
+            using (ChartSelectionForm chartSelectionForm = new ChartSelectionForm())
             {
-                checkBox.Caption = Strings.ChartToClipboard;
-                if (checkBox.ShowDialog(this) == DialogResult.Cancel)
+                chartSelectionForm.Caption = Strings.ChartToClipboard;
+                if (chartSelectionForm.ShowDialog(this) == DialogResult.Cancel)
                 {
                     return;
                 }
-                checkedIndex = checkBox.CheckedIndex;
+                checkedIndex = chartSelectionForm.CheckedIndex;
             }
 
             if (checkedIndex == 0)
@@ -1160,11 +1160,11 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
                 }
                 // Clamped to DateTimePicker.MinDateTime for the same reason; both pickers share
                 // the lower bound.
-                var endDate = GetMaxDate(DateTimePicker.MinDateTime, value);
-                _endTimeEditor.MinDate = endDate;
-                _startTimeEditor.MinDate = endDate;
+                var startDate = GetMaxDate(DateTimePicker.MinDateTime, value);
+                _endTimeEditor.MinDate = startDate;
+                _startTimeEditor.MinDate = startDate;
 
-                _startTimeEditor.Value = endDate;
+                _startTimeEditor.Value = startDate;
             }
         }
 
