@@ -102,9 +102,9 @@ namespace ValteMex.NetFlowRealtime.UI
             }
         }
 
-        private void AddNewRowToTable(ServiceInfo port)
+        private void AddNewRowToTable(ServiceInfo serviceInfo)
         {
-            mDataTable.AddServicePortsInfo(port.Port, (int)port.Protocol, port.ServiceName);
+            mDataTable.AddServicePortsInfo(serviceInfo.Port, (int)serviceInfo.Protocol, serviceInfo.ServiceName);
         }
 
         private void butAddNewMapp_Click(object sender, EventArgs e)

@@ -12,13 +12,13 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
     /// </summary>
     class ApplicationsCategoryNode : CategoryNode, IApplicationsCategoryNode
     {
-        IServiceRegistry _serviceInfo;
+        IServiceRegistry _serviceRegistry;
         UnknownPortsNode _unknownCategoryNode;
 
-        public ApplicationsCategoryNode(IServiceRegistry serviceInfo)
+        public ApplicationsCategoryNode(IServiceRegistry serviceRegistry)
             : base(NetFlowDataCategory.Applications)
         {
-            _serviceInfo = serviceInfo;
+            _serviceRegistry = serviceRegistry;
             CreateUnknownNode();
         }
 
@@ -73,10 +73,10 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
             var node = new CategoryNode(Category);
             node.Value = info;
 
-            var text = GetTextForNode(_serviceInfo, port, protocol);
+            var text = GetTextForNode(_serviceRegistry, port, protocol);
             node.Text = text;
 
-            if (_serviceInfo.ContainsPort(port, protocol))
+            if (_serviceRegistry.ContainsPort(port, protocol))
                 Nodes.Add(node);
             else
             {
