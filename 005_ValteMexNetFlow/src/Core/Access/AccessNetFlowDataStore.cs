@@ -263,14 +263,14 @@ namespace ValteMex.NetFlow.Core.Access
                         if (ShouldInsertPDU(node, PDU))
                         {
                             double timespan = PacketHelper.ComputeFlowTimespan(packet, PDU);
-                            double nodeIp = PacketHelper.GetAddressForDb(PDU.Source);
-                            double nodeDestIp = PacketHelper.GetAddressForDb(PDU.Destination);
+                            double sourceIPSort = PacketHelper.GetAddressForDb(PDU.Source);
+                            double destIPSort = PacketHelper.GetAddressForDb(PDU.Destination);
 
                             insertCmd.Parameters["@TimeSpan"].Value = timespan;
                             insertCmd.Parameters["@NodeID"].Value = node.Id;
-                            insertCmd.Parameters["@SourceIPSort"].Value = nodeIp;
+                            insertCmd.Parameters["@SourceIPSort"].Value = sourceIPSort;
                             insertCmd.Parameters["@SourcePort"].Value = PDU.SourcePort;
-                            insertCmd.Parameters["@DestIPSort"].Value = nodeDestIp;
+                            insertCmd.Parameters["@DestIPSort"].Value = destIPSort;
                             insertCmd.Parameters["@DestPort"].Value = PDU.DestinationPort;
                             insertCmd.Parameters["@InterfaceIDRx"].Value = PDU.InboundInterfaceIndex;
                             insertCmd.Parameters["@InterfaceIDTx"].Value = PDU.OutboundInterfaceIndex;

@@ -992,15 +992,15 @@ namespace ValteMex.NetFlow.Core.Access
 			DataSet dataSet = new DataSet("EndpointStats");
 
 			double endpointSort = PacketHelper.GetAddressForDb(ipAddress);
-			DataTable topApps = GetTopEndpointsForEndpoint(endpointSort, limit, startTime, endTime);
-			dataSet.Tables.Add(topApps);
+			DataTable topEndpoints = GetTopEndpointsForEndpoint(endpointSort, limit, startTime, endTime);
+			dataSet.Tables.Add(topEndpoints);
 
 			DataTable statsTable = CreateStatsTable(dataSet, IPAddressColumnName);
 
-			if (topApps.Rows.Count == 0)
+			if (topEndpoints.Rows.Count == 0)
 				return dataSet;
 
-			ColumnEnumerator<string, double> enumerator = new ColumnEnumerator<string, double>(topApps, IPAddressColumnName, new Converter<string, double>(PacketHelper.GetAddressForDb));
+			ColumnEnumerator<string, double> enumerator = new ColumnEnumerator<string, double>(topEndpoints, IPAddressColumnName, new Converter<string, double>(PacketHelper.GetAddressForDb));
            
             #region sql
             string aggregateQuery = string.Format(@"SELECT FlowStats2.DT, IPAddress, Sum(FlowStats2.TotalBytes) AS TotalBytes
@@ -1413,10 +1413,10 @@ namespace ValteMex.NetFlow.Core.Access
 			if (summaryTable.Columns.Contains(keyColumn))
 			{
 				
-				int apsIndex = summaryTable.Columns.IndexOf(keyColumn);
-				foreach (DataRow column in summaryTable.Rows)
+				int keyColumnIndex = summaryTable.Columns.IndexOf(keyColumn);
+				foreach (DataRow row in summaryTable.Rows)
 				{
-					DataColumn dataColumn = statsTable.Columns.Add(column[apsIndex].ToString(), typeof(int));
+					DataColumn dataColumn = statsTable.Columns.Add(row[keyColumnIndex].ToString(), typeof(int));
 					dataColumn.DefaultValue = DefaultValue;
 				}
 			}
