@@ -194,14 +194,13 @@ namespace ValteMex.NetFlow.Core.Access
 				return new List<double>();
 			StringBuilder allAddresses = new StringBuilder();
 			// Join all addresses together for query
-			bool first = false;
+			bool needsSeparator = false;
 			foreach (double ip in allIPAddress)
 			{
-				double curIP = ip;
-				if (first)
+				if (needsSeparator)
 					allAddresses.Append(",");
-				allAddresses.Append(curIP);
-				first = true;
+				allAddresses.Append(ip);
+				needsSeparator = true;
 			}
 
 			string selectAllInOne = string.Format(
