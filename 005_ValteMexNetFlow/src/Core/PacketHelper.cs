@@ -20,7 +20,7 @@ namespace ValteMex.NetFlow.Core
         public static double ComputeFlowTimespan(NetFlowPacket packet, FlowRecord PDU)
         {
             double timespan;
-            if (PDU.ProtocolType == 6) // TCP
+            if (PDU.ProtocolType == (byte)Protocol.TCP)
             {
                 // The subtraction is integer math, so this divides milliseconds and truncates. For
                 // example, 2999 ms gives 2 seconds.

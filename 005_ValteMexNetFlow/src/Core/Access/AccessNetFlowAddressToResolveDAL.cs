@@ -57,7 +57,7 @@ namespace ValteMex.NetFlow.Core.Access
 
             double tempAddress = 0;
             // 2 is the byte value taken as DNSFunction.Check when no row supplies a reason.
-            byte tempFunction = 2; // Default to Check
+            byte tempFunction = (byte)DNSFunction.Check; // Default
             int id = -1;
 
             _dataStore.ExecuteQuery(sql, delegate(DbDataReader reader)
