@@ -33,9 +33,8 @@ namespace ValteMex.NetFlowRealtime.UI
             {
                 // To ensure the background gets repainted
                 CreateParams p = base.CreateParams;
-                // 0x20 is WS_EX_TRANSPARENT, so whatever lies underneath paints first and shows
-                // through.
-                p.ExStyle |= 0x20;
+                // WS_EX_TRANSPARENT, so whatever lies underneath paints first and shows through.
+                p.ExStyle |= (int)WS_STYLES.WS_EX_TRANSPARENT;
                 return p;
             }
         }
