@@ -39,8 +39,7 @@ namespace ValteMex.NetFlow.Core
 
         public ReceiverService()
         {
-            var _collectorDictionary = new Dictionary<IPAddress, NetFlowCollector>();
-            _collectors = new SynchronizedDictionary<IPAddress, NetFlowCollector>(_collectorDictionary);
+            _collectors = new SynchronizedDictionary<IPAddress, NetFlowCollector>(new Dictionary<IPAddress, NetFlowCollector>());
         }
 
         /// <summary>

@@ -135,9 +135,7 @@ namespace ValteMex.NetFlow.Processing
 
         public void CleanupExpiredNodes(TimeSpan nodeCacheExpireTime, TimeSpan unmanagedNodeCacheExpireTime)
         {
-            int count = 0;
-            count = cache.Count;
-            if (count > 0)
+            if (cache.Count > 0)
             {
                 // For example, with a one-hour expire time at 12:00, entries cached at or before
                 // 11:00 are removed. Managed and unmanaged nodes use their own thresholds.
