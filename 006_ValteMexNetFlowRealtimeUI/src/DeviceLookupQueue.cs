@@ -354,17 +354,16 @@ namespace ValteMex.NetFlowRealtime.UI
                     _log.InfoFormat("Looking up info for device {0}", device);
 
                     // get the device IP and decide if its a resolved name or hard coded IP
-                    var deviceName = device.ToString();
+                    var deviceName = device;
                     var deviceIP = deviceName;
                     // Literal IP addresses skip DNS. For names, a failed lookup raises DnsFailed
                     // with the unresolved name.
                     if (!ValidationHelper.IsValidIPAddress(deviceIP))
                     {
-                        var nonResolvedName = deviceName;
-                        deviceIP = GetDeviceIPAddress(nonResolvedName);
+                        deviceIP = GetDeviceIPAddress(deviceName);
                         if (string.IsNullOrEmpty(deviceIP))
                         {
-                            RaiseDnsFailed(nonResolvedName);
+                            RaiseDnsFailed(deviceName);
                             continue;
                         }
                     }

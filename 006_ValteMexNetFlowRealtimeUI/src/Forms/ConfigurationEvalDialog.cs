@@ -260,7 +260,7 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
             }
             else
             {
-                this.progressBar.Value += (int)this.progressBar.Step;
+                this.progressBar.Value += this.progressBar.Step;
             }
         }
         #endregion

@@ -1755,7 +1755,7 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
 
         public string FileInput
         {
-            get { return fileInput.Text.ToString(); }
+            get { return fileInput.Text; }
             set { fileInput.Text = value; }
         }
 

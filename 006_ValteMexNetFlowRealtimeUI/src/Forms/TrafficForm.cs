@@ -356,7 +356,7 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
             _settings.DisplayLimit = DisplayLimit;
             // Per-form values are written into one static settings object, so the last form closed
             // decides what is saved.
-            _settings.RefreshRate = Convert.ToInt32(RefreshRate);
+            _settings.RefreshRate = RefreshRate;
             _settings.DisplayPeriod = DisplayPeriod;
             _settings.UnitDisplay = DisplayUnits;
 
