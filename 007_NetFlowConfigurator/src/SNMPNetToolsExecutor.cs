@@ -47,12 +47,12 @@ namespace NetFlowConfigurator
                 catch (SnmpException e)
                 {
                     retryCounter++;
-                    if (retryCounter <= 3)
+                    if (retryCounter <= TimeOutRetries)
                         continue;
-                    // Only the last failure is logged, and -1 marks a local failure as opposed to
-                    // a device ErrorStatus.
+                    // Only the last failure is logged, and UnexpectedError marks a local failure as
+                    // opposed to a device ErrorStatus.
                     _log.Error("SNMP query threw exception", e);
-                    request.ErrorCode = -1;
+                    request.ErrorCode = SNMP.UnexpectedError;
                     return false;
                 }
             }
@@ -77,7 +77,7 @@ namespace NetFlowConfigurator
                     if (result.Variables.Count == 0 || result.Variables[0].Value == null ||
                         request.MibObject.OID != result.Variables[0].ObjectIdentifier)
                     {
-                        request.ErrorCode = -1;
+                        request.ErrorCode = SNMP.UnexpectedError;
                         return false;
                     }
                     if (result.Variables.Count > 0)
