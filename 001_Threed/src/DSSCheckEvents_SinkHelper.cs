@@ -57,45 +57,45 @@ namespace Threed {
         /// The argument is passed by reference, so a handler's change to it is written back to the
         /// control when this call returns.
         /// </summary>
-        public void Click(ref short a) {
+        public void Click(ref short Value) {
             if ((this.m_ClickDelegate != null)) {
-                this.m_ClickDelegate(ref a);
+                this.m_ClickDelegate(ref Value);
             }
         }
         
-        public void KeyDown(short a, short b) {
+        public void KeyDown(short KeyCode, short Shift) {
             if ((this.m_KeyDownDelegate != null)) {
-                this.m_KeyDownDelegate(a, b);
+                this.m_KeyDownDelegate(KeyCode, Shift);
             }
         }
         
-        public void KeyPress(ref short a) {
+        public void KeyPress(ref short KeyAscii) {
             if ((this.m_KeyPressDelegate != null)) {
-                this.m_KeyPressDelegate(ref a);
+                this.m_KeyPressDelegate(ref KeyAscii);
             }
         }
         
-        public void KeyUp(short a, short b) {
+        public void KeyUp(short KeyCode, short Shift) {
             if ((this.m_KeyUpDelegate != null)) {
-                this.m_KeyUpDelegate(a, b);
+                this.m_KeyUpDelegate(KeyCode, Shift);
             }
         }
         
-        public void MouseDown(short a, short b, int c, int d) {
+        public void MouseDown(short Button, short Shift, int X, int Y) {
             if ((this.m_MouseDownDelegate != null)) {
-                this.m_MouseDownDelegate(a, b, c, d);
+                this.m_MouseDownDelegate(Button, Shift, X, Y);
             }
         }
         
-        public void MouseMove(short a, short b, int c, int d) {
+        public void MouseMove(short Button, short Shift, int X, int Y) {
             if ((this.m_MouseMoveDelegate != null)) {
-                this.m_MouseMoveDelegate(a, b, c, d);
+                this.m_MouseMoveDelegate(Button, Shift, X, Y);
             }
         }
         
-        public void MouseUp(short a, short b, int c, int d) {
+        public void MouseUp(short Button, short Shift, int X, int Y) {
             if ((this.m_MouseUpDelegate != null)) {
-                this.m_MouseUpDelegate(a, b, c, d);
+                this.m_MouseUpDelegate(Button, Shift, X, Y);
             }
         }
         
@@ -111,15 +111,15 @@ namespace Threed {
             }
         }
         
-        public void MouseEnter(short a, short b, int c, int d) {
+        public void MouseEnter(short Button, short Shift, int X, int Y) {
             if ((this.m_MouseEnterDelegate != null)) {
-                this.m_MouseEnterDelegate(a, b, c, d);
+                this.m_MouseEnterDelegate(Button, Shift, X, Y);
             }
         }
         
-        public void MouseExit(short a, short b, int c, int d) {
+        public void MouseExit(short Button, short Shift, int X, int Y) {
             if ((this.m_MouseExitDelegate != null)) {
-                this.m_MouseExitDelegate(a, b, c, d);
+                this.m_MouseExitDelegate(Button, Shift, X, Y);
             }
         }
         
@@ -127,9 +127,9 @@ namespace Threed {
         /// Both arguments are by reference: the handler may replace the data object and change the
         /// value in b, and the control sees the results after the call.
         /// </summary>
-        public void OLEStartDrag(ref Threed.SSDataObject a, ref int b) {
+        public void OLEStartDrag(ref Threed.SSDataObject Data, ref int AllowedEffects) {
             if ((this.m_OLEStartDragDelegate != null)) {
-                this.m_OLEStartDragDelegate(ref a, ref b);
+                this.m_OLEStartDragDelegate(ref Data, ref AllowedEffects);
             }
         }
         
@@ -137,21 +137,21 @@ namespace Threed {
         /// A handler can change both values in place; without a handler they return to the control
         /// as they came in.
         /// </summary>
-        public void OLEGiveFeedback(ref int a, ref bool b) {
+        public void OLEGiveFeedback(ref int Effect, ref bool DefaultCursors) {
             if ((this.m_OLEGiveFeedbackDelegate != null)) {
-                this.m_OLEGiveFeedbackDelegate(ref a, ref b);
+                this.m_OLEGiveFeedbackDelegate(ref Effect, ref DefaultCursors);
             }
         }
         
-        public void OLESetData(ref Threed.SSDataObject a, ref short b) {
+        public void OLESetData(ref Threed.SSDataObject Data, ref short DataFormat) {
             if ((this.m_OLESetDataDelegate != null)) {
-                this.m_OLESetDataDelegate(ref a, ref b);
+                this.m_OLESetDataDelegate(ref Data, ref DataFormat);
             }
         }
         
-        public void OLECompleteDrag(ref int a) {
+        public void OLECompleteDrag(ref int Effect) {
             if ((this.m_OLECompleteDragDelegate != null)) {
-                this.m_OLECompleteDragDelegate(ref a);
+                this.m_OLECompleteDragDelegate(ref Effect);
             }
         }
         
@@ -159,18 +159,18 @@ namespace Threed {
         /// All seven arguments round-trip through the handler by reference, so the handler can
         /// rewrite any of them; with no handler the control gets its own values back unchanged.
         /// </summary>
-        public void OLEDragOver(ref Threed.SSDataObject a, ref int b, ref short c, ref short d, ref float e, ref float f, ref short g) {
+        public void OLEDragOver(ref Threed.SSDataObject Data, ref int Effect, ref short Button, ref short Shift, ref float X, ref float Y, ref short State) {
             if ((this.m_OLEDragOverDelegate != null)) {
-                this.m_OLEDragOverDelegate(ref a, ref b, ref c, ref d, ref e, ref f, ref g);
+                this.m_OLEDragOverDelegate(ref Data, ref Effect, ref Button, ref Shift, ref X, ref Y, ref State);
             }
         }
         
         /// <summary>
         /// Same by-reference pass-through as the drag-over event, minus the last argument.
         /// </summary>
-        public void OLEDragDrop(ref Threed.SSDataObject a, ref int b, ref short c, ref short d, ref float e, ref float f) {
+        public void OLEDragDrop(ref Threed.SSDataObject Data, ref int Effect, ref short Button, ref short Shift, ref float X, ref float Y) {
             if ((this.m_OLEDragDropDelegate != null)) {
-                this.m_OLEDragDropDelegate(ref a, ref b, ref c, ref d, ref e, ref f);
+                this.m_OLEDragDropDelegate(ref Data, ref Effect, ref Button, ref Shift, ref X, ref Y);
             }
         }
         

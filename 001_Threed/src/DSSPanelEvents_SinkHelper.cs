@@ -73,43 +73,43 @@ namespace Threed
         /// must keep the short, short, int, int layout of the interface method. The other mouse
         /// handlers below follow the same rule.
         /// </summary>
-        public void MouseDown(short a, short b, int c, int d)
+        public void MouseDown(short Button, short Shift, int X, int Y)
         {
             if (this.m_MouseDownDelegate != null)
             {
-                this.m_MouseDownDelegate(a, b, c, d);
+                this.m_MouseDownDelegate(Button, Shift, X, Y);
             }
         }
 
-        public void MouseEnter(short a, short b, int c, int d)
+        public void MouseEnter(short Button, short Shift, int X, int Y)
         {
             if (this.m_MouseEnterDelegate != null)
             {
-                this.m_MouseEnterDelegate(a, b, c, d);
+                this.m_MouseEnterDelegate(Button, Shift, X, Y);
             }
         }
 
-        public void MouseExit(short a, short b, int c, int d)
+        public void MouseExit(short Button, short Shift, int X, int Y)
         {
             if (this.m_MouseExitDelegate != null)
             {
-                this.m_MouseExitDelegate(a, b, c, d);
+                this.m_MouseExitDelegate(Button, Shift, X, Y);
             }
         }
 
-        public void MouseMove(short a, short b, int c, int d)
+        public void MouseMove(short Button, short Shift, int X, int Y)
         {
             if (this.m_MouseMoveDelegate != null)
             {
-                this.m_MouseMoveDelegate(a, b, c, d);
+                this.m_MouseMoveDelegate(Button, Shift, X, Y);
             }
         }
 
-        public void MouseUp(short a, short b, int c, int d)
+        public void MouseUp(short Button, short Shift, int X, int Y)
         {
             if (this.m_MouseUpDelegate != null)
             {
-                this.m_MouseUpDelegate(a, b, c, d);
+                this.m_MouseUpDelegate(Button, Shift, X, Y);
             }
         }
 
@@ -118,11 +118,11 @@ namespace Threed
         /// therefore change a value to affect the drag operation. With no handler attached, the
         /// control gets back exactly what it sent.
         /// </summary>
-        public void OLECompleteDrag(ref int a)
+        public void OLECompleteDrag(ref int Effect)
         {
             if (this.m_OLECompleteDragDelegate != null)
             {
-                this.m_OLECompleteDragDelegate(ref a);
+                this.m_OLECompleteDragDelegate(ref Effect);
             }
         }
 
@@ -130,11 +130,11 @@ namespace Threed
         /// The ref arguments are handed straight through. A handler's writes to a, b and the rest
         /// reach the control's copies unchanged.
         /// </summary>
-        public void OLEDragDrop(ref SSDataObject a, ref int b, ref short c, ref short d, ref float e, ref float f)
+        public void OLEDragDrop(ref SSDataObject Data, ref int Effect, ref short Button, ref short Shift, ref float X, ref float Y)
         {
             if (this.m_OLEDragDropDelegate != null)
             {
-                this.m_OLEDragDropDelegate(ref a, ref b, ref c, ref d, ref e, ref f);
+                this.m_OLEDragDropDelegate(ref Data, ref Effect, ref Button, ref Shift, ref X, ref Y);
             }
         }
 
@@ -142,11 +142,11 @@ namespace Threed
         /// Same pass-through as OLEDragDrop, plus the extra g argument, which is also returned by
         /// ref.
         /// </summary>
-        public void OLEDragOver(ref SSDataObject a, ref int b, ref short c, ref short d, ref float e, ref float f, ref short g)
+        public void OLEDragOver(ref SSDataObject Data, ref int Effect, ref short Button, ref short Shift, ref float X, ref float Y, ref short State)
         {
             if (this.m_OLEDragOverDelegate != null)
             {
-                this.m_OLEDragOverDelegate(ref a, ref b, ref c, ref d, ref e, ref f, ref g);
+                this.m_OLEDragOverDelegate(ref Data, ref Effect, ref Button, ref Shift, ref X, ref Y, ref State);
             }
         }
 
@@ -154,27 +154,27 @@ namespace Threed
         /// When no handler is attached, b comes back unchanged. The control then handles feedback
         /// as it would without a host handler.
         /// </summary>
-        public void OLEGiveFeedback(ref int a, ref bool b)
+        public void OLEGiveFeedback(ref int Effect, ref bool DefaultCursors)
         {
             if (this.m_OLEGiveFeedbackDelegate != null)
             {
-                this.m_OLEGiveFeedbackDelegate(ref a, ref b);
+                this.m_OLEGiveFeedbackDelegate(ref Effect, ref DefaultCursors);
             }
         }
 
-        public void OLESetData(ref SSDataObject a, ref short b)
+        public void OLESetData(ref SSDataObject Data, ref short DataFormat)
         {
             if (this.m_OLESetDataDelegate != null)
             {
-                this.m_OLESetDataDelegate(ref a, ref b);
+                this.m_OLESetDataDelegate(ref Data, ref DataFormat);
             }
         }
 
-        public void OLEStartDrag(ref SSDataObject a, ref int b)
+        public void OLEStartDrag(ref SSDataObject Data, ref int AllowedEffects)
         {
             if (this.m_OLEStartDragDelegate != null)
             {
-                this.m_OLEStartDragDelegate(ref a, ref b);
+                this.m_OLEStartDragDelegate(ref Data, ref AllowedEffects);
             }
         }
 

@@ -22,46 +22,46 @@ namespace Threed
         /// Every event method does nothing when its delegate is null, so an event with no handler
         /// attached is dropped silently and any ref arguments go back to the caller unchanged.
         /// </summary>
-        public void Click(ref short a)
+        public void Click(ref short Value)
         {
             if (this.m_ClickDelegate != null)
             {
                 // a is passed by ref, so a value the handler writes into it is returned to the
                 // raising control.
-                this.m_ClickDelegate(ref a);
+                this.m_ClickDelegate(ref Value);
                 return;
             }
         }
 
         public DSSRibbonEvents_MouseDownEventHandler m_MouseDownDelegate;
 
-        public void MouseDown(short a, short b, int c, int d)
+        public void MouseDown(short Button, short Shift, int X, int Y)
         {
             if (this.m_MouseDownDelegate != null)
             {
-                this.m_MouseDownDelegate(a, b, c, d);
+                this.m_MouseDownDelegate(Button, Shift, X, Y);
                 return;
             }
         }
 
         public DSSRibbonEvents_MouseMoveEventHandler m_MouseMoveDelegate;
 
-        public void MouseMove(short a, short b, int c, int d)
+        public void MouseMove(short Button, short Shift, int X, int Y)
         {
             if (this.m_MouseMoveDelegate != null)
             {
-                this.m_MouseMoveDelegate(a, b, c, d);
+                this.m_MouseMoveDelegate(Button, Shift, X, Y);
                 return;
             }
         }
 
         public DSSRibbonEvents_MouseUpEventHandler m_MouseUpDelegate;
 
-        public void MouseUp(short a, short b, int c, int d)
+        public void MouseUp(short Button, short Shift, int X, int Y)
         {
             if (this.m_MouseUpDelegate != null)
             {
-                this.m_MouseUpDelegate(a, b, c, d);
+                this.m_MouseUpDelegate(Button, Shift, X, Y);
                 return;
             }
         }
@@ -90,22 +90,22 @@ namespace Threed
 
         public DSSRibbonEvents_MouseEnterEventHandler m_MouseEnterDelegate;
 
-        public void MouseEnter(short a, short b, int c, int d)
+        public void MouseEnter(short Button, short Shift, int X, int Y)
         {
             if (this.m_MouseEnterDelegate != null)
             {
-                this.m_MouseEnterDelegate(a, b, c, d);
+                this.m_MouseEnterDelegate(Button, Shift, X, Y);
                 return;
             }
         }
 
         public DSSRibbonEvents_MouseExitEventHandler m_MouseExitDelegate;
 
-        public void MouseExit(short a, short b, int c, int d)
+        public void MouseExit(short Button, short Shift, int X, int Y)
         {
             if (this.m_MouseExitDelegate != null)
             {
-                this.m_MouseExitDelegate(a, b, c, d);
+                this.m_MouseExitDelegate(Button, Shift, X, Y);
                 return;
             }
         }
@@ -117,44 +117,44 @@ namespace Threed
         /// allowed effects or a cancel flag, back to the control. With no handler, the control gets
         /// its own values back.
         /// </summary>
-        public void OLEStartDrag(ref SSDataObject a, ref int b)
+        public void OLEStartDrag(ref SSDataObject Data, ref int AllowedEffects)
         {
             if (this.m_OLEStartDragDelegate != null)
             {
-                this.m_OLEStartDragDelegate(ref a, ref b);
+                this.m_OLEStartDragDelegate(ref Data, ref AllowedEffects);
                 return;
             }
         }
 
         public DSSRibbonEvents_OLEGiveFeedbackEventHandler m_OLEGiveFeedbackDelegate;
 
-        public void OLEGiveFeedback(ref int a, ref bool b)
+        public void OLEGiveFeedback(ref int Effect, ref bool DefaultCursors)
         {
             if (this.m_OLEGiveFeedbackDelegate != null)
             {
-                this.m_OLEGiveFeedbackDelegate(ref a, ref b);
+                this.m_OLEGiveFeedbackDelegate(ref Effect, ref DefaultCursors);
                 return;
             }
         }
 
         public DSSRibbonEvents_OLESetDataEventHandler m_OLESetDataDelegate;
 
-        public void OLESetData(ref SSDataObject a, ref short b)
+        public void OLESetData(ref SSDataObject Data, ref short DataFormat)
         {
             if (this.m_OLESetDataDelegate != null)
             {
-                this.m_OLESetDataDelegate(ref a, ref b);
+                this.m_OLESetDataDelegate(ref Data, ref DataFormat);
                 return;
             }
         }
 
         public DSSRibbonEvents_OLECompleteDragEventHandler m_OLECompleteDragDelegate;
 
-        public void OLECompleteDrag(ref int a)
+        public void OLECompleteDrag(ref int Effect)
         {
             if (this.m_OLECompleteDragDelegate != null)
             {
-                this.m_OLECompleteDragDelegate(ref a);
+                this.m_OLECompleteDragDelegate(ref Effect);
                 return;
             }
         }
@@ -165,22 +165,22 @@ namespace Threed
         /// All seven arguments pass through in order and by ref. Reordering them here would
         /// silently hand handlers the wrong values, since several share the same type.
         /// </summary>
-        public void OLEDragOver(ref SSDataObject a, ref int b, ref short c, ref short d, ref float e, ref float f, ref short g)
+        public void OLEDragOver(ref SSDataObject Data, ref int Effect, ref short Button, ref short Shift, ref float X, ref float Y, ref short State)
         {
             if (this.m_OLEDragOverDelegate != null)
             {
-                this.m_OLEDragOverDelegate(ref a, ref b, ref c, ref d, ref e, ref f, ref g);
+                this.m_OLEDragOverDelegate(ref Data, ref Effect, ref Button, ref Shift, ref X, ref Y, ref State);
                 return;
             }
         }
 
         public DSSRibbonEvents_OLEDragDropEventHandler m_OLEDragDropDelegate;
 
-        public void OLEDragDrop(ref SSDataObject a, ref int b, ref short c, ref short d, ref float e, ref float f)
+        public void OLEDragDrop(ref SSDataObject Data, ref int Effect, ref short Button, ref short Shift, ref float X, ref float Y)
         {
             if (this.m_OLEDragDropDelegate != null)
             {
-                this.m_OLEDragDropDelegate(ref a, ref b, ref c, ref d, ref e, ref f);
+                this.m_OLEDragDropDelegate(ref Data, ref Effect, ref Button, ref Shift, ref X, ref Y);
                 return;
             }
         }
