@@ -33,7 +33,7 @@ namespace Threed
         /// </summary>
         private void Init()
         {
-            IConnectionPoint connectionPoint = (IConnectionPoint)null;
+            IConnectionPoint connectionPoint = null;
             // The container hands back the connection point registered for this interface id. An
             // id the control does not support makes FindConnectionPoint fail.
             Guid guid = new Guid("2d950c7e-c30b-4d2b-aeb0-ee2adfdba941");
@@ -1066,10 +1066,10 @@ namespace Threed
         {
             // Invoking Object.Finalize through reflection dispatches virtually, so whatever
             // finalizer this type has runs now, on the thread calling Dispose.
-            typeof(object).GetMethod("Finalize", BindingFlags.Instance | BindingFlags.NonPublic).Invoke((object)this, null);
+            typeof(object).GetMethod("Finalize", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(this, null);
             // The finalizer has already been run by hand, so this stops the garbage collector from
             // running it a second time on the same instance.
-            GC.SuppressFinalize((object)this);
+            GC.SuppressFinalize(this);
         }
     }
 }
