@@ -125,7 +125,7 @@ namespace Threed {
         
         /// <summary>
         /// Both arguments are by reference: the handler may replace the data object and change the
-        /// value in b, and the control sees the results after the call.
+        /// value in AllowedEffects, and the control sees the results after the call.
         /// </summary>
         public void OLEStartDrag(ref Threed.SSDataObject Data, ref int AllowedEffects) {
             if ((this.m_OLEStartDragDelegate != null)) {

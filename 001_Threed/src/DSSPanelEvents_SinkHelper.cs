@@ -127,7 +127,7 @@ namespace Threed
         }
 
         /// <summary>
-        /// The ref arguments are handed straight through. A handler's writes to a, b and the rest
+        /// The ref arguments are handed straight through. A handler's writes to Data, Effect and the rest
         /// reach the control's copies unchanged.
         /// </summary>
         public void OLEDragDrop(ref SSDataObject Data, ref int Effect, ref short Button, ref short Shift, ref float X, ref float Y)
@@ -139,7 +139,7 @@ namespace Threed
         }
 
         /// <summary>
-        /// Same pass-through as OLEDragDrop, plus the extra g argument, which is also returned by
+        /// Same pass-through as OLEDragDrop, plus the extra State argument, which is also returned by
         /// ref.
         /// </summary>
         public void OLEDragOver(ref SSDataObject Data, ref int Effect, ref short Button, ref short Shift, ref float X, ref float Y, ref short State)
@@ -151,7 +151,7 @@ namespace Threed
         }
 
         /// <summary>
-        /// When no handler is attached, b comes back unchanged. The control then handles feedback
+        /// When no handler is attached, DefaultCursors comes back unchanged. The control then handles feedback
         /// as it would without a host handler.
         /// </summary>
         public void OLEGiveFeedback(ref int Effect, ref bool DefaultCursors)

@@ -26,7 +26,7 @@ namespace Threed
         {
             if (this.m_ClickDelegate != null)
             {
-                // a is passed by ref, so a value the handler writes into it is returned to the
+                // Value is passed by ref, so a value the handler writes into it is returned to the
                 // raising control.
                 this.m_ClickDelegate(ref Value);
                 return;
