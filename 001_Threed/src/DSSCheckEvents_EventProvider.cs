@@ -47,7 +47,7 @@ namespace Threed
             // The ComTypes declaration does not preserve the HRESULT, so a container without this
             // connection point makes the call throw rather than hand back null.
             m_ConnectionPointContainer.FindConnectionPoint(ref guid, out tmp);
-            m_ConnectionPoint = (IConnectionPoint) tmp;
+            m_ConnectionPoint = tmp;
             // A fresh list on every reopen. The sinks of an earlier connection were all removed
             // before that connection was released.
             m_aEventSinkHelpers = new ArrayList();

@@ -36,7 +36,7 @@ namespace Threed
             // COM interop turns a failing result here into an exception. In that case neither
             // field is assigned, so a later add simply tries again.
             m_ConnectionPointContainer.FindConnectionPoint(ref tmpGUID, out pConnectionPoint);
-            m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)pConnectionPoint;
+            m_ConnectionPoint = pConnectionPoint;
             m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
 

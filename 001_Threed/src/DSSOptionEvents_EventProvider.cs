@@ -39,7 +39,7 @@ namespace Threed
             // HRESULT surfaces as an exception, and both fields then stay null, so the next add
             // calls Init again.
             this.m_ConnectionPointContainer.FindConnectionPoint(ref guid, out pCP);
-            this.m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint) pCP;
+            this.m_ConnectionPoint = pCP;
             // Every Init starts an empty list. The list and the connection point are always set
             // and cleared together.
             this.m_aEventSinkHelpers = new System.Collections.ArrayList();

@@ -54,7 +54,7 @@ namespace Threed
                 // this same lock, so no two of these accessors ever touch Init, the helper list or
                 // the connection point at the same time. Any other code that locks this instance
                 // waits on them too.
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try
                 {
                     if (this.m_ConnectionPoint == null)
@@ -67,23 +67,23 @@ namespace Threed
                     // Advise hands the helper to the control and returns the cookie that Unadvise
                     // needs later. If Advise throws, the helper never enters the list and finally
                     // still releases the lock.
-                    this.m_ConnectionPoint.Advise((object)eventSinkHelper, out pdwCookie);
+                    this.m_ConnectionPoint.Advise(eventSinkHelper, out pdwCookie);
                     // The cookie is stored on the helper because remove finds the helper by its
                     // delegate, not by its cookie.
                     eventSinkHelper.m_dwCookie = pdwCookie;
                     eventSinkHelper.m_ClickDelegate = value;
                     // The helper is listed only after Advise succeeded, so every listed helper has
                     // a live registration with the control.
-                    this.m_aEventSinkHelpers.Add((object)eventSinkHelper);
+                    this.m_aEventSinkHelpers.Add(eventSinkHelper);
                 }
                 finally
                 {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
             remove
             {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try
                 {
                     // Removing a handler when none are attached, or after the last one was
@@ -101,7 +101,7 @@ namespace Threed
                         // the whole invocation list, so a new delegate built for the same method
                         // on the same object still matches. A handler that matches no helper is
                         // ignored.
-                        if (eventSinkHelper.m_ClickDelegate != null && eventSinkHelper.m_ClickDelegate.Equals((object)value))
+                        if (eventSinkHelper.m_ClickDelegate != null && eventSinkHelper.m_ClickDelegate.Equals(value))
                         {
                             // The helper leaves the list before Unadvise is called. If Unadvise
                             // throws, the helper is already gone from the list and finally still
@@ -120,12 +120,12 @@ namespace Threed
                                 // point at once instead of waiting for the garbage collector. The
                                 // container reference is kept, so a later add runs Init and asks
                                 // the container for the connection point again.
-                                if (Marshal.IsComObject((object)this.m_ConnectionPoint)) Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
-                                this.m_ConnectionPoint = (IConnectionPoint)null;
+                                if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                this.m_ConnectionPoint = null;
                                 // Clearing both fields returns the provider to its starting state.
                                 // The next add runs Init, and any remove before then returns at
                                 // the null check.
-                                this.m_aEventSinkHelpers = (ArrayList)null;
+                                this.m_aEventSinkHelpers = null;
                             }
                             // Only one helper is removed per call, even if the same handler was
                             // added more than once.
@@ -135,7 +135,7 @@ namespace Threed
                 }
                 finally
                 {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
         }
@@ -148,26 +148,26 @@ namespace Threed
         {
             add
             {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try
                 {
                     if (this.m_ConnectionPoint == null)
                         this.Init();
                     DSSPanelEvents_SinkHelper eventSinkHelper = new DSSPanelEvents_SinkHelper();
                     int pdwCookie = 0;
-                    this.m_ConnectionPoint.Advise((object)eventSinkHelper, out pdwCookie);
+                    this.m_ConnectionPoint.Advise(eventSinkHelper, out pdwCookie);
                     eventSinkHelper.m_dwCookie = pdwCookie;
                     eventSinkHelper.m_MouseDownDelegate = value;
-                    this.m_aEventSinkHelpers.Add((object)eventSinkHelper);
+                    this.m_aEventSinkHelpers.Add(eventSinkHelper);
                 }
                 finally
                 {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
             remove
             {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try
                 {
                     if (this.m_aEventSinkHelpers == null)
@@ -176,15 +176,15 @@ namespace Threed
                     for (int index = 0; index < count; ++index)
                     {
                         DSSPanelEvents_SinkHelper eventSinkHelper = (DSSPanelEvents_SinkHelper)this.m_aEventSinkHelpers[index];
-                        if (eventSinkHelper.m_MouseDownDelegate != null && eventSinkHelper.m_MouseDownDelegate.Equals((object)value))
+                        if (eventSinkHelper.m_MouseDownDelegate != null && eventSinkHelper.m_MouseDownDelegate.Equals(value))
                         {
                             this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                if (Marshal.IsComObject((object)this.m_ConnectionPoint)) Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
-                                this.m_ConnectionPoint = (IConnectionPoint)null;
-                                this.m_aEventSinkHelpers = (ArrayList)null;
+                                if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                this.m_ConnectionPoint = null;
+                                this.m_aEventSinkHelpers = null;
                             }
                             break;
                         }
@@ -192,7 +192,7 @@ namespace Threed
                 }
                 finally
                 {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
         }
@@ -205,26 +205,26 @@ namespace Threed
         {
             add
             {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try
                 {
                     if (this.m_ConnectionPoint == null)
                         this.Init();
                     DSSPanelEvents_SinkHelper eventSinkHelper = new DSSPanelEvents_SinkHelper();
                     int pdwCookie = 0;
-                    this.m_ConnectionPoint.Advise((object)eventSinkHelper, out pdwCookie);
+                    this.m_ConnectionPoint.Advise(eventSinkHelper, out pdwCookie);
                     eventSinkHelper.m_dwCookie = pdwCookie;
                     eventSinkHelper.m_MouseMoveDelegate = value;
-                    this.m_aEventSinkHelpers.Add((object)eventSinkHelper);
+                    this.m_aEventSinkHelpers.Add(eventSinkHelper);
                 }
                 finally
                 {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
             remove
             {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try
                 {
                     if (this.m_aEventSinkHelpers == null)
@@ -233,15 +233,15 @@ namespace Threed
                     for (int index = 0; index < count; ++index)
                     {
                         DSSPanelEvents_SinkHelper eventSinkHelper = (DSSPanelEvents_SinkHelper)this.m_aEventSinkHelpers[index];
-                        if (eventSinkHelper.m_MouseMoveDelegate != null && eventSinkHelper.m_MouseMoveDelegate.Equals((object)value))
+                        if (eventSinkHelper.m_MouseMoveDelegate != null && eventSinkHelper.m_MouseMoveDelegate.Equals(value))
                         {
                             this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                if (Marshal.IsComObject((object)this.m_ConnectionPoint)) Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
-                                this.m_ConnectionPoint = (IConnectionPoint)null;
-                                this.m_aEventSinkHelpers = (ArrayList)null;
+                                if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                this.m_ConnectionPoint = null;
+                                this.m_aEventSinkHelpers = null;
                             }
                             break;
                         }
@@ -249,7 +249,7 @@ namespace Threed
                 }
                 finally
                 {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
         }
@@ -262,26 +262,26 @@ namespace Threed
         {
             add
             {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try
                 {
                     if (this.m_ConnectionPoint == null)
                         this.Init();
                     DSSPanelEvents_SinkHelper eventSinkHelper = new DSSPanelEvents_SinkHelper();
                     int pdwCookie = 0;
-                    this.m_ConnectionPoint.Advise((object)eventSinkHelper, out pdwCookie);
+                    this.m_ConnectionPoint.Advise(eventSinkHelper, out pdwCookie);
                     eventSinkHelper.m_dwCookie = pdwCookie;
                     eventSinkHelper.m_MouseUpDelegate = value;
-                    this.m_aEventSinkHelpers.Add((object)eventSinkHelper);
+                    this.m_aEventSinkHelpers.Add(eventSinkHelper);
                 }
                 finally
                 {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
             remove
             {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try
                 {
                     if (this.m_aEventSinkHelpers == null)
@@ -290,15 +290,15 @@ namespace Threed
                     for (int index = 0; index < count; ++index)
                     {
                         DSSPanelEvents_SinkHelper eventSinkHelper = (DSSPanelEvents_SinkHelper)this.m_aEventSinkHelpers[index];
-                        if (eventSinkHelper.m_MouseUpDelegate != null && eventSinkHelper.m_MouseUpDelegate.Equals((object)value))
+                        if (eventSinkHelper.m_MouseUpDelegate != null && eventSinkHelper.m_MouseUpDelegate.Equals(value))
                         {
                             this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                if (Marshal.IsComObject((object)this.m_ConnectionPoint)) Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
-                                this.m_ConnectionPoint = (IConnectionPoint)null;
-                                this.m_aEventSinkHelpers = (ArrayList)null;
+                                if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                this.m_ConnectionPoint = null;
+                                this.m_aEventSinkHelpers = null;
                             }
                             break;
                         }
@@ -306,7 +306,7 @@ namespace Threed
                 }
                 finally
                 {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
         }
@@ -319,26 +319,26 @@ namespace Threed
         {
             add
             {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try
                 {
                     if (this.m_ConnectionPoint == null)
                         this.Init();
                     DSSPanelEvents_SinkHelper eventSinkHelper = new DSSPanelEvents_SinkHelper();
                     int pdwCookie = 0;
-                    this.m_ConnectionPoint.Advise((object)eventSinkHelper, out pdwCookie);
+                    this.m_ConnectionPoint.Advise(eventSinkHelper, out pdwCookie);
                     eventSinkHelper.m_dwCookie = pdwCookie;
                     eventSinkHelper.m_DblClickDelegate = value;
-                    this.m_aEventSinkHelpers.Add((object)eventSinkHelper);
+                    this.m_aEventSinkHelpers.Add(eventSinkHelper);
                 }
                 finally
                 {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
             remove
             {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try
                 {
                     if (this.m_aEventSinkHelpers == null)
@@ -347,15 +347,15 @@ namespace Threed
                     for (int index = 0; index < count; ++index)
                     {
                         DSSPanelEvents_SinkHelper eventSinkHelper = (DSSPanelEvents_SinkHelper)this.m_aEventSinkHelpers[index];
-                        if (eventSinkHelper.m_DblClickDelegate != null && eventSinkHelper.m_DblClickDelegate.Equals((object)value))
+                        if (eventSinkHelper.m_DblClickDelegate != null && eventSinkHelper.m_DblClickDelegate.Equals(value))
                         {
                             this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                if (Marshal.IsComObject((object)this.m_ConnectionPoint)) Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
-                                this.m_ConnectionPoint = (IConnectionPoint)null;
-                                this.m_aEventSinkHelpers = (ArrayList)null;
+                                if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                this.m_ConnectionPoint = null;
+                                this.m_aEventSinkHelpers = null;
                             }
                             break;
                         }
@@ -363,7 +363,7 @@ namespace Threed
                 }
                 finally
                 {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
         }
@@ -376,26 +376,26 @@ namespace Threed
         {
             add
             {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try
                 {
                     if (this.m_ConnectionPoint == null)
                         this.Init();
                     DSSPanelEvents_SinkHelper eventSinkHelper = new DSSPanelEvents_SinkHelper();
                     int pdwCookie = 0;
-                    this.m_ConnectionPoint.Advise((object)eventSinkHelper, out pdwCookie);
+                    this.m_ConnectionPoint.Advise(eventSinkHelper, out pdwCookie);
                     eventSinkHelper.m_dwCookie = pdwCookie;
                     eventSinkHelper.m_MarqueeCycleBeginDelegate = value;
-                    this.m_aEventSinkHelpers.Add((object)eventSinkHelper);
+                    this.m_aEventSinkHelpers.Add(eventSinkHelper);
                 }
                 finally
                 {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
             remove
             {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try
                 {
                     if (this.m_aEventSinkHelpers == null)
@@ -404,15 +404,15 @@ namespace Threed
                     for (int index = 0; index < count; ++index)
                     {
                         DSSPanelEvents_SinkHelper eventSinkHelper = (DSSPanelEvents_SinkHelper)this.m_aEventSinkHelpers[index];
-                        if (eventSinkHelper.m_MarqueeCycleBeginDelegate != null && eventSinkHelper.m_MarqueeCycleBeginDelegate.Equals((object)value))
+                        if (eventSinkHelper.m_MarqueeCycleBeginDelegate != null && eventSinkHelper.m_MarqueeCycleBeginDelegate.Equals(value))
                         {
                             this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                if (Marshal.IsComObject((object)this.m_ConnectionPoint)) Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
-                                this.m_ConnectionPoint = (IConnectionPoint)null;
-                                this.m_aEventSinkHelpers = (ArrayList)null;
+                                if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                this.m_ConnectionPoint = null;
+                                this.m_aEventSinkHelpers = null;
                             }
                             break;
                         }
@@ -420,7 +420,7 @@ namespace Threed
                 }
                 finally
                 {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
         }
@@ -433,26 +433,26 @@ namespace Threed
         {
             add
             {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try
                 {
                     if (this.m_ConnectionPoint == null)
                         this.Init();
                     DSSPanelEvents_SinkHelper eventSinkHelper = new DSSPanelEvents_SinkHelper();
                     int pdwCookie = 0;
-                    this.m_ConnectionPoint.Advise((object)eventSinkHelper, out pdwCookie);
+                    this.m_ConnectionPoint.Advise(eventSinkHelper, out pdwCookie);
                     eventSinkHelper.m_dwCookie = pdwCookie;
                     eventSinkHelper.m_MarqueeCycleEndDelegate = value;
-                    this.m_aEventSinkHelpers.Add((object)eventSinkHelper);
+                    this.m_aEventSinkHelpers.Add(eventSinkHelper);
                 }
                 finally
                 {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
             remove
             {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try
                 {
                     if (this.m_aEventSinkHelpers == null)
@@ -461,15 +461,15 @@ namespace Threed
                     for (int index = 0; index < count; ++index)
                     {
                         DSSPanelEvents_SinkHelper eventSinkHelper = (DSSPanelEvents_SinkHelper)this.m_aEventSinkHelpers[index];
-                        if (eventSinkHelper.m_MarqueeCycleEndDelegate != null && eventSinkHelper.m_MarqueeCycleEndDelegate.Equals((object)value))
+                        if (eventSinkHelper.m_MarqueeCycleEndDelegate != null && eventSinkHelper.m_MarqueeCycleEndDelegate.Equals(value))
                         {
                             this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                if (Marshal.IsComObject((object)this.m_ConnectionPoint)) Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
-                                this.m_ConnectionPoint = (IConnectionPoint)null;
-                                this.m_aEventSinkHelpers = (ArrayList)null;
+                                if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                this.m_ConnectionPoint = null;
+                                this.m_aEventSinkHelpers = null;
                             }
                             break;
                         }
@@ -477,7 +477,7 @@ namespace Threed
                 }
                 finally
                 {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
         }
@@ -490,26 +490,26 @@ namespace Threed
         {
             add
             {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try
                 {
                     if (this.m_ConnectionPoint == null)
                         this.Init();
                     DSSPanelEvents_SinkHelper eventSinkHelper = new DSSPanelEvents_SinkHelper();
                     int pdwCookie = 0;
-                    this.m_ConnectionPoint.Advise((object)eventSinkHelper, out pdwCookie);
+                    this.m_ConnectionPoint.Advise(eventSinkHelper, out pdwCookie);
                     eventSinkHelper.m_dwCookie = pdwCookie;
                     eventSinkHelper.m_MouseEnterDelegate = value;
-                    this.m_aEventSinkHelpers.Add((object)eventSinkHelper);
+                    this.m_aEventSinkHelpers.Add(eventSinkHelper);
                 }
                 finally
                 {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
             remove
             {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try
                 {
                     if (this.m_aEventSinkHelpers == null)
@@ -518,15 +518,15 @@ namespace Threed
                     for (int index = 0; index < count; ++index)
                     {
                         DSSPanelEvents_SinkHelper eventSinkHelper = (DSSPanelEvents_SinkHelper)this.m_aEventSinkHelpers[index];
-                        if (eventSinkHelper.m_MouseEnterDelegate != null && eventSinkHelper.m_MouseEnterDelegate.Equals((object)value))
+                        if (eventSinkHelper.m_MouseEnterDelegate != null && eventSinkHelper.m_MouseEnterDelegate.Equals(value))
                         {
                             this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                if (Marshal.IsComObject((object)this.m_ConnectionPoint)) Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
-                                this.m_ConnectionPoint = (IConnectionPoint)null;
-                                this.m_aEventSinkHelpers = (ArrayList)null;
+                                if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                this.m_ConnectionPoint = null;
+                                this.m_aEventSinkHelpers = null;
                             }
                             break;
                         }
@@ -534,7 +534,7 @@ namespace Threed
                 }
                 finally
                 {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
         }
@@ -547,26 +547,26 @@ namespace Threed
         {
             add
             {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try
                 {
                     if (this.m_ConnectionPoint == null)
                         this.Init();
                     DSSPanelEvents_SinkHelper eventSinkHelper = new DSSPanelEvents_SinkHelper();
                     int pdwCookie = 0;
-                    this.m_ConnectionPoint.Advise((object)eventSinkHelper, out pdwCookie);
+                    this.m_ConnectionPoint.Advise(eventSinkHelper, out pdwCookie);
                     eventSinkHelper.m_dwCookie = pdwCookie;
                     eventSinkHelper.m_MouseExitDelegate = value;
-                    this.m_aEventSinkHelpers.Add((object)eventSinkHelper);
+                    this.m_aEventSinkHelpers.Add(eventSinkHelper);
                 }
                 finally
                 {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
             remove
             {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try
                 {
                     if (this.m_aEventSinkHelpers == null)
@@ -575,15 +575,15 @@ namespace Threed
                     for (int index = 0; index < count; ++index)
                     {
                         DSSPanelEvents_SinkHelper eventSinkHelper = (DSSPanelEvents_SinkHelper)this.m_aEventSinkHelpers[index];
-                        if (eventSinkHelper.m_MouseExitDelegate != null && eventSinkHelper.m_MouseExitDelegate.Equals((object)value))
+                        if (eventSinkHelper.m_MouseExitDelegate != null && eventSinkHelper.m_MouseExitDelegate.Equals(value))
                         {
                             this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                if (Marshal.IsComObject((object)this.m_ConnectionPoint)) Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
-                                this.m_ConnectionPoint = (IConnectionPoint)null;
-                                this.m_aEventSinkHelpers = (ArrayList)null;
+                                if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                this.m_ConnectionPoint = null;
+                                this.m_aEventSinkHelpers = null;
                             }
                             break;
                         }
@@ -591,7 +591,7 @@ namespace Threed
                 }
                 finally
                 {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
         }
@@ -604,26 +604,26 @@ namespace Threed
         {
             add
             {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try
                 {
                     if (this.m_ConnectionPoint == null)
                         this.Init();
                     DSSPanelEvents_SinkHelper eventSinkHelper = new DSSPanelEvents_SinkHelper();
                     int pdwCookie = 0;
-                    this.m_ConnectionPoint.Advise((object)eventSinkHelper, out pdwCookie);
+                    this.m_ConnectionPoint.Advise(eventSinkHelper, out pdwCookie);
                     eventSinkHelper.m_dwCookie = pdwCookie;
                     eventSinkHelper.m_OLEStartDragDelegate = value;
-                    this.m_aEventSinkHelpers.Add((object)eventSinkHelper);
+                    this.m_aEventSinkHelpers.Add(eventSinkHelper);
                 }
                 finally
                 {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
             remove
             {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try
                 {
                     if (this.m_aEventSinkHelpers == null)
@@ -632,15 +632,15 @@ namespace Threed
                     for (int index = 0; index < count; ++index)
                     {
                         DSSPanelEvents_SinkHelper eventSinkHelper = (DSSPanelEvents_SinkHelper)this.m_aEventSinkHelpers[index];
-                        if (eventSinkHelper.m_OLEStartDragDelegate != null && eventSinkHelper.m_OLEStartDragDelegate.Equals((object)value))
+                        if (eventSinkHelper.m_OLEStartDragDelegate != null && eventSinkHelper.m_OLEStartDragDelegate.Equals(value))
                         {
                             this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                if (Marshal.IsComObject((object)this.m_ConnectionPoint)) Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
-                                this.m_ConnectionPoint = (IConnectionPoint)null;
-                                this.m_aEventSinkHelpers = (ArrayList)null;
+                                if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                this.m_ConnectionPoint = null;
+                                this.m_aEventSinkHelpers = null;
                             }
                             break;
                         }
@@ -648,7 +648,7 @@ namespace Threed
                 }
                 finally
                 {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
         }
@@ -661,26 +661,26 @@ namespace Threed
         {
             add
             {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try
                 {
                     if (this.m_ConnectionPoint == null)
                         this.Init();
                     DSSPanelEvents_SinkHelper eventSinkHelper = new DSSPanelEvents_SinkHelper();
                     int pdwCookie = 0;
-                    this.m_ConnectionPoint.Advise((object)eventSinkHelper, out pdwCookie);
+                    this.m_ConnectionPoint.Advise(eventSinkHelper, out pdwCookie);
                     eventSinkHelper.m_dwCookie = pdwCookie;
                     eventSinkHelper.m_OLEGiveFeedbackDelegate = value;
-                    this.m_aEventSinkHelpers.Add((object)eventSinkHelper);
+                    this.m_aEventSinkHelpers.Add(eventSinkHelper);
                 }
                 finally
                 {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
             remove
             {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try
                 {
                     if (this.m_aEventSinkHelpers == null)
@@ -689,15 +689,15 @@ namespace Threed
                     for (int index = 0; index < count; ++index)
                     {
                         DSSPanelEvents_SinkHelper eventSinkHelper = (DSSPanelEvents_SinkHelper)this.m_aEventSinkHelpers[index];
-                        if (eventSinkHelper.m_OLEGiveFeedbackDelegate != null && eventSinkHelper.m_OLEGiveFeedbackDelegate.Equals((object)value))
+                        if (eventSinkHelper.m_OLEGiveFeedbackDelegate != null && eventSinkHelper.m_OLEGiveFeedbackDelegate.Equals(value))
                         {
                             this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                if (Marshal.IsComObject((object)this.m_ConnectionPoint)) Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
-                                this.m_ConnectionPoint = (IConnectionPoint)null;
-                                this.m_aEventSinkHelpers = (ArrayList)null;
+                                if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                this.m_ConnectionPoint = null;
+                                this.m_aEventSinkHelpers = null;
                             }
                             break;
                         }
@@ -705,7 +705,7 @@ namespace Threed
                 }
                 finally
                 {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
         }
@@ -718,26 +718,26 @@ namespace Threed
         {
             add
             {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try
                 {
                     if (this.m_ConnectionPoint == null)
                         this.Init();
                     DSSPanelEvents_SinkHelper eventSinkHelper = new DSSPanelEvents_SinkHelper();
                     int pdwCookie = 0;
-                    this.m_ConnectionPoint.Advise((object)eventSinkHelper, out pdwCookie);
+                    this.m_ConnectionPoint.Advise(eventSinkHelper, out pdwCookie);
                     eventSinkHelper.m_dwCookie = pdwCookie;
                     eventSinkHelper.m_OLESetDataDelegate = value;
-                    this.m_aEventSinkHelpers.Add((object)eventSinkHelper);
+                    this.m_aEventSinkHelpers.Add(eventSinkHelper);
                 }
                 finally
                 {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
             remove
             {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try
                 {
                     if (this.m_aEventSinkHelpers == null)
@@ -746,15 +746,15 @@ namespace Threed
                     for (int index = 0; index < count; ++index)
                     {
                         DSSPanelEvents_SinkHelper eventSinkHelper = (DSSPanelEvents_SinkHelper)this.m_aEventSinkHelpers[index];
-                        if (eventSinkHelper.m_OLESetDataDelegate != null && eventSinkHelper.m_OLESetDataDelegate.Equals((object)value))
+                        if (eventSinkHelper.m_OLESetDataDelegate != null && eventSinkHelper.m_OLESetDataDelegate.Equals(value))
                         {
                             this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                if (Marshal.IsComObject((object)this.m_ConnectionPoint)) Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
-                                this.m_ConnectionPoint = (IConnectionPoint)null;
-                                this.m_aEventSinkHelpers = (ArrayList)null;
+                                if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                this.m_ConnectionPoint = null;
+                                this.m_aEventSinkHelpers = null;
                             }
                             break;
                         }
@@ -762,7 +762,7 @@ namespace Threed
                 }
                 finally
                 {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
         }
@@ -775,26 +775,26 @@ namespace Threed
         {
             add
             {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try
                 {
                     if (this.m_ConnectionPoint == null)
                         this.Init();
                     DSSPanelEvents_SinkHelper eventSinkHelper = new DSSPanelEvents_SinkHelper();
                     int pdwCookie = 0;
-                    this.m_ConnectionPoint.Advise((object)eventSinkHelper, out pdwCookie);
+                    this.m_ConnectionPoint.Advise(eventSinkHelper, out pdwCookie);
                     eventSinkHelper.m_dwCookie = pdwCookie;
                     eventSinkHelper.m_OLECompleteDragDelegate = value;
-                    this.m_aEventSinkHelpers.Add((object)eventSinkHelper);
+                    this.m_aEventSinkHelpers.Add(eventSinkHelper);
                 }
                 finally
                 {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
             remove
             {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try
                 {
                     if (this.m_aEventSinkHelpers == null)
@@ -803,15 +803,15 @@ namespace Threed
                     for (int index = 0; index < count; ++index)
                     {
                         DSSPanelEvents_SinkHelper eventSinkHelper = (DSSPanelEvents_SinkHelper)this.m_aEventSinkHelpers[index];
-                        if (eventSinkHelper.m_OLECompleteDragDelegate != null && eventSinkHelper.m_OLECompleteDragDelegate.Equals((object)value))
+                        if (eventSinkHelper.m_OLECompleteDragDelegate != null && eventSinkHelper.m_OLECompleteDragDelegate.Equals(value))
                         {
                             this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                if (Marshal.IsComObject((object)this.m_ConnectionPoint)) Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
-                                this.m_ConnectionPoint = (IConnectionPoint)null;
-                                this.m_aEventSinkHelpers = (ArrayList)null;
+                                if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                this.m_ConnectionPoint = null;
+                                this.m_aEventSinkHelpers = null;
                             }
                             break;
                         }
@@ -819,7 +819,7 @@ namespace Threed
                 }
                 finally
                 {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
         }
@@ -832,26 +832,26 @@ namespace Threed
         {
             add
             {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try
                 {
                     if (this.m_ConnectionPoint == null)
                         this.Init();
                     DSSPanelEvents_SinkHelper eventSinkHelper = new DSSPanelEvents_SinkHelper();
                     int pdwCookie = 0;
-                    this.m_ConnectionPoint.Advise((object)eventSinkHelper, out pdwCookie);
+                    this.m_ConnectionPoint.Advise(eventSinkHelper, out pdwCookie);
                     eventSinkHelper.m_dwCookie = pdwCookie;
                     eventSinkHelper.m_OLEDragOverDelegate = value;
-                    this.m_aEventSinkHelpers.Add((object)eventSinkHelper);
+                    this.m_aEventSinkHelpers.Add(eventSinkHelper);
                 }
                 finally
                 {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
             remove
             {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try
                 {
                     if (this.m_aEventSinkHelpers == null)
@@ -860,15 +860,15 @@ namespace Threed
                     for (int index = 0; index < count; ++index)
                     {
                         DSSPanelEvents_SinkHelper eventSinkHelper = (DSSPanelEvents_SinkHelper)this.m_aEventSinkHelpers[index];
-                        if (eventSinkHelper.m_OLEDragOverDelegate != null && eventSinkHelper.m_OLEDragOverDelegate.Equals((object)value))
+                        if (eventSinkHelper.m_OLEDragOverDelegate != null && eventSinkHelper.m_OLEDragOverDelegate.Equals(value))
                         {
                             this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                if (Marshal.IsComObject((object)this.m_ConnectionPoint)) Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
-                                this.m_ConnectionPoint = (IConnectionPoint)null;
-                                this.m_aEventSinkHelpers = (ArrayList)null;
+                                if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                this.m_ConnectionPoint = null;
+                                this.m_aEventSinkHelpers = null;
                             }
                             break;
                         }
@@ -876,7 +876,7 @@ namespace Threed
                 }
                 finally
                 {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
         }
@@ -888,26 +888,26 @@ namespace Threed
         {
             add
             {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try
                 {
                     if (this.m_ConnectionPoint == null)
                         this.Init();
                     DSSPanelEvents_SinkHelper eventSinkHelper = new DSSPanelEvents_SinkHelper();
                     int pdwCookie = 0;
-                    this.m_ConnectionPoint.Advise((object)eventSinkHelper, out pdwCookie);
+                    this.m_ConnectionPoint.Advise(eventSinkHelper, out pdwCookie);
                     eventSinkHelper.m_dwCookie = pdwCookie;
                     eventSinkHelper.m_OLEDragDropDelegate = value;
-                    this.m_aEventSinkHelpers.Add((object)eventSinkHelper);
+                    this.m_aEventSinkHelpers.Add(eventSinkHelper);
                 }
                 finally
                 {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
             remove
             {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try
                 {
                     if (this.m_aEventSinkHelpers == null)
@@ -916,15 +916,15 @@ namespace Threed
                     for (int index = 0; index < count; ++index)
                     {
                         DSSPanelEvents_SinkHelper eventSinkHelper = (DSSPanelEvents_SinkHelper)this.m_aEventSinkHelpers[index];
-                        if (eventSinkHelper.m_OLEDragDropDelegate != null && eventSinkHelper.m_OLEDragDropDelegate.Equals((object)value))
+                        if (eventSinkHelper.m_OLEDragDropDelegate != null && eventSinkHelper.m_OLEDragDropDelegate.Equals(value))
                         {
                             this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                if (Marshal.IsComObject((object)this.m_ConnectionPoint)) Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
-                                this.m_ConnectionPoint = (IConnectionPoint)null;
-                                this.m_aEventSinkHelpers = (ArrayList)null;
+                                if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                this.m_ConnectionPoint = null;
+                                this.m_aEventSinkHelpers = null;
                             }
                             break;
                         }
@@ -932,7 +932,7 @@ namespace Threed
                 }
                 finally
                 {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
         }
@@ -945,26 +945,26 @@ namespace Threed
         {
             add
             {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try
                 {
                     if (this.m_ConnectionPoint == null)
                         this.Init();
                     DSSPanelEvents_SinkHelper eventSinkHelper = new DSSPanelEvents_SinkHelper();
                     int pdwCookie = 0;
-                    this.m_ConnectionPoint.Advise((object)eventSinkHelper, out pdwCookie);
+                    this.m_ConnectionPoint.Advise(eventSinkHelper, out pdwCookie);
                     eventSinkHelper.m_dwCookie = pdwCookie;
                     eventSinkHelper.m_ResizeDelegate = value;
-                    this.m_aEventSinkHelpers.Add((object)eventSinkHelper);
+                    this.m_aEventSinkHelpers.Add(eventSinkHelper);
                 }
                 finally
                 {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
             remove
             {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try
                 {
                     if (this.m_aEventSinkHelpers == null)
@@ -973,15 +973,15 @@ namespace Threed
                     for (int index = 0; index < count; ++index)
                     {
                         DSSPanelEvents_SinkHelper eventSinkHelper = (DSSPanelEvents_SinkHelper)this.m_aEventSinkHelpers[index];
-                        if (eventSinkHelper.m_ResizeDelegate != null && eventSinkHelper.m_ResizeDelegate.Equals((object)value))
+                        if (eventSinkHelper.m_ResizeDelegate != null && eventSinkHelper.m_ResizeDelegate.Equals(value))
                         {
                             this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                if (Marshal.IsComObject((object)this.m_ConnectionPoint)) Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
-                                this.m_ConnectionPoint = (IConnectionPoint)null;
-                                this.m_aEventSinkHelpers = (ArrayList)null;
+                                if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                this.m_ConnectionPoint = null;
+                                this.m_aEventSinkHelpers = null;
                             }
                             break;
                         }
@@ -989,7 +989,7 @@ namespace Threed
                 }
                 finally
                 {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
         }
@@ -1002,26 +1002,26 @@ namespace Threed
         {
             add
             {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try
                 {
                     if (this.m_ConnectionPoint == null)
                         this.Init();
                     DSSPanelEvents_SinkHelper eventSinkHelper = new DSSPanelEvents_SinkHelper();
                     int pdwCookie = 0;
-                    this.m_ConnectionPoint.Advise((object)eventSinkHelper, out pdwCookie);
+                    this.m_ConnectionPoint.Advise(eventSinkHelper, out pdwCookie);
                     eventSinkHelper.m_dwCookie = pdwCookie;
                     eventSinkHelper.m_PictureFrameChangedDelegate = value;
-                    this.m_aEventSinkHelpers.Add((object)eventSinkHelper);
+                    this.m_aEventSinkHelpers.Add(eventSinkHelper);
                 }
                 finally
                 {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
             remove
             {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try
                 {
                     if (this.m_aEventSinkHelpers == null)
@@ -1030,15 +1030,15 @@ namespace Threed
                     for (int index = 0; index < count; ++index)
                     {
                         DSSPanelEvents_SinkHelper eventSinkHelper = (DSSPanelEvents_SinkHelper)this.m_aEventSinkHelpers[index];
-                        if (eventSinkHelper.m_PictureFrameChangedDelegate != null && eventSinkHelper.m_PictureFrameChangedDelegate.Equals((object)value))
+                        if (eventSinkHelper.m_PictureFrameChangedDelegate != null && eventSinkHelper.m_PictureFrameChangedDelegate.Equals(value))
                         {
                             this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                if (Marshal.IsComObject((object)this.m_ConnectionPoint)) Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
-                                this.m_ConnectionPoint = (IConnectionPoint)null;
-                                this.m_aEventSinkHelpers = (ArrayList)null;
+                                if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                this.m_ConnectionPoint = null;
+                                this.m_aEventSinkHelpers = null;
                             }
                             break;
                         }
@@ -1046,7 +1046,7 @@ namespace Threed
                 }
                 finally
                 {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
         }

@@ -39,7 +39,7 @@ namespace Threed {
             // not created and m_ConnectionPoint stays null, so the next add tries Init again. A
             // null container fails here, on the first add.
             this.m_ConnectionPointContainer.FindConnectionPoint(ref g, out pCP);
-            this.m_ConnectionPoint = ((System.Runtime.InteropServices.ComTypes.IConnectionPoint)(pCP));
+            this.m_ConnectionPoint = pCP;
             // The list is created only here, so it exists exactly while the connection point does.
             this.m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
