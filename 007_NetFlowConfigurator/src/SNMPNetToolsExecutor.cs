@@ -80,15 +80,8 @@ namespace NetFlowConfigurator
                         request.ErrorCode = SNMP.UnexpectedError;
                         return false;
                     }
-                    if (result.Variables.Count > 0)
-                    {
-                        request.MibObject.Value = result.Variables[0].Value.ToString();
-                        request.MibObject.Type = (MibObjectType)result.Variables[0].Type;
-                    }
-                    else
-                    {
-                        request.MibObject.Value = null;
-                    }
+                    request.MibObject.Value = result.Variables[0].Value.ToString();
+                    request.MibObject.Type = (MibObjectType)result.Variables[0].Type;
                     break;
                 case QueryType.GetNext:
                     if (result.Variables.Count > 0)
