@@ -211,11 +211,7 @@ namespace ValteMex.NetFlow.Processing
                    RaisePacketReceived(packet);
                }
            }
-           catch (SocketException e)
-           {
-               log.Warn("Exception thrown receiving packet", e);
-           }
-           catch (ObjectDisposedException e)
+           catch (Exception e) when (e is SocketException || e is ObjectDisposedException)
            {
                log.Warn("Exception thrown receiving packet", e);
            }
