@@ -56,8 +56,8 @@ namespace ValteMex.NetFlow.Core.Access
             function = DNSFunction.Check;
 
             double tempAddress = 0;
-            // 2 is the byte value taken as DNSFunction.Check when no row supplies a reason.
-            byte tempFunction = (byte)DNSFunction.Check; // Default
+            // Check is taken when no row supplies a reason.
+            byte tempFunction = (byte)DNSFunction.Check;
             int id = -1;
 
             _dataStore.ExecuteQuery(sql, delegate(DbDataReader reader)
