@@ -40,7 +40,8 @@ namespace ValteMex.NetFlow.Processing
             if (nodeIPAddress.Length == 0)
                 throw new ArgumentException("ip address is empty", "nodeIPAddress");
 
-            // Readers share the lock; every insertion upgrades to a writer lock inside AddToCache.
+            // Readers share the lock; every insertion upgrades to a writer lock, inside AddToCache
+            // or around the unmanaged sighting counter.
             // Two readers upgrading together can let another writer slip in, which AddToCache's
             // ContainsKey check absorbs.
             rwLock.AcquireReaderLock(Timeout.Infinite);
@@ -94,14 +95,23 @@ namespace ValteMex.NetFlow.Processing
                     AddToCache(key, nodeInterfaceID, nodeIPAddress);
                     // The counter starts at 0 on first sight and grows each time an expired
                     // unmanaged entry is looked up again, so the warning fires for the first five
-                    // sightings (0 to 4) only.
-                    if (expiredUnmanagedNodeInterfaceCache.ContainsKey(key))
+                    // sightings (0 to 4) only. Other readers share the lock, so the counter is
+                    // changed under the writer lock, as AddToCache changes the cache.
+                    System.Threading.LockCookie lockCookie = rwLock.UpgradeToWriterLock(Timeout.Infinite);
+                    try
                     {
-                        expiredUnmanagedNodeInterfaceCache[key]++;
+                        if (expiredUnmanagedNodeInterfaceCache.ContainsKey(key))
+                        {
+                            expiredUnmanagedNodeInterfaceCache[key]++;
+                        }
+                        else
+                        {
+                            expiredUnmanagedNodeInterfaceCache.Add(key, 0);
+                        }
                     }
-                    else
+                    finally
                     {
-                        expiredUnmanagedNodeInterfaceCache.Add(key, 0);
+                        rwLock.DowngradeFromWriterLock(ref lockCookie);
                     }
                     if (expiredUnmanagedNodeInterfaceCache[key] < 5)
                     {
