@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Infragistics.Win.UltraWinTree;
 using ValteMex.NetFlow.Core;
 using ValteMex.NetFlow.Processing;
@@ -122,7 +123,8 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
 
         void SyncWith(TreeNodesCollection nodes, IServiceRegistry registry)
         {
-            foreach (CategoryNode node in nodes)
+            // A copy is walked, because an unnamed port's node leaves nodes for the unknown-ports node.
+            foreach (CategoryNode node in nodes.Cast<CategoryNode>().ToArray())
             {
                 // The unknown-ports node has no value, so this returns null and it is skipped. A
                 // child whose value is not a ServiceInfo would make the cast throw.
