@@ -261,7 +261,8 @@ namespace TrafficMonitor
         }
 
         /// <summary>
-        /// Returns the sysObjectID value, or an empty string when the device reports an error.
+        /// Returns the sysObjectID value, or an empty string when the query fails or the device
+        /// reports an error.
         /// </summary>
         public string GetDeviceType(string ip, ISNMPCredentials credentials)
         {
@@ -273,12 +274,11 @@ namespace TrafficMonitor
             _snmpRequest.OIDs.Add(sysObjectIDPath, string.Empty, _VAL_TYPES.ASN_OCTET_STR);
             
             // make query...
-            _snmpObject.Query(_snmpRequest.Clone, false);
+            bool answered = _snmpObject.Query(_snmpRequest.Clone, false);
 
             // get the device type...
             string ret = string.Empty;
-            // The result of Query is not checked here; only the response error number decides.
-            if (_snmpObject.Response.ErrorNumber == 0)
+            if (answered && _snmpObject.Response.ErrorNumber == 0)
                 ret = _snmpObject.Response.OIDs.get_Item(0).Value.ToString();
 
                 // done....
