@@ -162,9 +162,7 @@ namespace ValteMex.NetFlowRealtime.UI.Forms
             if (null == topNode)
                 throw new ArgumentException("Node for category not found");
 
-            topNode.AddNode(text, value);
-            // Returns the top-level node, not the child just added.
-            return topNode;
+            return topNode.AddNode(text, value);
         }
 
         ICategoryNode ICategoryPaneView.GetTopLevelNode(NetFlowDataCategory category)
