@@ -401,7 +401,9 @@ namespace ControlTraffic
         {
             if (TrafficGrid.Focused && TrafficGrid.ActiveCell != null)
             {
-                Clipboard.SetText(TrafficGrid.ActiveCell.Text);
+                // Clipboard.SetText refuses an empty text: an empty cell has nothing to copy.
+                if (!string.IsNullOrEmpty(TrafficGrid.ActiveCell.Text))
+                    Clipboard.SetText(TrafficGrid.ActiveCell.Text);
             }
             else
             {

@@ -226,6 +226,13 @@ namespace NetFlow.Tests
                 control.DoCopy();
                 Assert.True(Clipboard.ContainsImage());
 
+                // From the focused grid, an empty cell (the unbound last column) copies nothing.
+                DataGridView view = Find<DataGridView>(control);
+                view.Focus();
+                view.CurrentCell = view.Rows[0].Cells[view.Columns.Count - 1];
+                control.DoCopy();
+                Assert.True(Clipboard.ContainsImage());
+
                 var rows = control.GetGridEnumerator()
                     .Select(r => new { r.CellType, Cells = r.Select(c => c.DisplayText).ToArray() }).ToList();
                 Assert.Equal(3, rows.Count);
