@@ -187,6 +187,19 @@ namespace NetFlow.Tests
             AssertSeries(query.GetDomainStats("example.com", 5, start, end), "IPAddress", "192.0.2.1");
             AssertSeries(query.GetConversationStats(3, start, end), "Conversation", "1", "2", "3");
 
+            // Two more flows of 1.5 GB each in the second of the 20000-byte one: over 2^31 bytes in one slot.
+            const string bigFlows = "SELECT DT, TimeSpan, NodeID, SourceIPSort, SourcePort, DestIPSort, DestPort, InterfaceIDRx, InterfaceIDTx, Protocol, TotalPackets, 1500000000 FROM FlowStats WHERE TotalBytes = 20000";
+            _capture.Store.ExecuteNonQuery("INSERT INTO FlowStats (DT, TimeSpan, NodeID, SourceIPSort, SourcePort, DestIPSort, DestPort, InterfaceIDRx, InterfaceIDTx, Protocol, TotalPackets, TotalBytes) " + bigFlows + " UNION ALL " + bigFlows);
+            try
+            {
+                AssertSeries(query.GetConversationStats(3, start, end), "Conversation", "1", "2", "3");
+                AssertSeries(query.GetApplicationStats(3, start, end), "Application", "80", "1235", "1234");
+            }
+            finally
+            {
+                _capture.Store.ExecuteNonQuery("DELETE FROM FlowStats WHERE TotalBytes = 1500000000");
+            }
+
             DataTable crosstab = query.GetProtocolStats();
             Assert.Equal(new[] { "DT", "6", "17" }, crosstab.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
             Assert.Equal(25000, crosstab.Rows.Cast<DataRow>().Sum(r => r["6"] is DBNull ? 0 : Convert.ToInt32(r["6"])));
@@ -261,8 +274,8 @@ namespace NetFlow.Tests
             Assert.Equal(keys, summary.Rows.Cast<DataRow>().Select(r => r[key].ToString()));
             foreach (DataRow row in summary.Rows)
             {
-                int bytes = stats.Rows.Cast<DataRow>().Sum(r => (int)r[row[key].ToString()] > 1 ? (int)r[row[key].ToString()] : 0);
-                Assert.Equal(Convert.ToInt32(row["TotalBytes"]), bytes);
+                long bytes = stats.Rows.Cast<DataRow>().Select(r => Convert.ToInt64(r[row[key].ToString()])).Where(b => b > 1).Sum();
+                Assert.Equal(Convert.ToInt64(row["TotalBytes"]), bytes);
             }
         }
 

@@ -488,14 +488,14 @@ namespace ValteMex.NetFlow.Core.Access
 			}
 		}
 		/// <summary>
-		/// Adds one int column per summary row, named "1".."n", which matches the conversation
+		/// Adds one long column per summary row, named "1".."n", which matches the conversation
 		/// numbers given to the rows.
 		/// </summary>
 		private static void AddConversationColumns(DataTable statsTable, DataTable summaryTable)
 		{
 			for (int index = 0; index < summaryTable.Rows.Count; index++)
 			{
-				DataColumn column = statsTable.Columns.Add((index + 1).ToString(), typeof(int));
+				DataColumn column = statsTable.Columns.Add((index + 1).ToString(), typeof(long));
 				column.DefaultValue = DefaultValue;
 			}
 		}
@@ -513,13 +513,12 @@ namespace ValteMex.NetFlow.Core.Access
 			{
 				DateTime date = (DateTime)row[0];
 				object totalBytes = row[1];
-				// Convert.ToInt32 throws OverflowException for byte sums above Int32.MaxValue.
-				int totalBytesInt = Convert.ToInt32(totalBytes);
+				long totalBytesLong = Convert.ToInt64(totalBytes);
 
 				DataRow statsRow = statsTable.Rows.Find(date);
 				if (statsRow == null)
 					statsRow = statsTable.Rows.Add(date);
-				statsRow[ordinal] = totalBytesInt;
+				statsRow[ordinal] = totalBytesLong;
 			}
 		}
 
@@ -1386,7 +1385,7 @@ namespace ValteMex.NetFlow.Core.Access
 				}
 				string pivotColumnName = dataValues[ordinalPivotName].ToString();
 				// Columns are created on demand for names not in the seeded summary list, typed
-				// after the value column of the reader, not after the int columns added upfront.
+				// after the value column of the reader, not after the long columns added upfront.
 				if (!fillTable.Columns.Contains(pivotColumnName))
 				{
 					DataColumn column = fillTable.Columns.Add(pivotColumnName, dataValues.GetFieldType(ordinalPivotValue));
@@ -1402,7 +1401,7 @@ namespace ValteMex.NetFlow.Core.Access
 			dataValues.Close();
 		}
 		/// <summary>
-		/// Adds one int column per summary value in the key column, in summary order, each
+		/// Adds one long column per summary value in the key column, in summary order, each
 		/// defaulting to DefaultValue. The summary must already be in the set, or the lookup
 		/// returns null and this throws.
 		/// </summary>
@@ -1416,7 +1415,7 @@ namespace ValteMex.NetFlow.Core.Access
 				int keyColumnIndex = summaryTable.Columns.IndexOf(keyColumn);
 				foreach (DataRow row in summaryTable.Rows)
 				{
-					DataColumn dataColumn = statsTable.Columns.Add(row[keyColumnIndex].ToString(), typeof(int));
+					DataColumn dataColumn = statsTable.Columns.Add(row[keyColumnIndex].ToString(), typeof(long));
 					dataColumn.DefaultValue = DefaultValue;
 				}
 			}
